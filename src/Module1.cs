@@ -1,0 +1,3710 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Security;
+using Telsalin;
+using TelsalinNet;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Collections;
+using System.IO;
+using System.Text;
+using System.Xml;
+using System.Windows.Forms;
+
+internal partial class Module1
+{
+    [FixedAddressValueType]
+    internal static g.Progress.State vtableInitState;
+
+    [FixedAddressValueType]
+    internal static bool defaultDomainFlag;
+
+    [FixedAddressValueType]
+    internal static g.Progress.State nativeInitState;
+
+    [FixedAddressValueType]
+    internal static g.Progress.State processInitState;
+
+    [FixedAddressValueType]
+    internal static int uninitializeStarted;
+
+    [FixedAddressValueType]
+    internal static int appDomainInitialized;
+
+    [FixedAddressValueType]
+    internal static g.Progress.State appDomainInitState;
+
+    [FixedAddressValueType]
+    internal static ulong __exit_list_size_app_domain;
+
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitend_app_domain;
+
+    [FixedAddressValueType]
+    internal static int lockCount;
+
+    [FixedAddressValueType]
+    internal static unsafe void* lockHandle;
+
+    [DllImport("MSVCR80.dll", EntryPoint = "_encode_pointer")]
+    [SuppressUnmanagedCodeSecurity]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    public static extern unsafe void* _encode_pointer(void* p0);
+
+    [DllImport("MSVCR80.dll", EntryPoint = "_decode_pointer")]
+    [SuppressUnmanagedCodeSecurity]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    public static extern unsafe void* _decode_pointer(void* p0);
+
+    [DllImport("MSVCR80.dll", EntryPoint = "_encoded_null")]
+    [SuppressUnmanagedCodeSecurity]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    public static extern unsafe void* _encoded_null();
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* GetProcessHeap();
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int HeapFree(void* p0, UInt32 p1, void* p2);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* HeapAlloc(void* p0, UInt32 p1, UInt64 p2);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int DeleteFileW(Char* p0);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int CloseHandle(void* p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void _wsearchenv(Char* p0, Char* p1, Char* p2);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern UInt32 GetLastError();
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* CreateFileW(Char* p0, UInt32 p1, UInt32 p2, _SECURITY_ATTRIBUTES* p3, UInt32 p4, UInt32 p5, void* p6);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int CopyFileW(Char* p0, Char* p1, Int32 p2);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe HINSTANCE__* LoadLibraryW(Char* p0);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int FreeLibrary(HINSTANCE__* p0);
+
+    [DllImport("msvcrt.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int iswdigit(UInt16 p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* _ltow(Int32 p0, Char* p1, Int32 p2);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* wcstok(Char* p0, Char* p1);
+
+    [DllImport("msvcrt.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern UInt16 towupper(UInt16 p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 wcsncmp(Char* p0, Char* p1, UInt64 p2);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt64 wcscspn(Char* p0, Char* p1);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 wcsnicmp(Char* p0, Char* p1, UInt64 p2);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt64 wcsspn(Char* p0, Char* p1);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Double wcstod(Char* p0, Char** p1);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* _itow(Int32 p0, Char* p1, Int32 p2);
+
+    [DllImport("msvcrt.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern Int32 iswalpha(UInt16 p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* wcspbrk(Char* p0, Char* p1);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* wcsstr(Char* p0, Char* p1);
+
+    [DllImport("MSVCR80.dll", EntryPoint = "wcsrchr")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* _wcsrchr(Char* p0, [MarshalAs(UnmanagedType.U2)] Char p1);
+
+    [DllImport("KERNEL32.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 FormatMessageW(UInt32 p0, void* p1, UInt32 p2, UInt32 p3, Char* p4, UInt32 p5, Byte** p6);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 wcstol(Char* p0, Char** p1, Int32 p2);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 vswprintf_s(Char* p0, UInt64 p1, Char* p2, Byte* p3);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32* _errno();
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* wcsncat(Char* p0, Char* p1, UInt64 p2);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* wcsncpy(Char* p0, Char* p1, UInt64 p2);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* malloc(UInt64 p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 wcstoul(Char* p0, Char** p1, Int32 p2);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern UInt16 towlower(UInt16 p0);
+
+    [DllImport("MSVCR80.dll", EntryPoint = "wcschr")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Char* _wcschr(Char* p0, [MarshalAs(UnmanagedType.U2)] Char p1);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern UInt32 GetCurrentThreadId();
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 ReleaseSemaphore(void* p0, Int32 p1, Int32* p2);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 WaitForSingleObject(void* p0, UInt32 p1);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern Int32 PostThreadMessageW(UInt32 p0, UInt32 p1, UInt64 p2, Int64 p3);
+
+    [DllImport("advapi32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 RegCloseKey(HKEY__* p0);
+
+    [DllImport("advapi32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 RegOpenKeyExW(HKEY__* p0, Char* p1, UInt32 p2, UInt32 p3, HKEY__** p4);
+
+    [DllImport("advapi32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 RegQueryValueExW(HKEY__* p0, Char* p1, UInt32* p2, UInt32* p3, Byte* p4, UInt32* p5);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadToUInt32(apldecf128* p0, decContext* p1, rounding p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 decNumCompare(apldecf128* p0, apldecf128* p1, Byte p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadAdd(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern UInt32 TlsAlloc();
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadSubtract(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadIsSigned(apldecf128* p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadFromInt32(apldecf128* p0, Int32 p1);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadIsZero(apldecf128* p0);
+
+    [DllImport("msvcr80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern Int32 _finite(Double p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadIsNaN(apldecf128* p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadMax(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadMin(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("msvcrt.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern Int32 isdigit(Int32 p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadScaleB(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadIsFinite(apldecf128* p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadMinus(apldecf128* p0, apldecf128* p1, decContext* p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadQuantize(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Byte* decQuadToString(apldecf128* p0, Byte* p1);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadIsInfinite(apldecf128* p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadFromString(apldecf128* p0, Byte* p1, decContext* p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 strtol(Byte* p0, Byte** p1, Int32 p2);
+
+    [DllImport("KERNEL32.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 TlsSetValue(UInt32 p0, void* p1);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadToIntegralValue(apldecf128* p0, apldecf128* p1, decContext* p2, rounding p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadCopySign(apldecf128* p0, apldecf128* p1, apldecf128* p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadToIntegralExact(apldecf128* p0, apldecf128* p1, decContext* p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadIsNegative(apldecf128* p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadZero(apldecf128* p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadLogB(apldecf128* p0, apldecf128* p1, decContext* p2);
+
+    [DllImport("MSVCR80.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void free(void* p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 decQuadToInt32(apldecf128* p0, decContext* p1, rounding p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadAbs(apldecf128* p0, apldecf128* p1, decContext* p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadDivide(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe UInt32 decQuadIsPositive(apldecf128* p0);
+
+    [DllImport("KERNEL32.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* TlsGetValue(UInt32 p0);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadFromUInt32(apldecf128* p0, UInt32 p1);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadRemainder(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe apldecf128* decQuadMultiply(apldecf128* p0, apldecf128* p1, apldecf128* p2, decContext* p3);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Double strtod(Byte* p0, Byte** p1);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern Int32 tolerant(apldecf128 p0, apldecf128 p1, apldecf128 p2);
+
+    [DllImport("dyalogapl.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern Int32 tolint(apldecf128 p0, apldecf128 p1, apldecf128 p2);
+
+    [DllImport("user32.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _getFiberPtrId();
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _amsg_exit(Int32 p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void __security_init_cookie();
+
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void Sleep(UInt32 p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(String p0, Exception p1);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(String p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleUnloadException();
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void RegisterModuleUninitializer(EventHandler p0);
+
+    [DllImport("MSVCR80.dll")]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _cexit();
+
+    [DllImport("MSVCR80.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe Int32 __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+
+    internal static int GetDebugExceptionCode(Exception e)
+    {
+        if (e != null)
+        {
+            do
+            {
+                if (e.Message.Contains("DEBUG CUTSTACK"))
+                    return 0x8006;
+                if (e.Message.Contains("DEBUG RESET"))
+                    return 0x8007;
+                e = e.InnerException;
+            }
+            while (e != null);
+        }
+        return 0;
+    }
+
+    internal static Exception GetInnerException(Exception e)
+    {
+        if (e.InnerException != null && Utils.IsTargetInvocationException(e))
+            e = e.InnerException;
+        return e;
+    }
+
+    internal unsafe static Char* StringToHGlobal(string s)
+    {
+        IntPtr result = Marshal.StringToHGlobalUni(s);
+        return (Char*)(void*)result;
+    }
+
+    internal unsafe static void FreeHGlobal(Char* gp)
+    {
+        IntPtr ptr = new IntPtr(gp);
+        Marshal.FreeHGlobal(ptr);
+    }
+
+    internal static int IsDelegate(Type t)
+    {
+        Type tFather = typeof(Delegate);
+        if (t != null)
+            do
+            {
+                if (t.Equals(tFather))
+                    return 1;
+                t = t.BaseType;
+            }
+            while (t != null);
+        return 0;
+    }
+
+    internal unsafe static Type GetSavedType(object o, void* type)
+    {
+        Type t = null;
+        if (type != null)
+            t = (Type)GetSavedObject(type);
+        else if (o != null)
+            t = o.GetType();
+        return t;
+    }
+
+    internal unsafe static void StringToBuf(String s, Char* buf)
+    {
+        Char* p = StringToHGlobal(s);
+        gstrcpy(buf, p);
+        FreeHGlobal(p);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool should_save_object(object result, MethodInfo method, void** trslt)
+    {
+        bool sts = false;
+        *(long*)trslt = 0;
+        if (Utils.ObjectIsArray(result))
+        {
+            if ("CreateInstance".Equals(method.Name) && Utils.Type_IsSystemArray(method.ReflectedType))
+                sts = true;
+            else if ("ToStringVector".Equals(method.Name) && method.ReflectedType == typeof(ByRef))
+                sts = true;
+        }
+        else if (method.ReturnType.IsInterface)
+        {
+            sts = true;
+            *trslt = SaveObject(method.ReturnType);
+        }
+        return sts;
+    }
+
+    internal unsafe static string MethodName(void* methods)
+    {
+        try
+        {
+            object o = GetSavedObject(methods);
+            MethodBase[] mBases = (MethodBase[])o;
+            if (o != null)
+                return mBases[0].Name;
+        }
+        catch (Exception)
+        {
+        }
+        return null;
+    }
+
+    internal unsafe static int _SetField(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map)
+    {
+        // if handle is null - then static
+        // method is really of type FieldInfo[]
+        try
+        {
+            object o = GetSavedObject(handle);
+            FieldInfo[] fields = (FieldInfo[])GetSavedObject(method);
+            object input = PockToType(sdyalog, *(long*)args, -1, fields[0].FieldType);
+            fields[0].SetValue(o, input);
+        }
+        catch (Exception e)
+        {
+            e = GetInnerException(e);
+            if (map != null)
+            {
+                if (Utils.IsThreadAbortException(e))
+                    SyncAbortThread(map);
+                else
+                    SetRequestException(map, e);
+                return 0;
+            }
+            return ReturnException(sdyalog, e);
+        }
+        return 0;
+    }
+
+    internal unsafe static int _SetEventHandler(sTelsalinInterfaces* sdyalog, Type t, object o, int idx, Hashtable d, 
+        int inst, int cls, Char* name, Char* fn)
+    {
+        string functionname;
+        string eventname;
+        if (name != null)
+            eventname = new string(name);
+        else
+            eventname = null;
+        if (fn != null)
+            functionname = new string(fn);
+        else
+            functionname = null;
+        return AddEventHandler(sdyalog, t, o, idx, d, inst, cls, eventname, functionname);
+    }
+
+    internal static MethodInfo[] FindMethods(Type t, BindingFlags binding, string name)
+    {
+        MemberInfo[] mInfo = t.FindMembers(MemberTypes.Method, binding, Type.FilterName, name);
+        int i = 0;
+        MethodInfo[] ms = new MethodInfo[mInfo.Length];
+        for (i = 0; i < mInfo.Length; ++i)
+            ms[i] = mInfo[i] as System.Reflection.MethodInfo;
+        return ms;
+    }
+
+    internal static MethodInfo[] FindOperator(string which, Type t, Type target)
+    {
+        int i;
+        int siz = 0;
+        MethodInfo[] ms = FindMethods(t, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public, which);
+        for (i = 0; i < ms.Length; ++i)
+            if (ms[i].ReturnType.Equals(target))
+                ++siz;
+        MethodInfo[] mi = new MethodInfo[siz];
+        int ix = 0;
+        for (i = 0; i < ms.Length; ++i)
+            if (ms[i].ReturnType.Equals(target))
+                mi[ix++] = ms[i];
+        return mi;
+    }
+
+    internal static MethodInfo[] GetOpExplicits(Type t, Type target)
+    {
+        return FindOperator("op_Explicit", t, target);
+    }
+
+    internal static MethodInfo[] GetOpImplicits(Type t)
+    {
+        return FindOperator("op_Implicit", t, t);
+    }
+
+    internal unsafe static int _IsEvent(Type t, Char* name)
+    {
+        String namex = new String(name);
+        MemberInfo[] mInfo = t.FindMembers(MemberTypes.Event, BindingFlags.Instance | BindingFlags.Public, Type.FilterName, namex);
+        return mInfo.Length;
+    }
+
+    internal unsafe static MemberInfo[] CheckBaseClasses(Type t, MemberInfo[] mInfo)
+    {
+        int i, j, ix;
+        int l = mInfo.Length;
+        for (i = 0; i < mInfo.Length; i++)  // look for a general method match
+            if (mInfo[i] != null && !mInfo[i].DeclaringType.Equals(t))
+                for (j = 0; j < mInfo.Length; j++)
+                    if (i != j && mInfo[j] != null && mInfo[i] != null && 0 == String.Compare(mInfo[i].ToString(), mInfo[j].ToString()))
+                    {
+                        mInfo[i] = null;
+                        --l;
+                    }
+        MemberInfo[] m = new MemberInfo[l];
+        ix = 0;
+        for (i = 0; i < mInfo.Length; i++)
+            if (mInfo[i] != null)
+                m[ix++] = mInfo[i];
+        return m;
+    }
+
+    internal unsafe static int _IsMember(Type t, object o, Char* name, int* syn, void** lst, int flags)
+    {
+        BindingFlags b = BindingFlags.Static | BindingFlags.Public;
+        int res = 0;
+        int i;
+        string namex;
+        MemberInfo[] mInfo = null;
+        MemberInfo mi = null;
+        MemberInfo[] m = null;
+        MethodInfo rM = null;
+        ParameterInfo[] iP = null;
+        PropertyInfo ip = null;
+        Type typx = null;
+        MethodInfo iM = null;
+
+        if (lst != null)
+            *(long*)lst = 0;
+        *syn = 0;
+        try
+        {
+            namex = new String(name);
+            b = (flags & 8) == 0 ? BindingFlags.Static | BindingFlags.Public : BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public;
+            if ((flags & 4) != 0)
+                b = b | BindingFlags.NonPublic;
+            if (o != null)
+                b = b | BindingFlags.Instance;
+            else
+                b = b | BindingFlags.FlattenHierarchy;
+            mInfo = null;
+            mInfo = t.FindMembers(MemberTypes.Method | MemberTypes.Property | MemberTypes.Field, b, Type.FilterName, namex);
+            if (o != null && t.IsInterface && mInfo.Length == 0)
+            {
+                t = o.GetType();
+                mInfo = t.FindMembers(MemberTypes.Method | MemberTypes.Property | MemberTypes.Field, b, Type.FilterName, namex);
+            }
+            int l = mInfo.Length;
+            for (i = 0; i < l; i++)
+            {
+                mi = mInfo[i];
+                if (mi.MemberType == MemberTypes.Method)
+                {
+                    rM = mi as System.Reflection.MethodInfo;
+                    if ((flags & 1) != 0)
+                        rM = rM.GetBaseDefinition();
+                    iP = rM.GetParameters();
+                    *syn |= 32;
+                    if (0 == String.Compare("BaseConstructor", namex))
+                        *syn |= 4;
+                    if (0 != iP.Length)
+                        *syn |= 4;
+                    res = 3;
+                }
+                else if (mi.MemberType == MemberTypes.Property)
+                {
+                    ip = mi as System.Reflection.PropertyInfo;
+                    iP = ip.GetIndexParameters();
+                    if (iP.Length != 0)
+                    {
+                        *syn |= 4;
+                        if ((flags & 2) == 0)
+                        {
+                            res = 3;
+                            mInfo[i] = ip.GetGetMethod(true);
+                            iM = ip.GetSetMethod(true);
+                            if (iM != null)
+                            {
+                                int le = l + 1;
+                                m = new MemberInfo[le];
+                                Array.Copy(mInfo, m, l);
+                                m[l] = iM;
+                                l = le;
+                                mInfo = m;
+                            }
+                            continue;
+                        }
+                    }
+                    if (res < 3)
+                        res = 2;
+                }
+                else if (mi.MemberType == MemberTypes.Field)
+                {
+                    res = res >= 3 ? res : 1;
+                    *syn |= 32;
+                }
+            }
+            if (res != 0)
+            {
+                if (lst != null)
+                    *lst = SaveObject(mInfo);
+            }
+            else
+            {
+                typx = t.GetNestedType(namex);
+                res = typx == null ? res : 10;
+                if (lst != null)
+                    *lst = SaveObject(typx);
+            }
+        }
+        catch (Exception)
+        {
+        }
+        return res;
+    }
+
+    internal static int Bin(MemberInfo item)
+    {
+        string name = "$";
+        if (item.Name.StartsWith(name))
+            return (1);
+        if (item.MemberType == MemberTypes.Method)
+        {
+            MethodBase mb = item as MethodBase;
+            if (mb.IsSpecialName)
+                return (1);
+        }
+        return (0);
+    }
+
+    internal static MemberInfo[] BinUnwanteds(MemberInfo[] Old)
+    {
+        int i, j;
+        int NewLength = 0;
+        for (i = 0; i < Old.Length; i++)
+            if (0 == Bin(Old[i]))
+                ++NewLength;
+        MemberInfo[] mInfo = new MemberInfo[NewLength];
+        j = 0;
+        for (i = 0; i < Old.Length; i++)
+            if (0 == Bin(Old[i]))
+                mInfo[j++] = Old[i];
+        return mInfo;
+    }
+
+    internal unsafe static void _GetDefaultProperty(sTelsalinInterfaces* sdyalog, object o, Type t, LOCALP* lp)
+    {
+        PropertyInfo pi;
+
+        String deflt = Utils.FindDefaultProperty(t);
+        try
+        {
+            if (deflt != null)
+            {
+                pi = t.GetProperty(deflt);
+                if (pi != null)
+                {
+                    object prop = pi.GetValue(o, null);
+                    *(long*)lp = (long)ObjectToPock(sdyalog, prop);
+                }
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    internal unsafe static void _SetDefaultProperty(sTelsalinInterfaces* sdyalog, object o, Type t, LOCALP* lp)
+    {
+        PropertyInfo pi;
+
+        String deflt = Utils.FindDefaultProperty(t);
+        try
+        {
+            if (deflt != null)
+            {
+                pi = t.GetProperty(deflt);
+                if (pi != null)
+                {
+                    object prop = PockToObject(sdyalog, *(long*)lp);
+                    pi.SetValue(o, prop, null);
+                }
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+
+
+    internal unsafe static long InitBridge(long sdyalog, char* name, void** idomain)
+    {
+        return _InitBridge(sdyalog, name, idomain);
+    }
+
+    internal static void _ExitApplication(int n)
+    {
+        System.Environment.Exit(n);
+    }
+
+    internal static void ExitApplication(int n)
+    {
+        _ExitApplication(n);
+    }
+
+    internal unsafe static int BinAppDomain(int* sdyalog, void** domain)
+    {
+        int sts = 0;
+        if (*(long*)domain != 0)
+        {
+            try
+            {
+                AppDomain ad = (AppDomain)DeleteSavedObject(*domain);
+                AppDomain.Unload(ad);
+                *(long*)domain = 0;
+                sts = 1;
+            }
+            catch (Exception)
+            {
+            }
+        }
+        return sts;
+    }
+
+    internal static Type _IsType(Assembly[] Assemblies, string s)
+    {
+        int i;
+        Type t = null;
+        for (i = 0; i < Assemblies.Length; i++)
+            if (Assemblies[i] != null)
+            {
+                t = Assemblies[i].GetType(s);
+                if (t != null)
+                    break;
+            }
+        return t;
+    }
+
+    internal unsafe static Type _IsType(void* ass, String s)
+    {
+        Type tipe = null;
+        try
+        {
+            if (ass != null && s.Length != 0)
+                return _IsType((Assembly[])GetSavedObject(ass), s);
+        }
+        catch (Exception)
+        {
+        }
+        return tipe;
+    }
+
+    internal unsafe static Type _IsType(void* ass, Char* cp)
+    {
+        String s = new String(cp);
+        return _IsType(ass, s);
+    }
+
+    internal unsafe static Type _IsType(Assembly[] Assemblies, Char* cp)
+    {
+        String s = new String(cp);
+        return _IsType(Assemblies, s);
+    }
+
+    internal unsafe static int __ToString(sTelsalinInterfaces* sdyalog, void* handle, void* type, LOCALP* lp)
+    {
+        try
+        {
+            object o = GetSavedObject(handle);
+            string s;
+            Type t = GetSavedType(o, type);
+            MethodInfo mi = t.GetMethod("ToString", new Type[0]);
+            if (mi != null)
+                s = (mi.Invoke(o, null)) as string;
+            else
+                s = o.ToString();
+            *(long*)lp = (long)StringToPock(sdyalog, s);
+            return 0;
+        }
+        catch (Exception e)
+        {
+            *(long*)lp = (long)StringToPock(sdyalog, GetInnerException(e).Message);
+        }
+        return 0;
+    }
+
+    internal unsafe static void* _CreateTelsalinException(int error, Char* msg, Char* stack, Char* source)
+    {
+        return SaveObject(new TelsalinNet.TelsalinException(error, AVToString(msg), AVToString(stack), AVToString(source)));
+    }
+
+    internal unsafe static void* _CreateException(LOCALP* lp)
+    {
+        return SaveObject(new Exception(PockToString(*(long*)lp)));
+    }
+
+    internal static void _BridgeStop()
+    {
+    }
+
+
+    internal static Assembly FindAssembly(Assembly[] all, String name)
+    {
+        int i;
+        string tname;
+        string fname = Path.GetFileName(name);
+        for (i = 0; i < all.Length; i++)
+            try
+            {
+                tname = Path.GetFileName(all[i].CodeBase);
+                if (0 == String.Compare(fname, tname, true))
+                    return (all[i]);
+            }
+            catch (Exception)
+            {
+            }
+        return (null);
+    }
+    internal unsafe static void* _LoadAssemblies(sTelsalinInterfaces* sdyalog, void* domain, void* ass, Char* names)
+    {
+        string assString = new String(names);
+        int i;
+        Assembly[] a;
+        int j;
+        string[] parts;
+        int len;
+        string nx;
+        object o;
+        void* h = null;
+        char[] splitter = new char[1];
+        splitter[0] = ',';
+        parts = assString.Split(splitter);
+        len = parts.Length;
+        if (ass != null)
+            ++len;
+        if (len != 0)
+        {
+            a = new Assembly[len + 1];
+            Assembly[] all = AppDomain.CurrentDomain.GetAssemblies();
+            i = 0;
+            if (ass != null)
+            {
+                o = GetSavedObject(ass);
+                a[0] = o as System.Reflection.Emit.AssemblyBuilder;
+                if (null == a[0])
+                    a[0] = o as System.Reflection.Assembly;
+                i = 1;
+            }
+            a[i] = Assembly.GetExecutingAssembly();
+            ++i;
+            for (j = 0; j < parts.Length; j++)
+            {
+                try
+                {
+                    if (-1 == parts[j].IndexOf("\\"))
+                        nx = Utils.NetInstallDir() + parts[j];
+                    else
+                        nx = parts[j];  // assuming that the file name is a full pathname
+                    a[i] = FindAssembly(all, nx);
+                    if (null == a[i])
+                        a[i] = Assembly.LoadFrom(nx);
+                }
+                catch (Exception e)
+                {
+                    a[i] = null;
+                    OutputStringAsError(sdyalog, 0, e.Message);
+                }
+                ++i;
+            }
+            h = SaveObject(a);
+        }
+        return h;
+    }
+
+    internal unsafe static void* _GetBaseImplementation(sTelsalinInterfaces* sdyalog, void* handle, void* type)
+    {
+        Type t = GetSavedType(GetSavedObject(handle), type);
+        if (t != null)
+            t = t.BaseType;
+        return SaveObject(t);
+    }
+
+
+
+    internal unsafe static void _DisplayException(sTelsalinInterfaces* sdyalog, Exception e, int debug)
+    {
+        string s;
+        int l = 0;
+        if (e != null)
+            do
+            {
+                s = e.GetType().ToString();
+                string t = e.Message;
+                if (t != null)
+                {
+                    s = s + ": ";
+                    s = s + t;
+                }
+                OutputStringAsError(sdyalog, l, s);
+                if (debug != 0)
+                {
+                    t = e.StackTrace;
+                    if (t != null)
+                    {
+                        ++l;
+                        s = "(";
+                        s = s + t;
+                        s = s + ")";
+                        OutputStringAsError(sdyalog, l, s);
+                    }
+                }
+                e = e.InnerException;
+                ++l;
+            }
+            while (e != null);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool _IsNamespace(sTelsalinInterfaces* sdyalog, void* ass, Char* name)
+    {
+        int i;
+        try
+        {
+            if (ass != null)
+            {
+                string nx = new String(name);
+                Assembly[] a = (Assembly[])GetSavedObject(ass);
+                string pattern = nx + ".";
+                for (i = 0; i < a.Length; i++)
+                    if (a[i] != null)
+                        try
+                        {
+                            Type[] lt = a[i].GetTypes();
+                            for (int j = 0; j < lt.Length; ++j)
+                                if (lt[j].ToString().StartsWith(pattern))
+                                    return (true);
+                        }
+                        catch (Exception e)
+                        {
+                            StringBuilder buf = new StringBuilder();
+                            buf.Append(e.Message);
+                            buf.Append(" : ");
+                            buf.Append(a[i].FullName);
+                            OutputStringAsError(sdyalog, 0, buf.ToString());
+                        }
+            }
+        }
+        catch (Exception e)
+        {
+            StringBuilder buf = new StringBuilder();
+            buf.Append(e.Message);
+            OutputStringAsError(sdyalog, 0, buf.ToString());
+        }
+        return (false);
+    }
+
+    internal static Type GetTypeFromCurrentDomain(string name)
+    {
+        AppDomain myDomain = AppDomain.CurrentDomain;
+        int i;
+        Assembly[] a = myDomain.GetAssemblies();
+        Type t = null;
+        for (i = 0; i < a.Length; i++)
+        {
+            t = a[i].GetType(name);
+            if (t != null)
+                break;
+        }
+        return t;
+    }
+
+    internal static int _IsTypeOrNamespace(string list)
+    {
+        string[] parts;
+        int i, j, m;
+        string[] names;
+        char[] splitter = new char[1];
+        splitter[0] = ';';
+        parts = list.Split(splitter);
+        for (i = 0; i < parts.Length; i++)
+        {
+            if (null != Type.GetType(parts[i]))
+                return i;
+        }
+        Assembly[] all = AppDomain.CurrentDomain.GetAssemblies();
+        names = new string[parts.Length];
+        for (j = 0; j < parts.Length; ++j)
+            names[j] = parts[j] + "*";  // treat the filter as a wildcard match
+        for (i = 0; i < all.Length; i++)
+        {
+            System.Reflection.Module[] m2 = all[i].GetModules();
+            for (m = 0; m < m2.Length; m++)
+            {
+                System.Reflection.Module mm = m2[m];
+                for (j = 0; j < names.Length; ++j)
+                {
+                    Type[] types = mm.FindTypes(System.Reflection.Module.FilterTypeName, names[j]);
+                    if (0 != types.Length)
+                        return j;
+                }
+            }
+        }
+        return -1;
+    }
+
+    internal static int _Compact()
+    {
+        GC.Collect();
+        return 1;
+    }
+
+    internal unsafe static int AddEnum(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* rslt)
+    {
+        // if any parameter is not of expected type - return 0
+        if (hl != null && hr != null)
+        {
+            Type tl;
+            Type tr;
+            object ol = GetSavedObject(hl);
+            object or = GetSavedObject(hr);
+            tl = ol.GetType();
+            tr = or.GetType();
+            if (tl.Equals(tr) && tl.IsEnum)
+            {
+                int l = Convert.ToInt32(or) | Convert.ToInt32(ol);
+                object o = Enum.ToObject(tl, l);
+                *(long*)rslt = (long)ObjectToPock(sdyalog, o);
+                return 1;
+            }
+        }
+        return 0;
+    }
+
+    internal unsafe static int RunBinaryOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* rslt, Char* name, int fn)
+    {
+        int sts = 0;
+        try
+        {
+            object o = aoz(sdyalog, args, hl, hr, name, fn);
+            if (null == o)
+                return 11;
+            *(long*)rslt = (long)ObjectToPock(sdyalog, o);
+        }
+        catch (Exception e)
+        {
+            sts = ReturnException(sdyalog, e);
+        }
+        return sts;
+    }
+
+    internal unsafe static int RunBoolOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* rslt, Char* name, int fn)
+    {
+        int sts = 0;
+        try
+        {
+            object o = aoz(sdyalog, args, hl, hr, name, fn);
+            *(long*)rslt = (long)ObjectToPock(sdyalog, o);
+        }
+        catch (Exception e)
+        {
+            sts = ReturnException(sdyalog, e);
+        }
+        return sts;
+    }
+
+    internal static void _InSysError()
+    {
+        System.Diagnostics.Debugger.Break();
+    }
+
+    internal static string[] GenerateStack()
+    {
+        int i, p, stackPointer;
+        int len2 = 0;
+        string sx = System.Environment.StackTrace;
+        string[] lines = sx.Split('\n', '\r'), lines2;
+        string TelsalinInvoke = "ToTelsalin.Call(";
+        string TelsalinDelegate = "ToTelsalinDelegates.Load(";
+        string Synchronize = "ThreadSync.StartSync(";
+        for (i = 0; i < lines.Length; ++i)
+            if (lines[i] != null && lines[i].Length == 0)
+            {
+                for (p = i; p < lines.Length - 1; p++)
+                    lines[p] = lines[p + 1];
+                lines[p] = null;
+            }
+        for (i = 0; i < lines.Length; ++i)
+            if (lines[i] != null)
+            {
+                lines[i] = lines[i].Remove(0, 6);
+                if (lines[i].StartsWith(TelsalinInvoke))
+                {
+                    if (i >= 6)
+                        stackPointer = 6;
+                    else
+                        stackPointer = i;
+                    Array.Clear(lines, (i - stackPointer), stackPointer);
+                }
+                else if (lines[i].StartsWith(TelsalinDelegate))
+                    Array.Clear(lines, (i - 4), 5);
+                else if (lines[i].StartsWith(Synchronize))
+                    Array.Clear(lines, (i - 6), 7);
+            }
+        for (i = 0; i < lines.Length; ++i)
+            if (lines[i] != null)
+                ++len2;
+        lines2 = new string[len2];
+        p = 0;
+        for (i = 0; i < lines.Length; ++i)
+            if (lines[i] != null)
+                lines2[p++] = lines[i];
+        return lines2;
+    }
+
+    internal unsafe static void* _FindNetDefaultProp(sTelsalinInterfaces* sdyalog, Type t, uint* fnsyn)
+    {
+        int i;
+        PropertyInfo[] pInfo = null;
+        MemberInfo[] mInfo = null;
+        ParameterInfo[] iP = null;
+        Exception err = null;
+        try
+        {
+            object[] attributes = t.GetCustomAttributes(typeof(System.Reflection.DefaultMemberAttribute), true);
+            if (attributes.Length == 1)
+            {
+                string name = (attributes[0] as System.Reflection.DefaultMemberAttribute).MemberName;
+                mInfo = t.FindMembers(MemberTypes.Property,
+                    BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static,
+                    Type.FilterName, name);
+                pInfo = new PropertyInfo[mInfo.Length];
+                *fnsyn = 0;
+                for (i = 0; i < mInfo.Length; i++)
+                {
+                    pInfo[i] = mInfo[i] as System.Reflection.PropertyInfo;
+                    if (*fnsyn == 0)
+                    {
+                        iP = pInfo[i].GetIndexParameters();
+                        if (iP.Length != 0)
+                            *fnsyn |= 4;
+                    }
+                }
+                return SaveObject(pInfo);
+            }
+        }
+        catch (Exception e)
+        {
+            err = e;
+            _DisplayException(sdyalog, err, 0);
+        }
+        return null;
+    }
+
+    internal unsafe static void* _GetMyType(sTelsalinInterfaces* sdyalog, void* ptype, void* ass, Char* name)
+    {
+        Type t;
+        string s = new String(name);
+        if (ptype != null)
+            t = ((Type)GetSavedObject(ptype)).GetNestedType(s);
+        else
+            t = _IsType(ass, s);
+        return SaveObject(t);
+    }
+
+    internal static Type[] ConcatTypes(Type[] all, Type[] some)
+    {
+        int i;
+        Type[] unwanted = new Type[all.Length + some.Length];
+        for (i = 0; i < all.Length; i++)
+            unwanted[i] = all[i];
+        for (int j = 0; j < some.Length; unwanted[i++] = some[j++]) ;
+        return unwanted;
+    }
+
+    internal static Type[] TypesNotIn(Type[] all, Type[] some)
+    {
+        int i, j;
+        ArrayList uu = new ArrayList();
+        for (i = 0; i < some.Length; i++)
+        {
+            int l = 0;
+            int success = 0;
+            for (l = 0; l < all.Length; l++)
+                if (all[l] == some[i])
+                    success = 1;
+            if (0 != success)
+                continue;
+            uu.Add(some[i]);
+        }
+        Type[] unwanted = new Type[uu.Count];
+        Array ar = uu.ToArray(typeof(Type));
+        j = 0;
+        for (i = 0; i < uu.Count; i++)
+            unwanted[j++] = ar.GetValue(i) as Type;
+        return unwanted;
+    }
+
+    internal unsafe static uint _GetMemberFlags(void* type, char* name, ulong nlen)
+    {
+        uint fns = 0;
+        string s = AVToString(name, nlen);
+        Type t = (Type)GetSavedObject(type);
+        BindingFlags binding = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        MemberInfo[] mis = t.FindMembers(MemberTypes.Method, binding, Type.FilterName, s);
+        if (mis.Length > 0)
+        {
+            fns = (((MethodBase)mis[0]).Attributes & System.Reflection.MethodAttributes.Virtual) == 0 ? 0u : 0x8000u;
+            if ((((MethodBase)mis[0]).Attributes & System.Reflection.MethodAttributes.Static) != 0)
+                fns |= 0x40u;
+            if ((((MethodBase)mis[0]).Attributes & System.Reflection.MethodAttributes.Public) != 0)
+                fns |= 1u;
+        }
+        return fns;
+    }
+
+    internal unsafe static uint _ClassImplementsMember(void* cType, void* iType, Char* name, UInt64 n_len)
+    {
+        int i;
+        Type[] types;
+        ParameterInfo[] parms;
+        MethodInfo Method, mi;
+        Type Class = GetSavedType(null, cType);
+        Type Iface = GetSavedType(null, iType);
+        string s = new string(name, 0, (int)n_len);
+        mi = Iface.GetMethod(s, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.FlattenHierarchy);
+        Method = null;
+        if (mi != null)
+        {
+            parms = mi.GetParameters();
+            types = new Type[parms.Length];
+            for (i = 0; i < types.Length; ++i)
+                types[i] = parms[i].ParameterType;
+            Method = Class.GetMethod(s, types);
+        }
+        return (null == Method) ? 0u : 1u;
+    }
+
+    internal unsafe static Pocket* ObjectToPock(sTelsalinInterfaces* sdyalog, object obj)
+    {
+        return ape(sdyalog, obj, 1);
+    }
+
+    internal unsafe static Pocket* ObjectToNewPock(sTelsalinInterfaces* sdyalog, object obj)
+    {
+        return ape(sdyalog, obj, 0);
+    }
+
+    internal unsafe static String AVToString(Char* buf, UInt64 len)
+    {
+        return new String(buf, 0, (int)len);
+    }
+
+    internal unsafe static String AVToString(Char* buf)
+    {
+        return new String(buf);
+    }
+
+    internal static void SetBoolElement(Array arrayPtr, int val, long[] elem, long[] dims, int inc, int bools)
+    {
+        int i = dims.Length;
+        if (bools != 0)
+        {
+            arrayPtr.SetValue((0 == val ? 0 : 1) != 0, elem);
+        }
+        else
+        {
+            arrayPtr.SetValue((byte)(0 == val ? 0 : 1), elem);
+        }
+        if (inc != 0)
+        {
+            int n = i - 1;
+            elem[n]++;
+            int m, d;
+            for (m = n; m >= 0; )
+            {
+                d = m - 1;
+                if (elem[m] >= dims[m])
+                {
+                    elem[d]++;
+                    elem[m] = 0;
+                }
+                m--;
+                d--;
+            }
+        }
+
+    }
+
+    internal unsafe static object GetSavedObject(void* i)
+    {
+        object ob = null;
+        try
+        {
+            if (i != null)
+            {
+                GCHandle h = (GCHandle)(IntPtr)i;
+                ob = h.Target;
+            }
+        }
+        catch (Exception)
+        {
+        }
+        return ob;
+    }
+
+    internal unsafe static object DeleteSavedObject(void* i)
+    {
+        object ob = null;
+        if (i != null)
+        {
+            try
+            {
+                GCHandle h = (GCHandle)(IntPtr)i;
+                ob = h.Target;
+                h.Free();
+            }
+            catch (Exception)
+            {
+            }
+        }
+        return ob;
+    }
+
+    internal unsafe static int _Destroy(void* handle, int dispose)
+    {
+        object ob = null;
+        if (handle != null)
+        {
+            try
+            {
+                GCHandle h = (GCHandle)(IntPtr)handle;
+                ob = h.Target;
+                h.Free();
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
+            UnHashObject(ob);
+            if (ob != null && dispose != 0)
+            {
+                try
+                {
+                    IDisposable d = ob as IDisposable;
+                    if (d != null)
+                        d.Dispose();
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+        return 1;
+    }
+
+    internal unsafe static void* SaveObjectWeak(object @object)
+    {
+        return (void*)(IntPtr)GCHandle.Alloc(@object, GCHandleType.Weak);
+    }
+
+    internal unsafe static uint IsAllocated(void* i)
+    {
+        uint sts = 1;
+        if (i != null)
+        {
+            try
+            {
+                GCHandle h = (GCHandle)(IntPtr)i;
+                uint rslt;
+                if (h.IsAllocated && null != h.Target)
+                    rslt = 1;
+                else
+                    rslt = 0;
+                sts = rslt;
+            }
+            catch (Exception)
+            {
+                sts = uint.MaxValue;
+            }
+        }
+        return sts;
+    }
+
+    internal unsafe static int _Equality(void* id1, void* id2)
+    {
+        object ob1, ob2;
+        int ret = 0;
+        try
+        {
+            ob2 = GetSavedObject(id1);
+            ob1 = GetSavedObject(id2);
+            if (ob2 != null && ob1 != null)
+                ret = object.ReferenceEquals(ob2, ob1) ? 1 : 0;
+        }
+        catch (Exception)
+        {
+        }
+        return ret;
+    }
+
+    internal unsafe static void AVtoW3(sTelsalinInterfaces* sdyalog, Char* cp, UInt64 len)
+    {
+    }
+
+    internal unsafe static void W3toAV(sTelsalinInterfaces* sdyalog, Char* cp, UInt64 len)
+    {
+    }
+
+    internal unsafe static int ReadAssembly(sTelsalinInterfaces* sdyalog, Assembly Ass)
+    {
+        MetadataReader md = new MetadataReader(sdyalog);
+        int sts = md.ReadAssembly(Ass);
+        return sts;
+    }
+
+    internal unsafe static int ReadMetadata(sTelsalinInterfaces* sdyalog, Type t)
+    {
+        int sts = 0;
+        System.Reflection.Module m = t.Module;
+        if (m != null)
+        {
+            Assembly a = m.Assembly;
+            if (a != null)
+            {
+                MetadataReader md = new MetadataReader(sdyalog);
+                sts = md.ReadAssembly(a);
+            }
+        }
+        return sts;
+    }
+
+    internal unsafe static int _ListAllMetaData(sTelsalinInterfaces* sdyalog)
+    {
+        int i;
+        int j = 0;
+        Assembly[] all = AppDomain.CurrentDomain.GetAssemblies();
+        for (i = 0; i < all.Length; ++i)
+        {
+            Assembly la = all[i];
+            MetadataReader md = new MetadataReader(sdyalog);
+            j += md.ReadAssembly(la);
+        }
+        return j;
+    }
+
+    internal unsafe static int _InstallMetaDataForType(sTelsalinInterfaces* sdyalog, string type)
+    {
+        int res = 0;
+        Type t = Type.GetType(type);
+        if (t != null)
+        {
+            int sts = 0;
+            System.Reflection.Module m = t.Module;
+            if (m != null)
+            {
+                Assembly a = m.Assembly;
+                if (a != null)
+                {
+                    MetadataReader md = new MetadataReader(sdyalog);
+                    sts = md.ReadAssembly(a);
+                }
+            }
+            res = sts;
+        }
+        return res;
+    }
+
+    internal static void UnHashObject(object obj)
+    {
+        if (obj != null)
+        {
+            IDXs.remove(obj);
+        }
+    }
+
+    internal unsafe static int DeleteFile(Char* lpFileName)
+    {
+        return DeleteFileW(lpFileName);
+    }
+
+    internal unsafe static int CopyFile(Char* lpExistingFileName, Char* lpNewFileName, int bFailIfExists)
+    {
+        return CopyFileW(lpExistingFileName, lpNewFileName, bFailIfExists);
+    }
+
+    internal static Assembly CastAssembly(System.Reflection.Emit.AssemblyBuilder ab)
+    {
+        return ab;
+    }
+
+    internal static string LastName(string FullName)
+    {
+        char[] splitter = new char[1];
+        splitter[0] = '.';
+        string[] parts = FullName.Split(splitter);
+        return parts[parts.Length - 1];
+    }
+
+    internal unsafe static Assembly[] GetWorkspaceAssemblies(void* asms, System.Reflection.Emit.AssemblyBuilder assemblyBuilder, uint keep_dynamic)
+    {
+        Assembly[] namez = null;
+        if (asms == null)
+        {
+            namez = new Assembly[1];
+            namez[0] = Assembly.Load("mscorlib.dll");
+        }
+        else
+        {
+            int i;
+            int j;
+            Assembly[] a = (Assembly[])GetSavedObject(asms);
+            j = 0;
+            int len = a.Length;
+            if (assemblyBuilder != null)
+                ++len;
+            namez = new Assembly[len];
+            if (assemblyBuilder != null)
+            {
+                namez[0] = assemblyBuilder;
+                j = 1;
+            }
+            for (i = 0; i < a.Length; i++)
+            {
+                try
+                {
+                    if (keep_dynamic != 0 || null != a[i].CodeBase)
+                        namez[j++] = a[i];
+                }
+                catch (Exception)
+                {
+                }
+            }
+            Array.Resize(ref namez, j);
+        }
+        return namez;
+    }
+
+    internal unsafe static void* _NewWorkspace(sTelsalinInterfaces* sdyalog, Char* name, Char* wsid, Char* file, int flags, long ptrs, int isolation)
+    {
+        void* hEmit = (void*)(IntPtr)0;
+        try
+        {
+            hEmit = SaveObject(new TelsalinWorkspace(sdyalog, name, wsid, file, flags, ptrs, isolation));
+        }
+        catch (Exception e)
+        {
+            _DisplayException(sdyalog, e, 0);
+        }
+        return hEmit;
+    }
+
+    internal unsafe static int _EmitFunction(void* ws, void* ns, LOCALP* fn)
+    {
+        TelsalinNamespace hn = GetSavedObject(ns) as TelsalinNamespace;
+        TelsalinWorkspace hw = GetSavedObject(ws) as TelsalinWorkspace;
+        hn.EmitFunctionOverloads(hw._NamespaceDictionary, fn);
+        return 1;
+    }
+
+    internal unsafe static int _EmitField(void* ws, void* ns, LOCALP* fld, UInt64 flags)
+    {
+        TelsalinNamespace hn = GetSavedObject(ns) as TelsalinNamespace;
+        TelsalinWorkspace hw = GetSavedObject(ws) as TelsalinWorkspace;
+        hn.EmitField(hw._NamespaceDictionary, fld, flags);
+        return 1;
+    }
+
+    internal unsafe static int _EmitEvent(void* ws, void* ns, LOCALP* @event)
+    {
+        TelsalinNamespace hn = GetSavedObject(ns) as TelsalinNamespace;
+        TelsalinWorkspace hw = GetSavedObject(ws) as TelsalinWorkspace;
+        hn.EmitEvent(hw._NamespaceDictionary, @event);
+        return 1;
+    }
+
+    internal unsafe static void* _NewNamespace(void* hWS, void* hNS, LOCALP* Class, int id, Char* name, Char* @base, Char* ints, Char* file, void* asms, int dbg)
+    {
+        void* rslt;
+        if (hNS != null)
+            rslt = SaveObject((GetSavedObject(hNS) as TelsalinNamespace).
+                        AddNamespace(Class, id, name, @base, ints, file, asms, dbg));
+        else
+            rslt = SaveObject((GetSavedObject(hWS) as TelsalinWorkspace).
+                        AddNamespace(Class, id, name, @base, ints, file, asms, dbg));
+        return rslt;
+    }
+
+    internal unsafe static void* _FinalizeWorkspace(void* hEmit, Char* name, Char* resource, Char* wsid)
+    {
+        return (GetSavedObject(hEmit) as TelsalinWorkspace).FinalizeWorkspace(name, resource, wsid);
+    }
+
+    internal unsafe static Type _GetTypeBuilder(void* hEmit)
+    {
+        return (GetSavedObject(hEmit) as TelsalinNamespace)._TypeBuilder;
+    }
+
+    internal unsafe static int _FinalizeNamespace(void* hEmit)
+    {
+        return (GetSavedObject(hEmit) as TelsalinNamespace).FinalizeNamespace();
+    }
+
+    internal static Assembly FindAssembly(String aName)
+    {
+        int i;
+        Assembly[] a = AppDomain.CurrentDomain.GetAssemblies();
+        for (i = 0; i < a.Length; ++i)
+            if (0 == String.Compare(a[i].GetName().Name, aName))
+                return (a[i]);
+        return (null);
+    }
+
+    internal static AssemblyBuilder GetDelegateAssembly()
+    {
+        return (TelsalinDelegateAssembly.GetAssembly());
+    }
+
+    internal static Type FindType(Assembly assembly, string Name)
+    {
+        int i;
+        Type[] T = assembly.GetTypes();
+        for (i = 0; i < T.Length; ++i)
+            if (0 == String.Compare(T[i].Name, Name))
+                return (T[i]);
+        return (null);
+    }
+
+    internal static void DefineDelegateConstructor(TypeBuilder tBuilder, FieldBuilder[] fields)
+    {
+        // The constructor creates the ToTelsalin callback object and stores it,
+        // together with the instance and the function name, in the type's fields
+        Type[] constructorTypes = new Type[5];
+        ILGenerator ctor;
+        constructorTypes[0] = typeof(IntPtr);     // sdyalog* - the sdyalog object
+        constructorTypes[1] = typeof(IntPtr);     // void* - real value
+        constructorTypes[2] = typeof(int);        // int inst
+        constructorTypes[3] = typeof(int);        // int cls
+        constructorTypes[4] = typeof(string);     // char* name = member name
+        ctor = TypeBuilder_DefineConstructor(tBuilder,constructorTypes).GetILGenerator();
+        Type[] delegateTypes = new Type[4];
+        delegateTypes[0] = typeof(IntPtr);
+        delegateTypes[1] = delegateTypes[0];
+        delegateTypes[2] = typeof(int);
+        delegateTypes[3] = delegateTypes[2];
+        ConstructorInfo delegateConstructor = typeof(ToTelsalin).
+            GetConstructor(delegateTypes);
+        ctor.Emit(OpCodes.Ldarg_0);                  // retrieve 'this'
+        ctor.Emit(OpCodes.Ldarg_1);                  // sdyalog - sdyalog engine
+        ctor.Emit(OpCodes.Ldarg_2);                  // CallBack
+        ctor.Emit(OpCodes.Ldarg_3);                  // inst - APL object
+        ctor.Emit(OpCodes.Ldc_I4, 0);                // no function token - providing 0
+        ctor.Emit(OpCodes.Newobj, delegateConstructor);
+        // From above we have the just created delegate on the top of the stack
+        // store it in the first field
+        ctor.Emit(OpCodes.Stfld, fields[0]);
+        // store argument 4 in the second field
+        ctor.Emit(OpCodes.Ldarg_0);
+        ctor.Emit(OpCodes.Ldarg, 4);
+        ctor.Emit(OpCodes.Stfld, fields[1]);
+        // save the full method name
+        ctor.Emit(OpCodes.Ldarg_0);
+        ctor.Emit(OpCodes.Ldarg, 5);
+        ctor.Emit(OpCodes.Stfld, fields[2]);
+        ctor.Emit(OpCodes.Ret);
+    }
+
+    internal static Type CreateDelegateType(string name, string fn, MethodInfo method)
+    {
+        AssemblyBuilder assembly = TelsalinDelegateAssembly.GetAssembly();
+        ILGenerator ilg;
+        Type[] paramTypes;
+        int i, j, iMax;
+        FieldBuilder[] fields;
+        TypeBuilder _ImplTypeBuilder;
+        ParameterInfo[] parms;
+        Type _Type = null;
+        if (assembly != null)
+        {
+            _Type = FindType(assembly, name);
+            if (_Type == null)
+            {
+                string netModuleName = name + "_Module";
+                ModuleBuilder moduleBuilder = assembly.DefineDynamicModule(netModuleName);
+                _ImplTypeBuilder = moduleBuilder.DefineType(name,
+                                                        TypeAttributes.Public,
+                                                        null);
+                // define fields: ToTelsalin callback + instance + function name + cls
+                fields = new FieldBuilder[4];
+                Type tdialog = typeof(ToTelsalin);
+                fields[0] = _ImplTypeBuilder.DefineField("$ToTelsalin", tdialog, FieldAttributes.Private);
+                fields[1] = _ImplTypeBuilder.DefineField("$inst", typeof(int), FieldAttributes.Private);
+                fields[2] = _ImplTypeBuilder.DefineField("$FnName", typeof(string), FieldAttributes.Private);
+                fields[3] = _ImplTypeBuilder.DefineField("$cls", typeof(int), FieldAttributes.Private);
+                // define delegate constructor
+                DefineDelegateConstructor(_ImplTypeBuilder, fields);
+                // prepare for the Invoke method definition
+                parms = method.GetParameters();
+                iMax = parms.Length;
+                paramTypes = new Type[iMax];
+                for (i = 0; i < parms.Length; ++i)
+                    paramTypes[i] = parms[i].ParameterType;
+                MethodBuilder DelegateMethodBuilder =
+
+                        TypeBuilder_DefineMethod(_ImplTypeBuilder,
+                                             "Invoke",
+                                             method.ReturnType,
+                                             paramTypes);
+                ilg = DelegateMethodBuilder.GetILGenerator();
+                for (i = 0; i < parms.Length; ++i)
+                    DelegateMethodBuilder.DefineParameter(i + 1, parms[i].Attributes, parms[i].Name);
+                // Now quite simply get the ToTelsalin delegate object from the instance and invoke it
+                ilg.Emit(OpCodes.Ldarg_0);
+                ilg.Emit(OpCodes.Ldfld, fields[0]);
+                // Parameters are now $ToTelsalin  on the stack (first named field)
+                ilg.Emit(OpCodes.Ldarg_0);
+                ilg.Emit(OpCodes.Ldfld,fields[2]);
+                // push the method name
+                ilg.Emit(OpCodes.Ldnull);
+                ilg.Emit(OpCodes.Ldarg_0);
+                ilg.Emit(OpCodes.Ldfld, fields[1]);
+                switch (iMax)
+                {
+                    case 0:
+                        ilg.Emit(OpCodes.Ldnull);
+                        break;
+                    case 1:
+                        if (paramTypes[0].IsValueType)
+                        {
+                            ilg.Emit(OpCodes.Ldarg, 1);
+                            ilg.Emit(OpCodes.Box, paramTypes[0]);
+                        } else
+                        {
+                            ilg.Emit(OpCodes.Ldarg_1);
+                        }
+                        break;
+                    default:
+                        ilg.Emit(OpCodes.Ldc_I4, iMax);
+                        ilg.Emit(OpCodes.Newarr, typeof(object));
+                        for (i = 0; i < paramTypes.Length; ++i)
+                        {
+                            ilg.Emit(OpCodes.Dup);
+                            ilg.Emit(OpCodes.Ldc_I4, i);
+                            if (paramTypes[i].IsValueType)
+                            {
+                                j = i + 1;
+                                ilg.Emit(OpCodes.Ldarg, j);
+                                ilg.Emit(OpCodes.Box, paramTypes[i]);
+                            } else
+                            {
+                                j = i + 1;
+                                ilg.Emit(OpCodes.Ldarg, j);
+                            }
+                            ilg.Emit(OpCodes.Stelem_Ref);
+                        }
+                        break;
+                }
+                if (Utils.IsVoid(method.ReturnType))
+                    ilg.Emit(OpCodes.Ldnull);
+                else
+                {
+                    MethodInfo info = typeof(Type).GetMethod("GetTypeFromHandle");
+                    ilg.Emit(OpCodes.Ldtoken, method.ReturnType);
+                    ilg.Emit(OpCodes.Call, info);
+                }
+                MethodInfo invokeMethod = tdialog.GetMethod("Call");
+                ilg.Emit(OpCodes.Callvirt, invokeMethod);
+                // after the return - handle the result
+                if (null != method.ReturnType && ! method.ReturnType.Equals(typeof(void)))
+                {
+                    if (method.ReturnType.IsValueType)
+                        ilg.Emit(OpCodes.Unbox_Any, method.ReturnType);
+                } else
+                    ilg.Emit(OpCodes.Pop);
+                ilg.Emit(OpCodes.Ret);
+                _Type = _ImplTypeBuilder.CreateType();
+            }
+        }
+        return _Type;
+    }
+
+    internal unsafe static Delegate CreateDelegate(sTelsalinInterfaces* sdyalog, Type t, object[] Args)
+    {
+        int mMax;
+        int os = Convert.ToInt32(Args[0]); // sdyalog* in string format
+        mMax = Convert.ToInt32(Args[1]); // member id
+        return CreateNamedDelegate(sdyalog, os, mMax, t, (string)Args[2]);
+    }
+
+
+    internal static void _EmitClearAppDomain()
+    {
+    }
+
+    internal unsafe static uint _FindOverrideTargets(sTelsalinInterfaces* sdyalog, void* type, void* asms, LOCALP* Fn)
+    {
+        TelsalinNamespace ns = new TelsalinNamespace(sdyalog, asms);
+        int i;
+        FunctionDefinition[] defs;
+        Type t;
+        MethodInfo mi;
+        uint tgts = 0;
+        FunctionDefinition d;
+        Type tr = GetSavedType(null, type);
+        defs = ns.GetFunctionDefinitions(Fn);
+        for (i = 0; i < defs.Length; i++)
+        {
+            d = defs[i];
+            mi = tr.GetMethod(d.Name,
+                BindingFlags.Default
+                | BindingFlags.NonPublic
+                | BindingFlags.Public
+                | BindingFlags.Instance,
+                null,
+                CallingConventions.Any,
+                d.ArgTypes,
+                null
+            );
+            if (mi != null)
+            {
+                t = mi.ReturnType;
+                if ((t == null) == (null == defs[i].ReturnType))
+                    if ((mi.Attributes & MethodAttributes.Virtual) == MethodAttributes.Virtual)
+                        if (t != null && t.Equals(defs[i].ReturnType))
+                            ++tgts;
+            }
+        }
+        return tgts;
+    }
+
+    internal static MethodBuilder TypeBuilder_DefineVirtualMethod(TypeBuilder _TypeBuilder, string name, Type Result, Type[] ArgTypes)
+    {
+        return _TypeBuilder.DefineMethod(name, MethodAttributes.Family | MethodAttributes.FamANDAssem | MethodAttributes.Virtual | MethodAttributes.HideBySig, Result, ArgTypes);
+    }
+
+    internal static MethodBuilder TypeBuilder_DefineMethod(TypeBuilder _TypeBuilder, string name, Type Result, Type[] ArgTypes)
+    {
+        return _TypeBuilder.DefineMethod(name, MethodAttributes.Family | MethodAttributes.HideBySig, Result, ArgTypes);
+    }
+
+    internal static MethodBuilder TypeBuilder_DefineFamilyMethod(TypeBuilder _TypeBuilder, string name, Type Result, Type[] ArgTypes)
+    {
+        return _TypeBuilder.DefineMethod(name, MethodAttributes.Family | MethodAttributes.Virtual | MethodAttributes.HideBySig, Result, ArgTypes);
+    }
+
+    internal static MethodBuilder TypeBuilder_DefinePrivateMethod(TypeBuilder _TypeBuilder, string name, Type Result, Type[] ArgTypes)
+    {
+        return _TypeBuilder.DefineMethod(name, MethodAttributes.Private | MethodAttributes.Virtual | MethodAttributes.HideBySig, Result, ArgTypes);
+    }
+
+    internal static MethodBuilder TypeBuilder_DefineStaticMethod(TypeBuilder _TypeBuilder, string name, Type Result, Type[] ArgTypes)
+    {
+        return _TypeBuilder.DefineMethod(name, MethodAttributes.Static, Result, ArgTypes);
+    }
+
+    internal static ConstructorBuilder TypeBuilder_DefineConstructor(TypeBuilder _TypeBuilder, Type[] ArgTypes)
+    {
+        return _TypeBuilder.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, ArgTypes);
+    }
+
+    internal unsafe static int DelegateCoercionScore(Pocket* P, Type t, TypeCode tcode)
+    {
+        return IsDelegate(t);
+    }
+
+    internal unsafe static int BoolCoercionScore(Pocket* p, Type t, TypeCode tcode)
+    {
+        if (tcode == TypeCode.Boolean)  // The range of apl to bool conversions exceeds that of bool to [integer types]
+            return 200;
+        if (t.IsEnum)
+            return 75;
+        switch (tcode)
+        {
+            case TypeCode.Int16:
+            case TypeCode.UInt16:
+            case TypeCode.Int32:
+            case TypeCode.UInt32:
+            case TypeCode.Single:
+            case TypeCode.Double:
+                return 50;
+        }
+        return 0;
+    }
+
+    internal unsafe static int SintCoercionScore(Pocket* p, Type t, TypeCode tcode)
+    {
+        if (tcode == TypeCode.SByte)
+            return 200;
+        if (tcode == TypeCode.Byte)
+            return 150;
+        if (t.IsEnum)
+            return 75;
+        switch (tcode)
+        {
+            case TypeCode.Single:
+            case TypeCode.Double:
+            case TypeCode.Boolean:
+                return 50;
+            case TypeCode.Int16:
+            case TypeCode.UInt16:
+            case TypeCode.Int32:
+            case TypeCode.UInt32:
+                return 100;
+        }
+        if (t.Equals(typeof(Object)))
+            return 100;
+        return 0;
+    }
+
+    internal unsafe static int IntgCoercionScore(Pocket* p, Type t, TypeCode tcode)
+    {
+        if (tcode == TypeCode.Int16)
+            return 200;
+        if (t.IsEnum)
+            return 75;
+        switch (tcode)
+        {
+            case TypeCode.Single:
+            case TypeCode.Double:
+            case TypeCode.Boolean:
+                return 50;
+            case TypeCode.Byte:
+                return app(p) == 0 ? 0 : 150;
+            case TypeCode.UInt16:
+            case TypeCode.Int32:
+            case TypeCode.UInt32:
+                return 100;
+        }
+        if (t.Equals(typeof(Object)))
+            return 100;
+        return 0;
+    }
+
+    internal unsafe static int LongCoercionScore(Pocket* p, Type t, TypeCode tcode)
+    {
+        if (t.IsEnum)
+            return 75;
+        switch (tcode)
+        {
+            case TypeCode.Int32:
+                return 200;
+            case TypeCode.Single:
+            case TypeCode.Double:
+            case TypeCode.Boolean:
+                return 50;
+            case TypeCode.UInt32:
+                return 100;
+        }
+        if (t.Equals(typeof(Object)))
+            return 100;
+        return 0;
+    }
+
+    internal unsafe static int DoubCoercionScore(Pocket* p, Type t, TypeCode tcode)
+    {
+        if (tcode == TypeCode.Double)
+            return 210;
+        if (tcode == TypeCode.Single)
+            return 60;
+        return 0;
+    }
+
+    internal unsafe static int DecfCoercionScore(Pocket* p, Type t, TypeCode tcode)
+    {
+        switch (tcode)
+        {
+            case TypeCode.Decimal:
+                return 210;
+        }
+        if (tcode == TypeCode.Double)
+            return 60;
+        if (tcode == TypeCode.Single)
+            return 60;
+        return t == typeof(Dec128) ? 210 : 0;
+    }
+
+    internal unsafe static int PntrCoercionScore(sTelsalinInterfaces* sdyalog, Pocket* p, Type t, TypeCode tcode)
+    {
+        object o = NSRtoObject(sdyalog, p);
+        if (t.IsByRef || Utils.Type_IsArray(t))
+        {
+            ByRef b = ByRef.Convert(o);
+            if (b != null)
+            {
+                Array arr = b.Value;
+                return 200;
+            }
+        }
+        if (null == o && tcode == TypeCode.Object)
+            return 200;
+        if (t.IsInstanceOfType(o))
+            return t.Equals(Utils.typeof_Object()) ? 4 : 200;
+        if (0 != apk(sdyalog, p, t, tcode))
+            return 2;
+        if (!t.IsEnum && tcode == TypeCode.Int32 && o != null && o.GetType().IsEnum)
+            return 75;
+        return 0;
+    }
+
+    internal unsafe static int ObjectCoercionScore(sTelsalinInterfaces* sdyalog, Pocket* p, Type t, TypeCode tcode)
+    {
+        return (CallCanCoerce(sdyalog, p, t, tcode));
+    }
+
+    internal static void FillByRefs(ByRef[] byrefs, object[] Args)
+    {
+        for (int i = 0; i < byrefs.Length; ++i)
+            if (byrefs[i] != null)
+                byrefs[i].Value = Args[i];
+    }
+
+    internal static ConstructorInfo[] GetAccessibleConstructors(Type t)
+    {
+        int i, j, k;
+        ConstructorInfo[] c1 = t.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        int n = 0;
+        for (i = 0; i < c1.Length; i++)
+            if (c1[i].IsFamily || c1[i].IsPublic)
+                ++n;
+        ConstructorInfo[] c2 = new ConstructorInfo[n];
+        k = 0;
+        for (i = 0; i < c1.Length; i++)
+            if (c1[i].IsFamily || c1[i].IsPublic)
+            {
+                c2[k] = c1[i];
+                ++k;
+            }
+        return c2;
+    }
+
+    internal static void _RemoveAllEvents(object o, Hashtable d)
+    {
+        IDictionaryEnumerator i;
+        i = d.GetEnumerator();
+        if (i.MoveNext())
+            do
+            {
+                Delegate del;
+                string s = i.Key as string;
+                del = i.Value as Delegate;
+                EventInfo ei = o.GetType().
+                    FindMembers(MemberTypes.Event, BindingFlags.Instance | BindingFlags.Public, Type.FilterName, s)[0]
+                as EventInfo;
+                ei.RemoveEventHandler(o, del);
+            }
+            while (i.MoveNext());
+    }
+
+    internal unsafe static int CallEvent(sTelsalinInterfaces* sdyalog, void* handle, void* iargs, void* imethod, void** irslt)
+    {
+        try
+        {
+            MethodInfo m = (MethodInfo)GetSavedObject(imethod);
+            object o = GetSavedObject(handle);
+            object[] args = (object[])GetSavedObject(iargs);
+            *irslt = SaveObject(m.Invoke(o, args));
+            DeleteSavedObject(imethod);
+            DeleteSavedObject(iargs);
+        }
+        catch (Exception e)
+        {
+            return ReturnException(sdyalog, e);
+        }
+        return 0;
+    }
+
+    internal static int IsObjectType(Type t)
+    {
+        Type tFather = typeof(Object);
+        if (t != null)
+            do
+            {
+                if (t.Equals(tFather))
+                    return 1;
+                t = t.BaseType;
+            }
+            while (t != null);
+        return 0;
+    }
+
+    internal static System.Array CreateArrayCopy(System.Array old, Type et)
+    {
+        int rank;
+        int i;
+        int[] lengths;
+        int[] bounds;
+        rank = old.Rank;
+        lengths = new int[rank];
+        bounds = new int[rank];
+        for (i = 0; i < rank; ++i)
+            bounds[i] = old.GetLowerBound(i);
+        for (i = 0; i < rank; ++i)
+            lengths[i] = old.GetUpperBound(i) + (1 - bounds[i]);
+        return Array.CreateInstance(et, lengths, bounds);
+    }
+
+    // creates a new array which is equivalent to the old, but with type et
+    internal static System.Array CopyArray(System.Array old, Type et)
+    {
+        int n;
+        int rank;
+        int i;
+        int[] bounds;
+        int[] indices;
+        System.Array na = CreateArrayCopy(old, et);
+        object o;
+        n = old.Length;
+        rank = old.Rank;
+        bounds = new int[rank];
+        indices = new int[rank];
+        for (i = 0; i < rank; ++i)
+        {
+            int adjust = 1 - old.GetLowerBound(i);
+            bounds[i] = old.GetUpperBound(i) + adjust;
+        }
+        for (i = 0; i < rank; ++i)
+            indices[i] = 0;
+        // Now, get all of the elements from one and stick em in the other
+        for (i = 0; i < n; ++i)
+        {
+            o = old.GetValue(indices);
+            o = Convert.ChangeType(o, et);
+            na.SetValue(o, indices);
+            if (i < n - 1)
+            {
+                int u = rank - 1;
+                int d;
+                indices[u]++;
+                for (int m = u; m >= 0; m--)
+                {
+                    d = m - 1;
+                    if (indices[m] >= bounds[m])
+                    {
+                        indices[d]++;
+                        indices[m] = 0;
+                    }
+                }
+            }
+        }
+        return na;
+    }
+
+    internal unsafe static object APLCHARToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        string s = PockToString(p);
+        object o = s;
+        if (t.IsArray)
+        {
+            string[] sa = new string[1];
+            sa[0] = s;
+            o = sa;
+        }
+        return o;
+    }
+
+    internal unsafe static object APLNCHARToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        string s = PockToString(p);
+        object o = s;
+        if (t.IsArray)
+        {
+            string[] sa = new string[1];
+            sa[0] = s;
+            o = sa;
+        }
+        return o;
+    }
+
+    internal unsafe static object APLWCHAR8ToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        string s = PockToString(p);
+        object o = s;
+        if (t.IsArray)
+        {
+            string[] sa = new string[1];
+            sa[0] = s;
+            o = sa;
+        }
+        return o;
+    }
+
+    internal unsafe static object APLWCHAR16ToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        string s = PockToString(p);
+        object o = s;
+        if (t.IsArray)
+        {
+            string[] sa = new string[1];
+            sa[0] = s;
+            o = sa;
+        }
+        return o;
+    }
+
+    internal unsafe static object APLWCHAR32ToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        string s = PockToString(p);
+        object o = s;
+        if (t.IsArray)
+        {
+            string[] sa = new string[1];
+            sa[0] = s;
+            o = sa;
+        }
+        return o;
+    }
+
+    internal unsafe static object APLPNTRToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return APLPNTRToObject(sdyalog, p, el, t);
+    }
+
+    internal unsafe static int error(Pocket* p, int el, Type t)
+    {
+        return (0);
+    }
+
+    internal unsafe static int overflow(Pocket* p, int el, Type t)
+    {
+        throw (new OverflowException());
+    }
+
+    internal unsafe static object APLNCHARToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToSingle(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToDouble(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLNCHARToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToSingle(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToDouble(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR8ToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToSingle(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToDouble(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR16ToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToSingle(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToDouble(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLWCHAR32ToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLBOOLToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLBOOLToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLBOOLToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLBOOLToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLBOOLToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLBOOLToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLSINTToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLSINTToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLINTGToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLINTGToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLINTGToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLLONGToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLLONGToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLLONGToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLLONGToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLLONGToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLLONGToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDOUBToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLDECFToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToSingle(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToDouble(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLPNTRToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return null;
+    }
+
+    internal unsafe static object APLBOOLToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        object o = aqe(sdyalog, p, el, t);
+        if (o != null)
+            o = Enum.ToObject(t, o);
+        return o;
+    }
+
+    internal unsafe static object APLSINTToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        object o = APLSINTToInt32(sdyalog, p, el, t);
+        if (o != null)
+            o = Enum.ToObject(t, o);
+        return o;
+    }
+
+    internal unsafe static object APLINTGToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        object o = APLINTGToInt32(sdyalog, p, el, t);
+        if (o != null)
+            o = Enum.ToObject(t, o);
+        return o;
+    }
+
+    internal unsafe static object APLLONGToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        object o = APLLONGToInt32(sdyalog, p, el, t);
+        if (o != null)
+            o = Enum.ToObject(t, o);
+        return o;
+    }
+
+    internal unsafe static object APLDECFToObject(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return PockToObject(sdyalog, p);
+    }
+
+    internal unsafe static object APLNCHARToObject(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return APLCHARToObject(sdyalog, p, el, t);
+    }
+
+    internal unsafe static object APLWCHAR8ToObject(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return APLCHARToObject(sdyalog, p, el, t);
+    }
+
+    internal unsafe static object APLWCHAR16ToObject(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return APLCHARToObject(sdyalog, p, el, t);
+    }
+
+    internal unsafe static object APLWCHAR32ToObject(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return APLCHARToObject(sdyalog, p, el, t);
+    }
+
+    internal static char[] __ReadUnicodeFile(string file, int bytes_to_read)
+    {
+        // if bytes_to_read = -1 read entire file
+        byte[] buffer;
+        int num_read;
+        Stream strm;
+        byte[] test_bytes;
+        char[] char_array = null;
+        int char_count;
+        try
+        {
+            strm = File.Open(file, FileMode.Open, FileAccess.Read);
+            if (strm != null)
+            {
+                test_bytes = new byte[2];
+                num_read = (int)strm.Length;
+                if (num_read >= 2)
+                    strm.Read(test_bytes, 0, 2);
+                if (test_bytes[0] == (byte)0xEF && test_bytes[1] == (byte)0xBB)
+                {
+                    strm.Read(test_bytes, 0, 1);
+                    num_read = num_read - 3;
+                    bytes_to_read = (bytes_to_read == -1) ? num_read : bytes_to_read;
+                    buffer = new byte[bytes_to_read];
+                    strm.Read(buffer, 0, bytes_to_read);
+                    System.Text.UTF8Encoding enc = new System.Text.UTF8Encoding();
+                    char_count = enc.GetCharCount(buffer, 0, bytes_to_read);
+                    char_array = new char[char_count];
+                    enc.GetChars(buffer, 0, bytes_to_read, char_array, 0);
+                } else if (test_bytes[0] == 0xFF && test_bytes[1] == 0xFE)
+                {
+                    num_read = num_read - 2;
+                    bytes_to_read = (bytes_to_read == -1) ? num_read : bytes_to_read;
+                    buffer = new byte[bytes_to_read];
+                    strm.Read(buffer, 0, bytes_to_read);
+                    System.Text.UnicodeEncoding enc = new System.Text.UnicodeEncoding();
+                    char_count = enc.GetCharCount(buffer, 0, bytes_to_read);
+                    char_array = new char[char_count];
+                    enc.GetChars(buffer, 0, bytes_to_read, char_array, 0);
+                }
+                strm.Close();
+            }
+        }
+        catch (Exception)
+        {
+        }
+        return char_array;
+    }
+
+    internal unsafe static Char* wcschr(Char* _Str, [MarshalAs(UnmanagedType.U2)] Char _Ch)
+    {
+        return _wcschr(_Str, _Ch);
+    }
+
+    internal unsafe static Char* wcsrchr(Char* _Str, [MarshalAs(UnmanagedType.U2)] Char _Ch)
+    {
+        return _wcsrchr(_Str, _Ch);
+    }
+
+    internal unsafe static UInt32 FormatMessage(UInt32 dwFlags, void* lpSource, UInt32 dwMessageId, UInt32 dwLanguageId, Char* lpBuffer, UInt32 nSize, Byte** Arguments)
+    {
+        return FormatMessageW(dwFlags, lpSource, dwMessageId, dwLanguageId, lpBuffer, nSize, Arguments);
+    }
+
+
+    internal static int gisalpha(int c)
+    {
+        return iswalpha((ushort)c);
+    }
+
+    internal static int gisdigit(int c)
+    {
+        return iswdigit((ushort)c);
+    }
+
+    internal static int gtolower(int c)
+    {
+        return towlower((ushort)c);
+    }
+
+    internal static int gtoupper(int c)
+    {
+        return towupper((ushort)c);
+    }
+
+    internal unsafe static int gstrnicmp(Char* s0, Char* s1, ulong count)
+    {
+        return wcsnicmp(s0, s1, count);
+    }
+
+    internal unsafe static int gstrncmp(Char* s1, Char* s2, ulong count)
+    {
+        return wcsncmp(s1, s2, count);
+    }
+
+    internal unsafe static Char* gstrchr(Char* s1, [MarshalAs(UnmanagedType.U2)] Char ch)
+    {
+        return _wcschr(s1, ch);
+    }
+
+    internal unsafe static Char* gstrrchr(Char* s1, [MarshalAs(UnmanagedType.U2)] Char ch)
+    {
+        return _wcsrchr(s1, ch);
+    }
+
+    internal unsafe static ulong gstrspn(Char* s1, Char* s2)
+    {
+        return wcsspn(s1, s2);
+    }
+
+    internal unsafe static ulong gstrcspn(Char* s1, Char* s2)
+    {
+        return wcscspn(s1, s2);
+    }
+
+    internal unsafe static Char* gstrpbrk(Char* s1, Char* s2)
+    {
+        return wcspbrk(s1, s2);
+    }
+
+    internal unsafe static Char* gstrstr(Char* s1, Char* s2)
+    {
+        return wcsstr(s1, s2);
+    }
+
+    internal unsafe static Char* gstrtok(Char* s1, Char* s2, Char** ptr)
+    {
+        Char* p = wcstok(s1, s2);
+        *(long*)ptr = (long)p;
+        return p;
+    }
+
+    internal unsafe static Char* gstrncat(Char* s1, Char* s2, ulong count)
+    {
+        return wcsncat(s1, s2, count);
+    }
+
+    internal unsafe static Char* gstrncpy(Char* s1, Char* s2, ulong count)
+    {
+        return wcsncpy(s1, s2, count);
+    }
+
+    internal static QUALIFIER GetFormatQualifier([MarshalAs(UnmanagedType.U2)] Char gc)
+    {
+        switch (gc)
+        {
+            case '%':
+            case 'A':
+            case 'E':
+            case 'F':
+            case 'G':
+            case 'X':
+            case 'a':
+            case 'c':
+            case 'd':
+            case 'e':
+            case 'f':
+            case 'g':
+            case 'i':
+            case 'n':
+            case 'o':
+            case 'p':
+            case 's':
+            case 'u':
+            case 'x':
+                return QUALIFIER.TYPE;
+            case 'L':
+            case 'h':
+            case 'j':
+            case 'l':
+            case 't':
+            case 'z':
+                return QUALIFIER.SIZE;
+        }
+        return QUALIFIER.NONE;
+    }
+
+    internal unsafe static int gatol(Char* cp)
+    {
+        return wcstol(cp, null, 10);
+    }
+
+    internal unsafe static int gatoi(Char* cp)
+    {
+        return wcstol(cp, null, 10);
+    }
+
+    internal unsafe static Char* gitoa(int value, Char* str, int radix)
+    {
+        return _itow(value, str, radix);
+    }
+
+    internal unsafe static Char* gltoa(int value, Char* str, int radix)
+    {
+        return _ltow(value, str, radix);
+    }
+
+    internal unsafe static Double gstrtod(Char* cp, Char** ep)
+    {
+        *_errno() = 0;
+        return wcstod(cp, ep);
+    }
+
+    internal unsafe static uint gstrtoul(Char* cp, Char** ep, int @base)
+    {
+        return wcstoul(cp, ep, @base);
+    }
+
+    internal unsafe static int gstrtol(Char* cp, Char** ep, int @base)
+    {
+        return wcstol(cp, ep, @base);
+    }
+
+    internal unsafe static ulong gstrtoumax(Char* cp, Char** ep, int @base)
+    {
+        return wcstoul(cp, ep, @base);
+    }
+
+    internal unsafe static Char* gstrerror(int errnum)
+    {
+        return werror(errnum);
+    }
+
+    internal unsafe static void dummy()
+    {
+    }
+
+    internal static uint GetThreadId()
+    {
+        return GetCurrentThreadId();
+    }
+
+    internal unsafe static void* _EnumeratorCreate(void* handle)
+    {
+        void* rslt;
+        object o = GetSavedObject(handle);
+        Type ie = typeof(IEnumerable);
+        rslt = (void*)(IntPtr)0;
+        if (ie.IsInstanceOfType(o))
+            rslt = SaveObject(((IEnumerable)o).GetEnumerator());
+        return rslt;
+    }
+
+    internal unsafe static int _EnumeratorGetNext(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* lp)
+    {
+        int sts;
+        IEnumerator em = (IEnumerator)GetSavedObject(handle);
+        sts = em.MoveNext() ? 1 : 0;
+        if (sts != 0)
+        {
+            object o = em.Current;
+            *(long*)lp = (long)ObjectToPock(sdyalog, o);
+        }
+        return sts;
+    }
+
+    internal unsafe static int _EnumeratorGetAll(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* lp)
+    {
+        Array Res;
+        ArrayList al;
+        IEnumerator em = (IEnumerator)GetSavedObject(handle);
+        al = new ArrayList(16);
+        try
+        {
+            while (em.MoveNext())
+            {
+                object o = em.Current;
+                al.Add(o);
+            }
+        }
+        catch (Exception e)
+        {
+            _DisplayException(sdyalog, e, 0);
+        }
+        Res = al.ToArray();
+        *(long*)lp = (long)ObjectToPock(sdyalog, (object)Res);
+        return Res.Length;
+    }
+
+    internal static XmlNode GetNode(XmlDocument Doc, XmlNode top, string name)
+    {
+        int i;
+        XmlNodeList nodes = top.ChildNodes;
+        for (i = 0; i < nodes.Count; ++i)
+            if (0 == string.Compare(nodes.Item(i).Name, name))
+                return (nodes.Item(i));
+        XmlNode n = Doc.CreateElement(name);
+        top.AppendChild(n);
+        return (n);
+    }
+
+    internal static XmlAttribute GetAttribute(XmlNode node, string name)
+    {
+        return (node.Attributes[name]);
+    }
+
+    internal static XmlNode GetConfigurationNode(XmlDocument Doc, string name)
+    {
+        XmlNode top = GetNode(Doc, Doc, "configuration");
+        return GetNode(Doc, top, name);
+    }
+
+    internal static XmlNode GetCompilersNode(XmlDocument Doc, string root)
+    {
+        XmlNode node;
+        XmlNode top = GetNode(Doc, Doc, "configuration");
+        node = GetNode(Doc, top, root);
+        if (0 == String.Compare(root, "system.web"))
+            node = GetNode(Doc, node, "compilation");
+        return (GetNode(Doc, node, "compilers"));
+    }
+
+    internal static int ReplaceCompilerNode(XmlDocument Doc, XmlNode compilers, XmlNode compiler, string extension)
+    {
+        if (null == compiler)
+            compiler = Doc.CreateElement("compiler");
+        XmlAttribute Type;
+        XmlAttribute Extension;
+        XmlAttribute Language = Doc.CreateAttribute("language");
+        Language.Value = "telsalin";
+        compiler.Attributes.Append(Language);
+        Extension = Doc.CreateAttribute("extension");
+        Extension.Value = extension;
+        compiler.Attributes.Append(Extension);
+        Type = Doc.CreateAttribute("type");
+        Type.Value = "Telsalin.Compiler.TelsalinCodeProvider,dyalogprovider,Version=11.0.1.0,Culture=neutral,PublicKeyToken=eb5ebc232de94dcf";
+        compiler.Attributes.Append(Type);
+        compilers.AppendChild(compiler);
+        return (1);
+    }
+
+    internal static int AddCompilerToNode(XmlDocument Doc, string root, string ext)
+    {
+        int i;
+        XmlNodeList compilers;
+        XmlNode compiler;
+        string language;
+        string extension;
+        XmlNode compilersNode = GetCompilersNode(Doc, root);
+        compilers = compilersNode.ChildNodes;
+        compiler = null;
+        for (i = 0; i < compilers.Count && null == compiler; ++i)
+            if (0 == String.Compare(compilers.Item(i).Name, "compiler"))
+            {
+                XmlAttribute lx;
+                language = "language";
+                lx = compilers.Item(i).Attributes[language];
+                extension = "extension";
+                XmlAttribute ex;
+                ex = compilers.Item(i).Attributes[extension];
+                if (0 == String.Compare(lx.Value, "telsalin") && 0 == String.Compare(ex.Value, ext))
+                    compiler = compilers.Item(i);
+            }
+        ReplaceCompilerNode(Doc, compilersNode, compiler, ext);
+        return (1);
+    }
+
+    internal static int AddDebugAttribute(XmlDocument Doc)
+    {
+        XmlNode compilersNode = GetCompilersNode(Doc, "system.web").ParentNode;
+        string debug = "debug";
+        XmlAttribute d;
+        d = compilersNode.Attributes[debug];
+        if (null == d)
+        {
+            d = Doc.CreateAttribute("debug");
+            compilersNode.Attributes.Append(d);
+        }
+        d.Value = "true";
+        return (1);
+    }
+
+    internal static int AddUserNameToProcessModel(XmlDocument Doc)
+    {
+        XmlAttribute u;
+        XmlNode model;
+        string userName;
+        XmlNode web, configuration;
+        string system_web = "system.web";
+        configuration = GetNode(Doc, Doc, "configuration");
+        web = GetNode(Doc, configuration, system_web);
+        model = GetNode(Doc, web, "processModel");
+        userName = "userName";
+        u = model.Attributes[userName];
+        if (null == u)
+        {
+            u = Doc.CreateAttribute("userName");
+            model.Attributes.Append(u);
+        }
+        u.Value = "SYSTEM";
+        return (1);
+    }
+
+    internal static int AddSupportToConfigFile(string file, int debug)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+        doc.Load(file);
+        AddCompilerToNode(doc, "system.web", ".apl");
+        AddCompilerToNode(doc, "system.web", ".dws");
+        AddCompilerToNode(doc, "system.codedom", ".apl");
+        AddCompilerToNode(doc, "system.codedom", ".dws");
+        if (debug != 0)
+        {
+            AddDebugAttribute(doc);
+            AddUserNameToProcessModel(doc);
+        }
+        doc.Save(file);
+        return 1;
+    }
+
+    internal unsafe static int GetNetConfigFile(Char* cp, int len)
+    {
+        string s = RuntimeEnvironment.SystemConfigurationFile;
+        return aqw(s, cp, len);
+    }
+
+    internal static FileInfo[] GetInstalledConfigFiles(int is64bit)
+    {
+        DirectoryInfo[] subdirs;
+        FileInfo[] files, newFiles;
+        int i;
+        FileInfo[] files2 = new FileInfo[0];
+        DirectoryInfo[] dDirs = GetNetInstallDir(is64bit).GetDirectories("v2*");
+        for (i = 0; i < dDirs.Length; i++)
+        {
+            subdirs = dDirs[i].GetDirectories("config");
+            if (1 == subdirs.Length)
+            {
+                files = subdirs[0].GetFiles("machine.config");
+                if (files.Length == 1)
+                {
+                    newFiles = new FileInfo[files2.Length + 1];
+                    files2.CopyTo(newFiles, 0);
+                    newFiles[files2.Length] = files[0];
+                    files2 = newFiles;
+                }
+            }
+        }
+        return files2;
+    }
+
+    internal static int _AddAPLSupport(int is64bit)
+    {
+        int i, MagicSuccess;
+        FileInfo[] files;
+        try
+        {
+            // add support to every machine configuration file
+            // found under the installed framework directories
+            files = GetInstalledConfigFiles(is64bit);
+            for (i = 0; i < files.Length; ++i)
+                AddSupportToConfigFile(files[i].FullName, 1);
+            MagicSuccess = 1;
+        }
+        catch (Exception)
+        {
+            MagicSuccess = 0;
+        }
+        return MagicSuccess;
+    }
+
+    internal unsafe static int AddAPLSupport(void* hInstall)
+    {
+        return _AddAPLSupport(0);
+    }
+
+    internal unsafe static int AddAPLSupport64(void* hInstall)
+    {
+        return _AddAPLSupport(1);
+    }
+
+    internal static int WinFormsGetControlHandle(object o)
+    {
+        Control c = o as System.Windows.Forms.Control;
+        int handle;
+        if (c != null)
+            handle = (int)c.Handle;
+        else
+            handle = 0;
+        return (handle);
+    }
+
+    internal static void WinForms_Init()
+    {
+        Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+    }
+
+    internal static void MBox(String s)
+    {
+        MessageBox.Show(s);
+    }
+
+    internal unsafe static long GetDelegateThunks(sTelsalinInterfaces* sdyalog)
+    {
+        ToTelsalinDelegates thunks = new ToTelsalinDelegates(sdyalog);
+        SaveObject(thunks);
+        return thunks.thunks;
+    }
+
+    internal unsafe static void* GetDelegate(sTelsalinInterfaces* sdyalog)
+    {
+        return (void*)(IntPtr)GCHandle.Alloc(new ToTelsalinDelegates(sdyalog));
+    }
+
+    internal unsafe static long GetThunksFromSavedDelegate(void* i)
+    {
+        GCHandle h = (GCHandle)(IntPtr)i;
+        ToTelsalinDelegates x = h.Target as ToTelsalinDelegates;
+        return x.thunks;
+    }
+
+    internal unsafe static void* _NetControlLoad(sTelsalinInterfaces* sdyalog, void* ass, Char* name, LOCALP* args, void** pInner)
+    {
+        int i;
+        ConstructorInfo[] cInfo;
+        Type t;
+        object o = null;
+        void* res = (void*)(IntPtr)0;
+        t = _IsType(ass, name);
+        *(long*)pInner = 0;
+        if (t != null)
+        {
+            try
+            {
+                i = -1;
+                cInfo = t.GetConstructors();
+                i = FindMatch(sdyalog, cInfo, args, 1);
+                if (i >= 0)
+                {
+                    object[] objs = CoerceParameters(sdyalog, cInfo[i], args);
+                    o = cInfo[i].Invoke(objs);
+                }
+                TelsalinControlContainer dcc = new TelsalinControlContainer(o as System.Windows.Forms.Control);
+                void* inner = SaveObject(o);
+                res = SaveObject(dcc);
+                *(long*)pInner = (long)inner;
+            }
+            catch (Exception ee)
+            {
+                GetInnerException(ee);
+            }
+        }
+        return res;
+    }
+
+    internal static int IsFinite(double d)
+    {
+        return _finite(d);
+    }
+
+    internal unsafe static void debug_print_decf(byte* msg, apldecf128 x)
+    {
+    }
+
+    internal unsafe static void debug_decf(apldecf128* p)
+    {
+    }
+
+    internal unsafe static void SetDecfThreadContext(decf_thread_context* context)
+    {
+        TlsSetValue(ago, context);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool decf_thread_init()
+    {
+        if (agj == 0)
+        {
+            agj = 1;
+            ago = TlsAlloc();
+            if (ago == uint.MaxValue)
+                return false;
+        }
+        return true;
+    }
+
+    internal unsafe static void* NullAllocate(ulong __unnamed000)
+    {
+        return null;
+    }
+
+    internal static int CountLeadingZeros(uint x)
+    {
+        int n = 0;
+        if ((x & 0xffff0000) == 0)
+        {
+            n = 16;
+            x <<= 16;
+        }
+        if ((x & 0xff000000) == 0)
+        {
+            n += 8;
+            x <<= 8;
+        }
+        if ((x & 0xf0000000) == 0)
+        {
+            n += 4;
+            x <<= 4;
+        }
+        if ((x & 0xc0000000) == 0)
+        {
+            n += 2;
+            x <<= 2;
+        }
+        if ((x & 0x80000000) == 0)
+        {
+            ++n;
+            if ((x & 0x40000000) == 0)
+                return 32;
+        }
+        return n;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInDllMain()
+    {
+        return __native_dllmain_reason == 0xffffffff ? false : true;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInProcessAttach()
+    {
+        return __native_dllmain_reason == 1 ? true : false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInProcessDetach()
+    {
+        return __native_dllmain_reason == 0 ? true : false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInVcclrit()
+    {
+        return __native_vcclrit_reason == 0xffffffff ? false : true;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNotInLoaderCallout()
+    {
+        return (__native_dllmain_reason == 0xffffffff) ||
+            (__native_vcclrit_reason != 0xffffffff) ||
+            ((__native_dllmain_reason != 1) && (__native_dllmain_reason != 0));
+    }
+
+    internal unsafe static int CountTrailingZeros(uint* y)
+    {
+        uint x;
+        int n = 0;
+        if (((x = *y) & 7) != 0)
+        {
+            if ((x & 1) != 0)
+                return 0;
+            if ((x & 2) != 0)
+            {
+                *y = x >> 1;
+                return 1;
+            }
+            *y = x >> 2;
+            return 2;
+        }
+        if ((x & 0xffff) == 0)
+        {
+            n = 16;
+            x >>= 16;
+        }
+        if ((x & 0xff) == 0)
+        {
+            n += 8;
+            x >>= 8;
+        }
+        if ((x & 0xf) == 0)
+        {
+            n += 4;
+            x >>= 4;
+        }
+        if ((x & 3) == 0)
+        {
+            n += 2;
+            x >>= 2;
+        }
+        if ((x & 1) == 0)
+        {
+            ++n;
+            x >>= 1;
+            if (x == 0)
+                return 32;
+        }
+        *y = x;
+        return n;
+    }
+
+
+    internal static decimal DecfToDecimal(apldecf128 s)
+    {
+        Dec128 x = new Dec128(s);
+        return ((Dec128)x).ToDecimal(null);
+    }
+
+    internal static decimal DecfToDecimal([MarshalAs(UnmanagedType.U1)] bool b)
+    {
+        Dec128 x = new Dec128((b) ? 1 : 0);
+        return ((Dec128)x).ToDecimal(null);
+    }
+
+    internal static double DecfToDouble(apldecf128 x)
+    {
+        return decf_to_double(x);
+    }
+
+    internal static float DecfToSingle(apldecf128 x)
+    {
+        return (float)decf_to_double(x);
+    }
+
+    internal static double DecfToDouble([MarshalAs(UnmanagedType.U1)] bool b)
+    {
+        return decf_to_double(decf_from_int32(((b) ? 1 : 0)));
+    }
+
+    internal static float DecfToSingle([MarshalAs(UnmanagedType.U1)] bool b)
+    {
+        return (float)decf_to_double(decf_from_int32(((b) ? 1 : 0)));
+    }
+
+    internal static Object DecfToDec128(apldecf128 d)
+    {
+        Dec128 x = new Dec128(d);
+        return (Object)x;
+    }
+
+}

@@ -1,0 +1,8 @@
+using System;
+
+class TelsalinNoConversionException : Exception
+{
+  public TelsalinNoConversionException(string msg) : base(msg)
+  {
+  }
+}
