@@ -2190,7 +2190,7 @@ internal partial class Module1
             ByRef b = ByRef.Convert(o);
             if (b != null)
             {
-                Array arr = b.Value;
+                Array arr = b.Value as Array;
                 return 200;
             }
         }
@@ -2198,7 +2198,7 @@ internal partial class Module1
             return 200;
         if (t.IsInstanceOfType(o))
             return t.Equals(Utils.typeof_Object()) ? 4 : 200;
-        if (0 != apk(sdyalog, p, t, tcode))
+        if (0 != CallCanCoerce(sdyalog, p, t, tcode))
             return 2;
         if (!t.IsEnum && tcode == TypeCode.Int32 && o != null && o.GetType().IsEnum)
             return 75;
@@ -2920,7 +2920,7 @@ internal partial class Module1
 
     internal unsafe static object APLBOOLToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        object o = aqe(sdyalog, p, el, t);
+        object o = APLBOOLToInt32(sdyalog, p, el, t);
         if (o != null)
             o = Enum.ToObject(t, o);
         return o;
@@ -3707,4 +3707,544 @@ internal partial class Module1
         return (Object)x;
     }
 
+    // ---- lost names, handles and the host ----
+
+    internal static uint ago;   // TLS index of the decf thread context
+    internal static int agj;    // decf_thread_init done
+    internal static uint __native_dllmain_reason = 0xffffffff;
+    internal static uint __native_vcclrit_reason = 0xffffffff;
+
+    internal unsafe static void* SaveObject(object @object)
+    {
+        if (@object == null)
+            return null;
+        return (void*)(IntPtr)GCHandle.Alloc(@object);
+    }
+
+    internal unsafe static void* DupSavedObject(void* i)
+    {
+        return SaveObject(GetSavedObject(i));
+    }
+
+    internal unsafe static Char* gstrcpy(Char* dst, Char* src)
+    {
+        Char* d = dst;
+        while ((*d++ = *src++) != 0) ;
+        return dst;
+    }
+
+    internal unsafe static Char* werror(int errnum)
+    {
+        return StringToHGlobal(new System.ComponentModel.Win32Exception(errnum).Message);
+    }
+
+    internal unsafe static int aqw(string s, Char* cp, int len)
+    {
+        int i;
+        for (i = 0; i < s.Length && i < len - 1; i++)
+            cp[i] = s[i];
+        cp[i] = (Char)0;
+        return i;
+    }
+
+    // The host's interfaces: the first word of each points at its function table.
+    // telsalin: 0 Output(level, Char* line)
+    // memory:   0 Pocket* Allocate(bytes)
+    // objects:  0 ReturnException(void* handle)
+    internal unsafe static void* HostFn(void* iface, int slot)
+    {
+        return (*(void***)iface)[slot];
+    }
+
+    internal unsafe static long _InitBridge(long sdyalog, char* name, void** idomain)
+    {
+        if (idomain != null)
+            *idomain = SaveObject(AppDomain.CurrentDomain);
+        return GetDelegateThunks((sTelsalinInterfaces*)sdyalog);
+    }
+
+    internal unsafe static void OutputStringAsError(sTelsalinInterfaces* sdyalog, int level, string s)
+    {
+        fixed (Char* cp = s)
+            ((delegate* unmanaged[Cdecl]<int, Char*, void>)HostFn(sdyalog->telsalin, 0))(level, cp);
+    }
+
+    internal unsafe static int ReturnException(sTelsalinInterfaces* sdyalog, Exception e)
+    {
+        e = GetInnerException(e);
+        int code = GetDebugExceptionCode(e);
+        if (code != 0)
+            return code;
+        ((delegate* unmanaged[Cdecl]<void*, void>)HostFn(sdyalog->objects, 0))(SaveObject(e));
+        return 90;
+    }
+
+    // ---- pockets ----
+
+    internal unsafe delegate object APLConv(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t);
+
+    internal static int[] eltsize = { 1, 1, 2, 4, 8, 16, 1, 1, 2, 4, 8, 16 };
+    internal static string[] eltname = { "BOOL", "SINT", "INTG", "LONG", "DOUB", "DECF", "NCHAR", "WCHAR8", "WCHAR16", "WCHAR32", "PNTR", "NSR" };
+    internal static Hashtable convs = new Hashtable();
+
+    internal unsafe static long* PockShape(Pocket* p)
+    {
+        return (long*)(p + 1);
+    }
+
+    internal unsafe static byte* PockData(Pocket* p)
+    {
+        return (byte*)(PockShape(p) + p->rank);
+    }
+
+    internal unsafe static Pocket* NewPock(sTelsalinInterfaces* sdyalog, eltype type, int rank, long count)
+    {
+        long size = sizeof(Pocket) + 8 * rank + ((count * eltsize[(int)type] + 7) & ~7L);
+        Pocket* p = ((delegate* unmanaged[Cdecl]<long, Pocket*>)HostFn(sdyalog->memory, 0))(size);
+        p->size = size;
+        p->type = (int)type;
+        p->rank = rank;
+        p->count = count;
+        if (rank == 1)
+            *PockShape(p) = count;
+        return p;
+    }
+
+    internal static bool IsCharType(int type)
+    {
+        return type >= (int)eltype.NCHAR && type <= (int)eltype.WCHAR32;
+    }
+
+    internal unsafe static int PockChar(Pocket* p, long el)
+    {
+        byte* d = PockData(p);
+        switch ((eltype)p->type)
+        {
+            case eltype.WCHAR16:
+                return ((ushort*)d)[el];
+            case eltype.WCHAR32:
+                return ((int*)d)[el];
+        }
+        return d[el];
+    }
+
+    // the element's natural .NET value
+    internal unsafe static object PockElement(sTelsalinInterfaces* sdyalog, Pocket* p, long el)
+    {
+        byte* d = PockData(p);
+        switch ((eltype)p->type)
+        {
+            case eltype.BOOL:
+                return d[el] != 0;
+            case eltype.SINT:
+                return (int)((sbyte*)d)[el];
+            case eltype.INTG:
+                return (int)((short*)d)[el];
+            case eltype.LONG:
+                return ((int*)d)[el];
+            case eltype.DOUB:
+                return ((double*)d)[el];
+            case eltype.DECF:
+                return DecfToDec128(((apldecf128*)d)[el]);
+            case eltype.PNTR:
+                return PockToObject(sdyalog, ((Pocket**)d)[el]);
+            case eltype.NSR:
+                return GetSavedObject(((void**)d)[2 * el]);
+        }
+        int c = PockChar(p, el);
+        return c > 0xffff ? (object)Char.ConvertFromUtf32(c) : (Char)c;
+    }
+
+    internal static int[] PockLengths(long[] shape)
+    {
+        int[] lengths = new int[shape.Length == 0 ? 1 : shape.Length];
+        lengths[0] = 1;
+        for (int i = 0; i < shape.Length; i++)
+            lengths[i] = (int)shape[i];
+        return lengths;
+    }
+
+    internal unsafe static long[] PockDims(Pocket* p)
+    {
+        long[] dims = new long[p->rank];
+        for (int i = 0; i < p->rank; i++)
+            dims[i] = PockShape(p)[i];
+        return dims;
+    }
+
+    // steps a row-major index over lengths
+    internal static void NextIndex(int[] idx, int[] lengths)
+    {
+        for (int m = idx.Length - 1; m >= 0; m--)
+        {
+            if (++idx[m] < lengths[m])
+                return;
+            idx[m] = 0;
+        }
+    }
+
+    internal unsafe static Array PockToArray(sTelsalinInterfaces* sdyalog, Pocket* p, Type et, int rank)
+    {
+        long[] dims = PockDims(p);
+        if (rank != p->rank)
+        {
+            if (rank != 1 && p->rank != 0)
+                return null;
+            dims = new long[rank];
+            for (int i = 0; i < rank; i++)
+                dims[i] = 1;
+            dims[rank - 1] = p->count;
+        }
+        int[] lengths = PockLengths(dims);
+        Array a = Array.CreateInstance(et, lengths);
+        if (p->type == (int)eltype.BOOL && (et == typeof(bool) || et == typeof(byte)))
+        {
+            long[] elem = new long[dims.Length];
+            for (long i = 0; i < p->count; i++)
+                SetBoolElement(a, PockData(p)[i], elem, dims, 1, et == typeof(bool) ? 1 : 0);
+            return a;
+        }
+        int[] idx = new int[lengths.Length];
+        for (int i = 0; i < p->count; i++)
+        {
+            a.SetValue(PockToType(sdyalog, p, i, et), idx);
+            NextIndex(idx, lengths);
+        }
+        return a;
+    }
+
+    internal unsafe static object PockToType(sTelsalinInterfaces* sdyalog, long p, int el, Type t)
+    {
+        return PockToType(sdyalog, (Pocket*)p, el, t);
+    }
+
+    internal unsafe static object PockToType(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        if (p == null)
+            return null;
+        if (t.IsByRef)
+            t = t.GetElementType();
+        if (p->type == (int)eltype.NSR || (p->type == (int)eltype.PNTR && p->rank == 0))
+        {
+            object o = NSRtoObject(sdyalog, p);
+            if (o != null || p->type == (int)eltype.NSR)
+                return o == null || t.IsInstanceOfType(o) ? o : Convert.ChangeType(o, t);
+        }
+        if (el < 0)
+        {
+            if (t.IsArray)
+                return PockToArray(sdyalog, p, t.GetElementType(), t.GetArrayRank());
+            if (t.Equals(typeof(object)))
+                return PockToObject(sdyalog, p);
+            if (p->rank != 0 && t.Equals(typeof(string)) && IsCharType(p->type))
+                return PockToString(p);
+            if (p->count != 1)
+            {
+                object o = PockToObject(sdyalog, p);
+                return t.IsInstanceOfType(o) ? o : null;
+            }
+            el = 0;
+        }
+        string target = t.IsEnum ? "Enum" : t.Equals(typeof(Dec128)) ? "Dec128" : Type.GetTypeCode(t).ToString();
+        string name = "APL" + eltname[p->type] + "To" + target;
+        APLConv conv = (APLConv)convs[name];
+        if (conv == null && !convs.ContainsKey(name))
+        {
+            MethodInfo mi = typeof(Module1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static);
+            conv = mi == null ? null : (APLConv)Delegate.CreateDelegate(typeof(APLConv), mi);
+            convs[name] = conv;
+        }
+        if (conv != null)
+            return conv(sdyalog, p, el, t);
+        object v = PockElement(sdyalog, p, el);
+        if (t.IsInstanceOfType(v))
+            return v;
+        if (IsCharType(p->type))
+            return null;
+        if (IsIntegral(t))
+            return APLNumToIntegral(sdyalog, p, el, t);
+        return Convert.ChangeType(v, t);
+    }
+
+    internal static bool IsIntegral(Type t)
+    {
+        TypeCode c = Type.GetTypeCode(t);
+        return c >= TypeCode.SByte && c <= TypeCode.UInt64 && !t.IsEnum;
+    }
+
+    // integers and whole numbers to an integral type within its range
+    internal unsafe static object APLNumToIntegral(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        double d = Convert.ToDouble(PockElement(sdyalog, p, el));
+        if (d != Math.Floor(d))
+            overflow(p, el, t);
+        return Convert.ChangeType(d, t);
+    }
+
+    internal unsafe static object PockToObject(sTelsalinInterfaces* sdyalog, long p)
+    {
+        return PockToObject(sdyalog, (Pocket*)p);
+    }
+
+    // the pocket's natural .NET value
+    internal unsafe static object PockToObject(sTelsalinInterfaces* sdyalog, Pocket* p)
+    {
+        if (p == null)
+            return null;
+        if (p->rank == 0)
+            return PockElement(sdyalog, p, 0);
+        if (IsCharType(p->type))
+            return APLCHARToObject(sdyalog, p, -1, typeof(object));
+        Type et = typeof(object);
+        switch ((eltype)p->type)
+        {
+            case eltype.BOOL:
+                et = typeof(bool);
+                break;
+            case eltype.SINT:
+            case eltype.INTG:
+            case eltype.LONG:
+                et = typeof(int);
+                break;
+            case eltype.DOUB:
+                et = typeof(double);
+                break;
+            case eltype.DECF:
+                et = typeof(Dec128);
+                break;
+        }
+        return PockToArray(sdyalog, p, et, p->rank);
+    }
+
+    internal unsafe static object APLCHARToObject(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        if (el >= 0 || p->rank == 0)
+            return PockElement(sdyalog, p, el < 0 ? 0 : el);
+        if (p->rank == 1)
+            return PockToString(p);
+        return PockToArray(sdyalog, p, typeof(Char), p->rank);
+    }
+
+    internal unsafe static object APLPNTRToObject(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        Pocket* q = ((Pocket**)PockData(p))[el];
+        return t.Equals(typeof(object)) ? PockToObject(sdyalog, q) : PockToType(sdyalog, q, -1, t);
+    }
+
+    internal unsafe static object NSRtoObject(sTelsalinInterfaces* sdyalog, Pocket* p)
+    {
+        if (p->type == (int)eltype.PNTR && p->rank == 0)
+            p = *(Pocket**)PockData(p);
+        if (p == null || p->type != (int)eltype.NSR)
+            return null;
+        return GetSavedObject(*(void**)PockData(p));
+    }
+
+    internal unsafe static string PockToString(long p)
+    {
+        return PockToString((Pocket*)p);
+    }
+
+    internal unsafe static string PockToString(Pocket* p)
+    {
+        StringBuilder sb = new StringBuilder((int)p->count);
+        for (long i = 0; i < p->count; i++)
+        {
+            int c = PockChar(p, i);
+            if (c > 0xffff)
+                sb.Append(Char.ConvertFromUtf32(c));
+            else
+                sb.Append((Char)c);
+        }
+        return sb.ToString();
+    }
+
+    internal unsafe static Pocket* StringToPock(sTelsalinInterfaces* sdyalog, string s)
+    {
+        Pocket* p = NewPock(sdyalog, eltype.WCHAR16, 1, s.Length);
+        for (int i = 0; i < s.Length; i++)
+            ((Char*)PockData(p))[i] = s[i];
+        return p;
+    }
+
+    internal unsafe static string SymToString(long sym)
+    {
+        return new string((Char*)sym);
+    }
+
+    internal static eltype TypeToEltype(Type t)
+    {
+        switch (Type.GetTypeCode(t))
+        {
+            case TypeCode.Boolean:
+                return eltype.BOOL;
+            case TypeCode.SByte:
+                return eltype.SINT;
+            case TypeCode.Byte:
+            case TypeCode.Int16:
+                return eltype.INTG;
+            case TypeCode.UInt16:
+            case TypeCode.Int32:
+                return t.IsEnum ? eltype.PNTR : eltype.LONG;
+            case TypeCode.UInt32:
+            case TypeCode.Int64:
+            case TypeCode.UInt64:
+            case TypeCode.Single:
+            case TypeCode.Double:
+                return t.IsEnum ? eltype.PNTR : eltype.DOUB;
+            case TypeCode.Decimal:
+                return eltype.DECF;
+            case TypeCode.Char:
+                return eltype.WCHAR16;
+        }
+        return t.Equals(typeof(Dec128)) ? eltype.DECF : eltype.PNTR;
+    }
+
+    internal unsafe static void SetPockElement(sTelsalinInterfaces* sdyalog, Pocket* p, long i, object o, int keep)
+    {
+        byte* d = PockData(p);
+        switch ((eltype)p->type)
+        {
+            case eltype.BOOL:
+                d[i] = (byte)((bool)o ? 1 : 0);
+                break;
+            case eltype.SINT:
+                ((sbyte*)d)[i] = (sbyte)o;
+                break;
+            case eltype.INTG:
+                ((short*)d)[i] = Convert.ToInt16(o);
+                break;
+            case eltype.LONG:
+                ((int*)d)[i] = Convert.ToInt32(o);
+                break;
+            case eltype.DOUB:
+                ((double*)d)[i] = Convert.ToDouble(o);
+                break;
+            case eltype.DECF:
+                ((apldecf128*)d)[i] = DecfFromObject(o);
+                break;
+            case eltype.WCHAR16:
+                ((Char*)d)[i] = (Char)o;
+                break;
+            case eltype.PNTR:
+                ((Pocket**)d)[i] = ape(sdyalog, o, keep);
+                break;
+        }
+    }
+
+    // the ObjectToPock worker: keep 1 answers an object that stands for an
+    // interpreter instance (IDXs) as that instance
+    internal unsafe static Pocket* ape(sTelsalinInterfaces* sdyalog, object obj, int keep)
+    {
+        Pocket* p;
+        if (obj is string)
+            return StringToPock(sdyalog, (string)obj);
+        Type t = obj == null ? typeof(object) : obj.GetType();
+        Array a = obj as Array;
+        if (a != null)
+        {
+            p = NewPock(sdyalog, TypeToEltype(t.GetElementType()), a.Rank, a.Length);
+            for (int i = 0; i < a.Rank; i++)
+                PockShape(p)[i] = a.GetLength(i);
+            int[] lengths = new int[a.Rank];
+            for (int i = 0; i < a.Rank; i++)
+                lengths[i] = a.GetLength(i);
+            int[] idx = new int[a.Rank];
+            for (long i = 0; i < a.Length; i++)
+            {
+                SetPockElement(sdyalog, p, i, a.GetValue(idx), keep);
+                NextIndex(idx, lengths);
+            }
+            return p;
+        }
+        eltype et = TypeToEltype(t);
+        if (et != eltype.PNTR)
+        {
+            p = NewPock(sdyalog, et, 0, 1);
+            SetPockElement(sdyalog, p, 0, obj, keep);
+            return p;
+        }
+        p = NewPock(sdyalog, eltype.NSR, 0, 1);
+        ((void**)PockData(p))[0] = SaveObject(obj);
+        ((long*)PockData(p))[1] = keep != 0 && obj != null ? IDXs.get(obj) : 0;
+        return p;
+    }
+
+    internal unsafe static object APLBOOLToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return (int)PockData(p)[el];
+    }
+
+    internal unsafe static object APLSINTToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return (int)((sbyte*)PockData(p))[el];
+    }
+
+    internal unsafe static object APLINTGToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return (int)((short*)PockData(p))[el];
+    }
+
+    internal unsafe static object APLLONGToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
+    {
+        return ((int*)PockData(p))[el];
+    }
+
+    // whether an INTG pocket fits in a Byte
+    internal unsafe static int app(Pocket* p)
+    {
+        for (long i = 0; i < p->count; i++)
+            if (((short*)PockData(p))[i] < 0 || ((short*)PockData(p))[i] > 255)
+                return 0;
+        return 1;
+    }
+
+    internal unsafe static Pocket* _ReadUnicodeFile(sTelsalinInterfaces* sdyalog, string file, int bytes_to_read)
+    {
+        char[] chars = __ReadUnicodeFile(file, bytes_to_read);
+        if (chars == null)
+            return null;
+        return StringToPock(sdyalog, new string(chars));
+    }
+
+    // ---- owned by later issues ----
+
+    internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
+    internal static double decf_to_double(apldecf128 x) { throw new NotImplementedException(); }
+    internal static apldecf128 decf_from_int32(int i) { throw new NotImplementedException(); }
+    internal unsafe static int _CallBaseConstructor(sTelsalinInterfaces* sdyalog, void* handle, void* type, Pocket** args) { throw new NotImplementedException(); }
+    internal unsafe static void* _GetConstructors(void* type, int* flags) { throw new NotImplementedException(); }
+    internal unsafe static void* _Load(sTelsalinInterfaces* sdyalog, void* ass, Char* name, void* type, LOCALP* Args, ThreadMap* map) { throw new NotImplementedException(); }
+    internal unsafe static int _CallMethod(sTelsalinInterfaces* sdyalog, void* handle, void* methods, LOCALP* args, int baseref, ThreadMap* map) { throw new NotImplementedException(); }
+    internal unsafe static int _GetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map) { throw new NotImplementedException(); }
+    internal unsafe static int _SetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map, int indexable) { throw new NotImplementedException(); }
+    internal unsafe static int _GetField(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map) { throw new NotImplementedException(); }
+    internal unsafe static int _GetDesc(void* handle, void* type, Char* cp, int len, int full) { throw new NotImplementedException(); }
+    internal unsafe static int _LoadAssembly(sTelsalinInterfaces* sdyalog, Char* file, int read, Char* ebuf, UInt64 elen) { throw new NotImplementedException(); }
+    internal unsafe static void* _Cast(sTelsalinInterfaces* sdyalog, int code, void* type, void* handle, LOCALP* args) { throw new NotImplementedException(); }
+    internal unsafe static int _SortRefArray(sTelsalinInterfaces* sdyalog, void** handles, UInt64 len, int up) { throw new NotImplementedException(); }
+    internal unsafe static int _RaiseEvent(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args) { throw new NotImplementedException(); }
+    internal unsafe static int _GetEventArgs(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args, void** iargs, void** imethod) { throw new NotImplementedException(); }
+    internal unsafe static Pocket* _GetNthStackSection(sTelsalinInterfaces* sdyalog, int n) { throw new NotImplementedException(); }
+    internal unsafe static int _FindMethodMatch(sTelsalinInterfaces* sdyalog, tagNET_FROM_APL* from_apl) { throw new NotImplementedException(); }
+    internal unsafe static int _FindPropMatch(sTelsalinInterfaces* sdyalog, tagNET_FROM_APL* from_apl) { throw new NotImplementedException(); }
+    internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
+    internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
+    internal unsafe static Pocket* _GetMembers(sTelsalinInterfaces* sdyalog, Type t, int classes, BindingFlags flags) { throw new NotImplementedException(); }
+    internal unsafe static int _GetClassTree(sTelsalinInterfaces* sdyalog, void* handle, void* type, LOCALP* rslt) { throw new NotImplementedException(); }
+    internal unsafe static int _NetControlGetIUnknown(sTelsalinInterfaces* sdyalog, void* handle, IUnknown** ptr) { throw new NotImplementedException(); }
+    internal unsafe static int _GetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }
+    internal unsafe static int _SetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }
+    internal unsafe static int SyncUnloadDomain(sTelsalinInterfaces* sdyalog, long thunks, Char* dom, Char* ass) { throw new NotImplementedException(); }
+    internal unsafe static object SyncCall(sTelsalinInterfaces* sdyalog, int target, int cls, long thunks, string Name, string PropName, object args, Type RsltType) { throw new NotImplementedException(); }
+    internal unsafe static object SyncAccessField(sTelsalinInterfaces* sdyalog, int idx, int cls, long thunks, string FieldName, object Value, Type FieldType) { throw new NotImplementedException(); }
+    internal unsafe static void SyncAbortThread(ThreadMap* map) { throw new NotImplementedException(); }
+    internal unsafe static void SetRequestException(ThreadMap* map, Exception e) { throw new NotImplementedException(); }
+    internal unsafe static object aoz(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn) { throw new NotImplementedException(); }
+    internal unsafe static Delegate CreateNamedDelegate(sTelsalinInterfaces* sdyalog, int os, int member, Type t, string fn) { throw new NotImplementedException(); }
+    internal unsafe static int AddEventHandler(sTelsalinInterfaces* sdyalog, Type t, object o, int idx, Hashtable d, int inst, int cls, string eventname, string fn) { throw new NotImplementedException(); }
+    internal unsafe static int CallCanCoerce(sTelsalinInterfaces* sdyalog, Pocket* p, Type t, TypeCode tcode) { throw new NotImplementedException(); }
+    internal unsafe static int FindMatch(sTelsalinInterfaces* sdyalog, MethodBase[] methods, LOCALP* args, int flags) { throw new NotImplementedException(); }
+    internal unsafe static object[] CoerceParameters(sTelsalinInterfaces* sdyalog, MethodBase method, LOCALP* args) { throw new NotImplementedException(); }
+    internal static DirectoryInfo GetNetInstallDir(int is64bit) { throw new NotImplementedException(); }
 }

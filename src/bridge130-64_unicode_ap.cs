@@ -132,10 +132,21 @@ internal struct OLENET_STR
 	}
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 896)]
+// An interpreter array: this header, then rank shape words, then count elements
+// of eltype type (8-byte aligned). A PNTR element is a Pocket*, an NSR element a
+// saved object handle and the interpreter instance it stands for (0: none).
+[StructLayout(LayoutKind.Sequential)]
 public struct Pocket
 {
-	private long _data;
+	public long size;
+	public int type;
+	public int rank;
+	public long count;
+}
+
+public enum eltype
+{
+	BOOL, SINT, INTG, LONG, DOUB, DECF, NCHAR, WCHAR8, WCHAR16, WCHAR32, PNTR, NSR
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 280)]
@@ -426,4 +437,44 @@ internal struct tagMSG
 public struct tagNET_FROM_APL
 {
 	private long _data;
+}
+
+public enum tagISOLATION
+{
+	none,
+	assembly,
+	application
+}
+
+public enum rounding
+{
+	DEC_ROUND_CEILING,
+	DEC_ROUND_UP,
+	DEC_ROUND_HALF_UP,
+	DEC_ROUND_HALF_EVEN,
+	DEC_ROUND_HALF_DOWN,
+	DEC_ROUND_DOWN,
+	DEC_ROUND_FLOOR,
+	DEC_ROUND_05UP,
+	DEC_ROUND_MAX
+}
+
+internal enum QUALIFIER
+{
+	NONE,
+	TYPE,
+	SIZE
+}
+
+namespace g
+{
+	internal class Progress
+	{
+		internal enum State
+		{
+			Uninitialized,
+			Started,
+			Initialized
+		}
+	}
 }

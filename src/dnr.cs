@@ -73,7 +73,7 @@ partial class TelsalinNamespace
   public unsafe TelsalinNamespace(sTelsalinInterfaces* _telsalin, void* asms) {
     _NamespaceDictionary = new System.Collections.Hashtable();
     sdyalog = _telsalin;
-    _assemblies = Module1.api(asms, null, 1u);
+    _assemblies = Module1.GetWorkspaceAssemblies(asms, null, 1u);
   }
 
   public unsafe System.Type GetActiveType(System.Collections.Hashtable _NamespaceDictionary, Pocket* p, ulong flags, System.Type tDefault, char* desc) {
@@ -380,5 +380,33 @@ partial class TelsalinNamespace
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method2);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ret);
     return methodBuilder;
+  }
+
+  public unsafe TelsalinNamespace AddNamespace(LOCALP* Class, int id, char* name, char* @base, char* ints, char* file, void* asms, int dbg) {
+    throw new System.NotImplementedException();
+  }
+
+  public unsafe void EmitFunctionOverloads(System.Collections.Hashtable _NamespaceDictionary, LOCALP* Fn) {
+    throw new System.NotImplementedException();
+  }
+
+  public unsafe void EmitField(System.Collections.Hashtable _NamespaceDictionary, LOCALP* fld, ulong flags) {
+    throw new System.NotImplementedException();
+  }
+
+  public unsafe void EmitEvent(System.Collections.Hashtable _NamespaceDictionary, LOCALP* @event) {
+    throw new System.NotImplementedException();
+  }
+
+  public int FinalizeNamespace() {
+    throw new System.NotImplementedException();
+  }
+
+  public unsafe FunctionDefinition[] GetFunctionDefinitions(LOCALP* Fn) {
+    throw new System.NotImplementedException();
+  }
+
+  public unsafe System.Type GetActiveType(System.Collections.Hashtable _NamespaceDictionary, Pocket* p, ulong flags, System.Type tDefault, char* desc, int check) {
+    throw new System.NotImplementedException();
   }
 }

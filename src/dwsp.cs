@@ -74,4 +74,16 @@ class TelsalinWorkspace
     AddWorkspaceAttribute(_AssemblyBuilder, array);
     stream.Close();
   }
+
+  public unsafe TelsalinWorkspace(sTelsalinInterfaces* _sdyalog, char* name, char* wsid, char* file, int flags, long ptrs, int isolation) {
+    throw new System.NotImplementedException();
+  }
+
+  public unsafe TelsalinNamespace AddNamespace(LOCALP* Class, int id, char* name, char* @base, char* ints, char* file, void* asms, int dbg) {
+    throw new System.NotImplementedException();
+  }
+
+  public unsafe void* FinalizeWorkspace(char* name, char* resource, char* wsid) {
+    throw new System.NotImplementedException();
+  }
 }

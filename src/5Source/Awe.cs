@@ -157,27 +157,27 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
 
     public unsafe void* Load(sTelsalinInterfaces* sdyalog, void* ass, Char* name, void* type, LOCALP* Args)
     {
-        return Module1._Load(sdyalog, ass, name, type, Args, 0);
+        return Module1._Load(sdyalog, ass, name, type, Args, null);
     }
     public unsafe int CallMethod(sTelsalinInterfaces* sdyalog, void* handle, void* methods, LOCALP* args, int baseref)
     {
-        return Module1._CallMethod(sdyalog, handle, methods, args, baseref, 0);
+        return Module1._CallMethod(sdyalog, handle, methods, args, baseref, null);
     }
     public unsafe int GetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args)
     {
-        return Module1._GetProperty(sdyalog, handle, method, args, 0);
+        return Module1._GetProperty(sdyalog, handle, method, args, null);
     }
     public unsafe int SetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, int indexable)
     {
-        return Module1._SetProperty(sdyalog, handle, method, args, 0, indexable);
+        return Module1._SetProperty(sdyalog, handle, method, args, null, indexable);
     }
     public unsafe int GetField(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args)
     {
-        return Module1._GetField(sdyalog, handle, method, args, 0);
+        return Module1._GetField(sdyalog, handle, method, args, null);
     }
     public unsafe int SetField(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args)
     {
-        return Module1._SetField(sdyalog, handle, method, args, 0);
+        return Module1._SetField(sdyalog, handle, method, args, null);
     }
 
     //
@@ -422,7 +422,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
 
     public unsafe int InUse(void* handle)
     {
-        return Module1.IsAllocated(handle) ? 1 : 0;
+        return Module1.IsAllocated(handle) != 0 ? 1 : 0;
     }
 
     public unsafe void* NewWorkspace(sTelsalinInterfaces* sdyalog, Char* name, Char* wsid, Char* file, int flags, long ptrs, int isolation)
@@ -671,6 +671,60 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
     public unsafe int SetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags)
     {
         return Module1._SetDataTableContents(sdyalog, handle, data, flags);
+    }
+    public unsafe void SetThunks(long idyalog)
+    {
+        SetThunks((sTelsalinInterfaces*)idyalog);
+    }
+
+    //
+    // SetThunks( sdyalog ): one del_* delegate per field of Fns, and their table
+    //
+    public unsafe void SetThunks(sTelsalinInterfaces* sdyalog)
+    {
+        System.Reflection.FieldInfo[] fields = typeof(delegates_DotNetFns).GetFields();
+        object fns = Fns;
+        IntPtr* table = (IntPtr*)Marshal.AllocHGlobal(fields.Length * sizeof(IntPtr));
+
+        _sdyalog = sdyalog;
+        for (int i = 0; i < fields.Length; i++)
+        {
+            Type dt = typeof(ToTelsalinDelegates).Assembly.GetType("del_" + fields[i].Name);
+            Delegate d = Delegate.CreateDelegate(dt, this, fields[i].Name);
+            fields[i].SetValue(fns, d);
+            table[i] = Marshal.GetFunctionPointerForDelegate(d);
+        }
+        Fns = (delegates_DotNetFns)fns;
+        thunks = (long)table;
+    }
+
+    public unsafe void* GetTypeOf(sTelsalinInterfaces* sdyalog, void* ass, Char* name)
+    {
+        Type t = Module1._IsType(ass, name);
+        if (null == t)
+            t = Module1.GetTypeFromCurrentDomain(new string(name));
+        return Module1.SaveObject(t);
+    }
+
+    // this Unicode build has no translate table (AVtoW3/W3toAV are empty)
+    public unsafe int SetUnicodeTable(Char* table)
+    {
+        return 0;
+    }
+
+    public unsafe void* delPockToType(sTelsalinInterfaces* sdyalog, Pocket* p, void* type)
+    {
+        return Module1.SaveObject(Module1.PockToType(sdyalog, p, -1, (Type)Module1.GetSavedObject(type)));
+    }
+
+    public unsafe int RunOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* res, int fn)
+    {
+        throw new NotImplementedException();
+    }
+
+    public unsafe int RunmOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hr, int fn)
+    {
+        throw new NotImplementedException();
     }
 } // end of class
 

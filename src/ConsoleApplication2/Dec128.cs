@@ -326,5 +326,34 @@ namespace Telsalin
       else
         throw new InvalidCastException();
     }
+
+    public Dec128(double value) { throw new NotImplementedException(); }
+    public Dec128(int value) { throw new NotImplementedException(); }
+    public Dec128(apldecf128 value) { throw new NotImplementedException(); }
+    public static Dec128 Add(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
+    public static Dec128 Subtract(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
+    public static Dec128 Multiply(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
+    public static Dec128 Divide(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
+    public static Dec128 Remainder(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
+    public static Dec128 Negate(Dec128 d) { throw new NotImplementedException(); }
+    public static int Compare(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
+    public static bool Equals(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
+    public bool Equals(Dec128 d) { throw new NotImplementedException(); }
+    public override bool Equals(object obj) { throw new NotImplementedException(); }
+    public int CompareTo(Dec128 d) { throw new NotImplementedException(); }
+    public int CompareTo(object obj) { throw new NotImplementedException(); }
+    public bool ToBoolean(IFormatProvider provider) { throw new NotImplementedException(); }
+    public static byte ToByte(Dec128 d) { throw new NotImplementedException(); }
+    public static sbyte ToSByte(Dec128 d) { throw new NotImplementedException(); }
+    public static Int16 ToInt16(Dec128 d) { throw new NotImplementedException(); }
+    public static UInt16 ToUInt16(Dec128 d) { throw new NotImplementedException(); }
+    public static Int32 ToInt32(Dec128 d) { throw new NotImplementedException(); }
+    public static UInt32 ToUInt32(Dec128 d) { throw new NotImplementedException(); }
+    public static Int64 ToInt64(Dec128 d) { throw new NotImplementedException(); }
+    public static UInt64 ToUInt64(Dec128 d) { throw new NotImplementedException(); }
+    public static float ToSingle(Dec128 d) { throw new NotImplementedException(); }
+    public static double ToDouble(Dec128 d) { throw new NotImplementedException(); }
+    public static Dec128 Round(Dec128 d, int decimals, MidpointRounding mode) { throw new NotImplementedException(); }
+    public static Dec128 Round(Dec128 d, MidpointRounding mode) { throw new NotImplementedException(); }
   }
 }

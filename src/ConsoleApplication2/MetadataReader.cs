@@ -35,4 +35,14 @@ class MetadataReader : IDisposable
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe MetadataReader(sTelsalinInterfaces* _sdyalog)
+	{
+		throw new NotImplementedException();
+	}
+
+	public int ReadAssembly(Assembly Ass)
+	{
+		throw new NotImplementedException();
+	}
 }

@@ -323,6 +323,21 @@ using Microsoft.CSharp;
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
+
+	int _ToTelsalin(Assembly ass, string name, int dbg, Type t)
+	{
+		throw new NotImplementedException();
+	}
+
+	public void Load(byte[] ws, Assembly ass, Type type, string name, string WS)
+	{
+		throw new NotImplementedException();
+	}
+
+	public int InstanceCreate(object obj, object args)
+	{
+		throw new NotImplementedException();
+	}
   }
 
 

@@ -1,0 +1,112 @@
+// Stand-in for the Telsalin interpreter (the host), which cannot be had here.
+// It gives the bridge the few host interfaces it calls (pocket memory, session
+// output, exceptions handed back), starts the bridge through Module1.InitBridge
+// by reflection as a native host would, and then calls the bridge only through
+// the thunk table that InitBridge answers. It runs no array language and
+// computes nothing the bridge should compute.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Telsalin;
+
+namespace TelsalinHost
+{
+  public unsafe class Host : IDisposable
+  {
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void OutputFn(int level, IntPtr line);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate IntPtr AllocateFn(long bytes);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void ExceptionFn(IntPtr handle);
+
+    public readonly List<string> Session = new List<string>();
+    public IntPtr LastException;
+    public IntPtr sd;
+    public IntPtr Domain;
+    public long Thunks;
+    public string[] Entries;
+    readonly List<IntPtr> memory = new List<IntPtr>();
+    readonly List<Delegate> keep = new List<Delegate>();
+
+    public Host()
+    {
+      string dll = Path.Combine(Path.GetDirectoryName(typeof(Host).Assembly.Location), "bridge130-64_unicode.dll");
+      Assembly bridge = Assembly.LoadFrom(dll);
+      FieldInfo[] fields = bridge.GetType("ToTelsalinDelegates+delegates_DotNetFns").GetFields();
+      Entries = Array.ConvertAll(fields, f => f.Name);
+
+      IntPtr* ifs = (IntPtr*)Alloc(7 * sizeof(IntPtr));
+      ifs[0] = Interface(new OutputFn((level, line) => Session.Add(Marshal.PtrToStringUni(line))));
+      ifs[1] = Interface(new ExceptionFn(h => LastException = h));
+      ifs[2] = Interface(new AllocateFn(Alloc));
+      sd = (IntPtr)ifs;
+
+      IntPtr domain;
+      MethodInfo init = bridge.GetType("Module1").GetMethod("InitBridge", BindingFlags.NonPublic | BindingFlags.Static);
+      fixed (char* name = "TelsalinHost")
+        Thunks = (long)init.Invoke(null, new object[] { (long)sd, (IntPtr)name, (IntPtr)(&domain) });
+      Domain = domain;
+    }
+
+    public IntPtr Alloc(long bytes)
+    {
+      IntPtr p = Marshal.AllocHGlobal((IntPtr)bytes);
+      memory.Add(p);
+      return p;
+    }
+
+    IntPtr Interface(params Delegate[] fns)
+    {
+      IntPtr* vt = (IntPtr*)Alloc(fns.Length * sizeof(IntPtr));
+      for (int i = 0; i < fns.Length; i++)
+      {
+        keep.Add(fns[i]);
+        vt[i] = Marshal.GetFunctionPointerForDelegate(fns[i]);
+      }
+      IntPtr* iface = (IntPtr*)Alloc(sizeof(IntPtr));
+      *iface = (IntPtr)vt;
+      return (IntPtr)iface;
+    }
+
+    // the bridge's table entry of that name, called as native code calls it
+    public void* Entry(string name)
+    {
+      return ((void**)Thunks)[Array.IndexOf(Entries, name)];
+    }
+
+    public IntPtr Pock(object o)
+    {
+      return APs.ObjectToARRAY(sd, o);
+    }
+
+    public object Value(IntPtr p, Type t)
+    {
+      return APs.ARRAYToObject(sd, p, t);
+    }
+
+    public static IntPtr Save(object o)
+    {
+      return GCHandle.ToIntPtr(GCHandle.Alloc(o));
+    }
+
+    public static object Target(IntPtr h)
+    {
+      return GCHandle.FromIntPtr(h).Target;
+    }
+
+    // a LOCALP whose first word holds p
+    public IntPtr Local(IntPtr p)
+    {
+      IntPtr* lp = (IntPtr*)Alloc(4 * sizeof(IntPtr));
+      lp[0] = p;
+      return (IntPtr)lp;
+    }
+
+    public void Dispose()
+    {
+      foreach (IntPtr p in memory)
+        Marshal.FreeHGlobal(p);
+      memory.Clear();
+    }
+  }
+}

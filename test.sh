@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Installs what a new Debian machine lacks, builds the bridge, the stand-ins and
+# the tests from source, and runs every test under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+need=()
+command -v mono >/dev/null || need+=(mono-devel)
+[ -e /usr/lib/mono/4.5/System.Windows.Forms.dll ] || need+=(libmono-system-windows-forms4.0-cil)
+command -v xvfb-run >/dev/null || need+=(xvfb)
+command -v xauth >/dev/null || need+=(xauth)
+command -v gcc >/dev/null || need+=(gcc)
+ls /usr/lib/*/libbidgcc000.a >/dev/null 2>&1 || need+=(libintelrdfpmath-dev)
+if [ ${#need[@]} -gt 0 ]; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+fi
+dotnet build tests/BridgeTests.csproj -nologo -v q -c Release -o build
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+xvfb-run -a mono "$runner" build/BridgeTests.dll -noshadow -noappdomain
