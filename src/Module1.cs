@@ -2675,12 +2675,12 @@ internal partial class Module1
 
     internal unsafe static object APLBOOLToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLBOOLToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLBOOLToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -2690,12 +2690,12 @@ internal partial class Module1
 
     internal unsafe static object APLBOOLToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return (decimal)PockData(p)[el];
     }
 
     internal unsafe static object APLBOOLToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return new Dec128((int)PockData(p)[el]);
     }
 
     internal unsafe static object APLSINTToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -2710,7 +2710,7 @@ internal partial class Module1
 
     internal unsafe static object APLINTGToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLINTGToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -2730,22 +2730,22 @@ internal partial class Module1
 
     internal unsafe static object APLLONGToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLLONGToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLLONGToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLLONGToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLLONGToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -2760,37 +2760,40 @@ internal partial class Module1
 
     internal unsafe static object APLDOUBToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDOUBToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDOUBToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        object o = APLNumToIntegral(sdyalog, p, el, typeof(Byte));
+        if ((byte)o > 1)
+            overflow(p, el, t);
+        return (byte)o == 1;
     }
 
     internal unsafe static object APLDOUBToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDOUBToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDOUBToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDOUBToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDOUBToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -2800,7 +2803,10 @@ internal partial class Module1
 
     internal unsafe static object APLDOUBToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        object o = APLDOUBToInt32(sdyalog, p, el, t);
+        if (o != null)
+            o = Enum.ToObject(t, o);
+        return o;
     }
 
     internal unsafe static object APLDECFToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -2810,37 +2816,40 @@ internal partial class Module1
 
     internal unsafe static object APLDECFToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDECFToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDECFToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        object o = APLNumToIntegral(sdyalog, p, el, typeof(Byte));
+        if ((byte)o > 1)
+            overflow(p, el, t);
+        return (byte)o == 1;
     }
 
     internal unsafe static object APLDECFToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDECFToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDECFToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDECFToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLNumToIntegral(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLDECFToString(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -2850,72 +2859,75 @@ internal partial class Module1
 
     internal unsafe static object APLDECFToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        object o = APLDECFToInt32(sdyalog, p, el, t);
+        if (o != null)
+            o = Enum.ToObject(t, o);
+        return o;
     }
 
     internal unsafe static object APLPNTRToChar(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToSByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToByte(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToBoolean(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToUInt16(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToUInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToSingle(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToDouble(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToDecimal(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLPNTRToDec128(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
-        return null;
+        return APLPNTRToObject(sdyalog, p, el, t);
     }
 
     internal unsafe static object APLBOOLToEnum(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -3901,7 +3913,7 @@ internal partial class Module1
         {
             long[] elem = new long[dims.Length];
             for (long i = 0; i < p->count; i++)
-                SetBoolElement(a, PockData(p)[i], elem, dims, 1, et == typeof(bool) ? 1 : 0);
+                SetBoolElement(a, PockData(p)[i], elem, dims, i < p->count - 1 ? 1 : 0, et == typeof(bool) ? 1 : 0);
             return a;
         }
         int[] idx = new int[lengths.Length];
