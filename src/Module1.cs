@@ -4176,10 +4176,7 @@ internal partial class Module1
             SetPockElement(sdyalog, p, 0, obj, keep);
             return p;
         }
-        p = NewPock(sdyalog, eltype.NSR, 0, 1);
-        ((void**)PockData(p))[0] = SaveObject(obj);
-        ((long*)PockData(p))[1] = keep != 0 && obj != null ? IDXs.get(obj) : 0;
-        return p;
+        return RefToPock(sdyalog, obj, keep != 0 && obj != null ? IDXs.get(obj) : 0);
     }
 
     internal unsafe static object APLBOOLToInt32(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
@@ -4219,15 +4216,273 @@ internal partial class Module1
         return StringToPock(sdyalog, new string(chars));
     }
 
+    // ---- objects and their methods ----
+
+    internal unsafe static int FailRequest(sTelsalinInterfaces* sdyalog, ThreadMap* map, Exception e)
+    {
+        e = GetInnerException(e);
+        if (map == null)
+            return ReturnException(sdyalog, e);
+        if (Utils.IsThreadAbortException(e))
+            SyncAbortThread(map);
+        else
+            SetRequestException(map, e);
+        return 0;
+    }
+
+    internal unsafe static bool ArgsFit(Pocket* p, int n)
+    {
+        if (n < 2)
+            return (n == 0) == (p == null);
+        return p != null && p->rank == 1 && p->count == n;
+    }
+
+    // argument i of n: the whole pocket for one, else the ith item
+    internal unsafe static Pocket* ArgPock(sTelsalinInterfaces* sdyalog, Pocket* p, int n, int i)
+    {
+        if (n == 1)
+            return p;
+        if (p->type == (int)eltype.PNTR)
+            return ((Pocket**)PockData(p))[i];
+        Pocket* a = NewPock(sdyalog, (eltype)p->type, 0, 1);
+        Buffer.MemoryCopy(PockData(p) + i * eltsize[p->type], PockData(a), eltsize[p->type], eltsize[p->type]);
+        return a;
+    }
+
+    internal unsafe static int CoercionScore(sTelsalinInterfaces* sdyalog, Pocket* p, Type t)
+    {
+        Type et = t.IsByRef ? t.GetElementType() : t;
+        TypeCode tcode = Type.GetTypeCode(et);
+        int s = 0;
+        if (IsDelegate(et) != 0)
+            return DelegateCoercionScore(p, et, tcode);
+        if (p->type >= (int)eltype.PNTR)
+            s = PntrCoercionScore(sdyalog, p, t, tcode);
+        else if (!et.IsArray && p->count == 1)
+            switch ((eltype)p->type)
+            {
+                case eltype.BOOL:
+                    s = BoolCoercionScore(p, et, tcode);
+                    break;
+                case eltype.SINT:
+                    s = SintCoercionScore(p, et, tcode);
+                    break;
+                case eltype.INTG:
+                    s = IntgCoercionScore(p, et, tcode);
+                    break;
+                case eltype.LONG:
+                    s = LongCoercionScore(p, et, tcode);
+                    break;
+                case eltype.DOUB:
+                    s = DoubCoercionScore(p, et, tcode);
+                    break;
+                case eltype.DECF:
+                    s = DecfCoercionScore(p, et, tcode);
+                    break;
+            }
+        if (s == 0)
+            s = ObjectCoercionScore(sdyalog, p, et, tcode);
+        return s;
+    }
+
+    // 100 when p converts to its own natural type t, 50 when it converts otherwise
+    internal unsafe static int CallCanCoerce(sTelsalinInterfaces* sdyalog, Pocket* p, Type t, TypeCode tcode)
+    {
+        try
+        {
+            if (t.IsByRef)
+                t = t.GetElementType();
+            if (PockToType(sdyalog, p, -1, t) == null)
+                return 0;
+            object n = PockToObject(sdyalog, p);
+            return n != null && n.GetType().Equals(t) ? 100 : 50;
+        }
+        catch (Exception)
+        {
+        }
+        return 0;
+    }
+
+    internal unsafe static int FindMatch(sTelsalinInterfaces* sdyalog, MethodBase[] methods, LOCALP* args, int flags)
+    {
+        Pocket* p = args == null ? null : *(Pocket**)args;
+        int best = -1;
+        int bestScore = 0;
+        for (int i = 0; i < methods.Length; i++)
+        {
+            if (methods[i] == null)
+                continue;
+            ParameterInfo[] pi = methods[i].GetParameters();
+            if (!ArgsFit(p, pi.Length))
+                continue;
+            int total = 1;
+            for (int j = 0; j < pi.Length && total != 0; j++)
+            {
+                int s = CoercionScore(sdyalog, ArgPock(sdyalog, p, pi.Length, j), pi[j].ParameterType);
+                total = s == 0 ? 0 : total + s;
+            }
+            if (total > bestScore)
+            {
+                best = i;
+                bestScore = total;
+            }
+        }
+        return best;
+    }
+
+    internal unsafe static object[] CoerceParameters(sTelsalinInterfaces* sdyalog, MethodBase method, LOCALP* args)
+    {
+        return CoerceParameters(sdyalog, method, args, null);
+    }
+
+    // a ByRef argument of a ref/out or array parameter passes its value, and
+    // is kept in byrefs to get the value back
+    internal unsafe static object[] CoerceParameters(sTelsalinInterfaces* sdyalog, MethodBase method, LOCALP* args, ByRef[] byrefs)
+    {
+        Pocket* p = args == null ? null : *(Pocket**)args;
+        ParameterInfo[] pi = method.GetParameters();
+        object[] objs = new object[pi.Length];
+        for (int i = 0; i < pi.Length; i++)
+        {
+            Pocket* a = ArgPock(sdyalog, p, pi.Length, i);
+            Type t = pi[i].ParameterType;
+            ByRef b = t.IsByRef || t.IsArray ? ByRef.Convert(NSRtoObject(sdyalog, a)) : null;
+            if (b != null)
+            {
+                objs[i] = b.Value;
+                if (byrefs != null)
+                    byrefs[i] = b;
+            }
+            else
+                objs[i] = PockToType(sdyalog, a, -1, t);
+        }
+        return objs;
+    }
+
+    internal unsafe static object Invoke(sTelsalinInterfaces* sdyalog, MethodBase m, object o, LOCALP* args)
+    {
+        ByRef[] byrefs = new ByRef[m.GetParameters().Length];
+        object[] objs = CoerceParameters(sdyalog, m, args, byrefs);
+        object r = m.IsConstructor ? ((ConstructorInfo)m).Invoke(objs) : m.Invoke(o, objs);
+        FillByRefs(byrefs, objs);
+        return r;
+    }
+
+    internal unsafe static void* _Load(sTelsalinInterfaces* sdyalog, void* ass, Char* name, void* type, LOCALP* Args, ThreadMap* map)
+    {
+        try
+        {
+            Type t = type != null ? (Type)GetSavedObject(type) : _IsType(ass, name);
+            if (t == null)
+                throw new TypeLoadException(new string(name));
+            if (IsDelegate(t) != 0)
+                return SaveObject(CreateDelegate(sdyalog, t, (object[])PockToType(sdyalog, *(Pocket**)Args, -1, typeof(object[]))));
+            if (t.IsValueType && (Args == null || *(long*)Args == 0))
+                return SaveObject(Activator.CreateInstance(t));
+            ConstructorInfo[] cInfo = GetAccessibleConstructors(t);
+            int i = FindMatch(sdyalog, cInfo, Args, 0);
+            if (i < 0)
+                throw new MissingMethodException(t.FullName, ".ctor");
+            return SaveObject(Invoke(sdyalog, cInfo[i], null, Args));
+        }
+        catch (Exception e)
+        {
+            FailRequest(sdyalog, map, e);
+        }
+        return null;
+    }
+
+    internal unsafe static Pocket* RefToPock(sTelsalinInterfaces* sdyalog, object obj, int idx)
+    {
+        Pocket* p = NewPock(sdyalog, eltype.NSR, 0, 1);
+        ((void**)PockData(p))[0] = SaveObject(obj);
+        ((long*)PockData(p))[1] = idx;
+        return p;
+    }
+
+    // the result goes into the first word of args; a ref seen through an
+    // interface has that interface's type in the second
+    internal unsafe static int _CallMethod(sTelsalinInterfaces* sdyalog, void* handle, void* methods, LOCALP* args, int baseref, ThreadMap* map)
+    {
+        try
+        {
+            object o = GetSavedObject(handle);
+            MethodBase[] mb = Array.ConvertAll((MemberInfo[])GetSavedObject(methods), m => m as MethodBase);
+            int i = FindMatch(sdyalog, mb, args, 0);
+            if (i < 0)
+                throw new MissingMethodException(mb[0] == null ? null : mb[0].DeclaringType.FullName, MethodName(methods));
+            MethodBase m = mb[i];
+            if (baseref != 0)
+                m = o.GetType().GetMethod("$BASE" + m.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                    null, Array.ConvertAll(m.GetParameters(), pi => pi.ParameterType), null) ?? m;
+            object r = Invoke(sdyalog, m, o, args);
+            MethodInfo mi = m as MethodInfo;
+            *(long*)args = 0;
+            if (mi != null && !Utils.IsVoid(mi.ReturnType))
+            {
+                if (should_save_object(r, mi, ((void**)args) + 1))
+                    *(Pocket**)args = RefToPock(sdyalog, r, 0);
+                else
+                    *(Pocket**)args = ObjectToPock(sdyalog, r);
+            }
+        }
+        catch (Exception e)
+        {
+            return FailRequest(sdyalog, map, e);
+        }
+        return 0;
+    }
+
+    internal unsafe static int _FindMethodMatch(sTelsalinInterfaces* sdyalog, tagNET_FROM_APL* from_apl)
+    {
+        MethodBase[] mb = Array.ConvertAll((MemberInfo[])GetSavedObject(from_apl->methods), m => m as MethodBase);
+        from_apl->match = FindMatch(sdyalog, mb, from_apl->args, 0);
+        return from_apl->match >= 0 ? 1 : 0;
+    }
+
+    internal unsafe static void* _GetConstructors(void* type, int* flags)
+    {
+        ConstructorInfo[] cInfo = GetAccessibleConstructors((Type)GetSavedObject(type));
+        *flags = 0;
+        for (int i = 0; i < cInfo.Length; i++)
+        {
+            *flags |= 32;
+            if (cInfo[i].GetParameters().Length != 0)
+                *flags |= 4;
+        }
+        return SaveObject(cInfo);
+    }
+
+    // runs the BaseConstructor that an exported class defines for its base class
+    internal unsafe static int _CallBaseConstructor(sTelsalinInterfaces* sdyalog, void* handle, void* type, Pocket** args)
+    {
+        try
+        {
+            object o = GetSavedObject(handle);
+            MethodInfo[] ms = FindMethods(GetSavedType(o, type), BindingFlags.Instance | BindingFlags.NonPublic, "BaseConstructor");
+            int i = FindMatch(sdyalog, ms, (LOCALP*)args, 0);
+            if (i < 0)
+                throw new MissingMethodException(o.GetType().FullName, "BaseConstructor");
+            Invoke(sdyalog, ms[i], o, (LOCALP*)args);
+        }
+        catch (Exception e)
+        {
+            return ReturnException(sdyalog, e);
+        }
+        return 0;
+    }
+
+    internal unsafe static Pocket* _GetNthStackSection(sTelsalinInterfaces* sdyalog, int n)
+    {
+        string[] lines = GenerateStack();
+        return n < lines.Length ? StringToPock(sdyalog, lines[n]) : null;
+    }
+
     // ---- owned by later issues ----
 
     internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
     internal static double decf_to_double(apldecf128 x) { throw new NotImplementedException(); }
     internal static apldecf128 decf_from_int32(int i) { throw new NotImplementedException(); }
-    internal unsafe static int _CallBaseConstructor(sTelsalinInterfaces* sdyalog, void* handle, void* type, Pocket** args) { throw new NotImplementedException(); }
-    internal unsafe static void* _GetConstructors(void* type, int* flags) { throw new NotImplementedException(); }
-    internal unsafe static void* _Load(sTelsalinInterfaces* sdyalog, void* ass, Char* name, void* type, LOCALP* Args, ThreadMap* map) { throw new NotImplementedException(); }
-    internal unsafe static int _CallMethod(sTelsalinInterfaces* sdyalog, void* handle, void* methods, LOCALP* args, int baseref, ThreadMap* map) { throw new NotImplementedException(); }
     internal unsafe static int _GetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map) { throw new NotImplementedException(); }
     internal unsafe static int _SetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map, int indexable) { throw new NotImplementedException(); }
     internal unsafe static int _GetField(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map) { throw new NotImplementedException(); }
@@ -4237,8 +4492,6 @@ internal partial class Module1
     internal unsafe static int _SortRefArray(sTelsalinInterfaces* sdyalog, void** handles, UInt64 len, int up) { throw new NotImplementedException(); }
     internal unsafe static int _RaiseEvent(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args) { throw new NotImplementedException(); }
     internal unsafe static int _GetEventArgs(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args, void** iargs, void** imethod) { throw new NotImplementedException(); }
-    internal unsafe static Pocket* _GetNthStackSection(sTelsalinInterfaces* sdyalog, int n) { throw new NotImplementedException(); }
-    internal unsafe static int _FindMethodMatch(sTelsalinInterfaces* sdyalog, tagNET_FROM_APL* from_apl) { throw new NotImplementedException(); }
     internal unsafe static int _FindPropMatch(sTelsalinInterfaces* sdyalog, tagNET_FROM_APL* from_apl) { throw new NotImplementedException(); }
     internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
     internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
@@ -4255,8 +4508,5 @@ internal partial class Module1
     internal unsafe static object aoz(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn) { throw new NotImplementedException(); }
     internal unsafe static Delegate CreateNamedDelegate(sTelsalinInterfaces* sdyalog, int os, int member, Type t, string fn) { throw new NotImplementedException(); }
     internal unsafe static int AddEventHandler(sTelsalinInterfaces* sdyalog, Type t, object o, int idx, Hashtable d, int inst, int cls, string eventname, string fn) { throw new NotImplementedException(); }
-    internal unsafe static int CallCanCoerce(sTelsalinInterfaces* sdyalog, Pocket* p, Type t, TypeCode tcode) { throw new NotImplementedException(); }
-    internal unsafe static int FindMatch(sTelsalinInterfaces* sdyalog, MethodBase[] methods, LOCALP* args, int flags) { throw new NotImplementedException(); }
-    internal unsafe static object[] CoerceParameters(sTelsalinInterfaces* sdyalog, MethodBase method, LOCALP* args) { throw new NotImplementedException(); }
     internal static DirectoryInfo GetNetInstallDir(int is64bit) { throw new NotImplementedException(); }
 }

@@ -433,10 +433,13 @@ internal struct tagMSG
 	private long _data;
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 200)]
-public struct tagNET_FROM_APL
+// FindMethodMatch / FindPropMatch: the saved member list and the arguments in,
+// the index of the best overload out (-1: none)
+public unsafe struct tagNET_FROM_APL
 {
-	private long _data;
+	public void* methods;
+	public LOCALP* args;
+	public int match;
 }
 
 public enum tagISOLATION

@@ -102,6 +102,39 @@ namespace TelsalinHost
       return (IntPtr)lp;
     }
 
+    public IntPtr LoadAssemblies(string names)
+    {
+      fixed (char* n = names)
+        return ((delegate* unmanaged[Cdecl]<IntPtr, IntPtr, IntPtr, char*, IntPtr>)Entry("LoadAssemblies"))(sd, Domain, IntPtr.Zero, n);
+    }
+
+    // Load: a new object of the named type in asms, or of the saved type
+    public IntPtr New(IntPtr asms, string name, IntPtr type, object args)
+    {
+      fixed (char* n = name)
+        return ((delegate* unmanaged[Cdecl]<IntPtr, IntPtr, char*, IntPtr, IntPtr, IntPtr>)Entry("Load"))(sd, asms, n, type, Local(args == null ? IntPtr.Zero : Pock(args)));
+    }
+
+    // IsMember: the saved list of the members of that name
+    public IntPtr Members(IntPtr handle, IntPtr type, string name)
+    {
+      int syn;
+      IntPtr list;
+      fixed (char* n = name)
+        ((delegate* unmanaged[Cdecl]<IntPtr, IntPtr, IntPtr, char*, int*, IntPtr*, int, int>)Entry("IsMember"))(sd, handle, type, n, &syn, &list, 0);
+      return list;
+    }
+
+    // CallMethod: its status, and its result as a .NET value
+    public int Call(IntPtr handle, IntPtr methods, object args, out object result)
+    {
+      IntPtr lp = Local(args == null ? IntPtr.Zero : Pock(args));
+      int rc = ((delegate* unmanaged[Cdecl]<IntPtr, IntPtr, IntPtr, IntPtr, int, int>)Entry("CallMethod"))(sd, handle, methods, lp, 0);
+      IntPtr p = *(IntPtr*)lp;
+      result = rc != 0 || p == IntPtr.Zero ? null : Value(p, typeof(object));
+      return rc;
+    }
+
     public void Dispose()
     {
       foreach (IntPtr p in memory)

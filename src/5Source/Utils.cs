@@ -57,7 +57,7 @@ namespace TelsalinNet
 
     public static string NetInstallDir()
     {
-      return System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory();
+      return System.IO.Path.GetFullPath(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + System.IO.Path.DirectorySeparatorChar);
     }
 
     public static bool Type_IsArray(Type t)

@@ -1,0 +1,6 @@
+#!/usr/bin/env bash
+# Builds and runs the example: the stand-in host drives the bridge.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build example/example.csproj -nologo -v q -c Release -o build/example >/dev/null
+mono build/example/example.exe
