@@ -4478,6 +4478,15 @@ internal partial class Module1
         return n < lines.Length ? StringToPock(sdyalog, lines[n]) : null;
     }
 
+    // the directory that holds the runtime's versioned framework directories
+    internal static DirectoryInfo GetNetInstallDir(int is64bit)
+    {
+        DirectoryInfo d = new DirectoryInfo(Utils.NetInstallDir()).Parent;
+        if (is64bit != 0 && d.Name == "Framework")
+            d = new DirectoryInfo(d.FullName + "64");
+        return d;
+    }
+
     // ---- owned by later issues ----
 
     internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
@@ -4508,5 +4517,4 @@ internal partial class Module1
     internal unsafe static object aoz(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn) { throw new NotImplementedException(); }
     internal unsafe static Delegate CreateNamedDelegate(sTelsalinInterfaces* sdyalog, int os, int member, Type t, string fn) { throw new NotImplementedException(); }
     internal unsafe static int AddEventHandler(sTelsalinInterfaces* sdyalog, Type t, object o, int idx, Hashtable d, int inst, int cls, string eventname, string fn) { throw new NotImplementedException(); }
-    internal static DirectoryInfo GetNetInstallDir(int is64bit) { throw new NotImplementedException(); }
 }
