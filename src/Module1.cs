@@ -619,7 +619,7 @@ internal partial class Module1
         try
         {
             object o = GetSavedObject(handle);
-            FieldInfo[] fields = (FieldInfo[])GetSavedObject(method);
+            FieldInfo[] fields = Array.ConvertAll((MemberInfo[])GetSavedObject(method), m => (FieldInfo)m);
             object input = PockToType(sdyalog, *(long*)args, -1, fields[0].FieldType);
             fields[0].SetValue(o, input);
         }
@@ -4487,21 +4487,95 @@ internal partial class Module1
         return d;
     }
 
+    // ---- properties and fields ----
+
+    // the property whose index parameters the arguments fit best
+    internal unsafe static PropertyInfo FindProperty(sTelsalinInterfaces* sdyalog, void* method, LOCALP* index)
+    {
+        PropertyInfo[] props = Array.ConvertAll((MemberInfo[])GetSavedObject(method), m => m as PropertyInfo);
+        int i = FindMatch(sdyalog, Array.ConvertAll(props, pi => pi == null ? null : (MethodBase)pi.GetGetMethod(true)), index, 0);
+        if (i < 0)
+            throw new MissingMemberException(props[0].DeclaringType.FullName, props[0].Name);
+        return props[i];
+    }
+
+    internal unsafe static object[] IndexArgs(sTelsalinInterfaces* sdyalog, PropertyInfo pi, LOCALP* index)
+    {
+        return pi.GetIndexParameters().Length == 0 ? null : CoerceParameters(sdyalog, pi.GetGetMethod(true), index);
+    }
+
+    // args: the index in, the value out
+    internal unsafe static int _GetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map)
+    {
+        try
+        {
+            PropertyInfo pi = FindProperty(sdyalog, method, args);
+            object v = pi.GetValue(GetSavedObject(handle), IndexArgs(sdyalog, pi, args));
+            *(Pocket**)args = ObjectToPock(sdyalog, v);
+        }
+        catch (Exception e)
+        {
+            return FailRequest(sdyalog, map, e);
+        }
+        return 0;
+    }
+
+    // args[0]: the value; args[1]: the index when indexable
+    internal unsafe static int _SetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map, int indexable)
+    {
+        try
+        {
+            LOCALP* index = indexable != 0 ? args + 1 : null;
+            PropertyInfo pi = FindProperty(sdyalog, method, index);
+            object v = PockToType(sdyalog, *(long*)args, -1, pi.PropertyType);
+            pi.SetValue(GetSavedObject(handle), v, IndexArgs(sdyalog, pi, index));
+        }
+        catch (Exception e)
+        {
+            return FailRequest(sdyalog, map, e);
+        }
+        return 0;
+    }
+
+    internal unsafe static int _GetField(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map)
+    {
+        try
+        {
+            FieldInfo fi = (FieldInfo)((MemberInfo[])GetSavedObject(method))[0];
+            *(Pocket**)args = ObjectToPock(sdyalog, fi.GetValue(GetSavedObject(handle)));
+        }
+        catch (Exception e)
+        {
+            return FailRequest(sdyalog, map, e);
+        }
+        return 0;
+    }
+
+    internal unsafe static int _FindPropMatch(sTelsalinInterfaces* sdyalog, tagNET_FROM_APL* from_apl)
+    {
+        try
+        {
+            MemberInfo[] props = (MemberInfo[])GetSavedObject(from_apl->methods);
+            from_apl->match = Array.IndexOf(props, FindProperty(sdyalog, from_apl->methods, from_apl->args));
+        }
+        catch (Exception)
+        {
+            from_apl->match = -1;
+        }
+        return from_apl->match >= 0 ? 1 : 0;
+    }
+
     // ---- owned by later issues ----
 
     internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
     internal static double decf_to_double(apldecf128 x) { throw new NotImplementedException(); }
     internal static apldecf128 decf_from_int32(int i) { throw new NotImplementedException(); }
-    internal unsafe static int _GetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map) { throw new NotImplementedException(); }
-    internal unsafe static int _SetProperty(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map, int indexable) { throw new NotImplementedException(); }
-    internal unsafe static int _GetField(sTelsalinInterfaces* sdyalog, void* handle, void* method, LOCALP* args, ThreadMap* map) { throw new NotImplementedException(); }
     internal unsafe static int _GetDesc(void* handle, void* type, Char* cp, int len, int full) { throw new NotImplementedException(); }
     internal unsafe static int _LoadAssembly(sTelsalinInterfaces* sdyalog, Char* file, int read, Char* ebuf, UInt64 elen) { throw new NotImplementedException(); }
     internal unsafe static void* _Cast(sTelsalinInterfaces* sdyalog, int code, void* type, void* handle, LOCALP* args) { throw new NotImplementedException(); }
     internal unsafe static int _SortRefArray(sTelsalinInterfaces* sdyalog, void** handles, UInt64 len, int up) { throw new NotImplementedException(); }
     internal unsafe static int _RaiseEvent(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args) { throw new NotImplementedException(); }
     internal unsafe static int _GetEventArgs(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args, void** iargs, void** imethod) { throw new NotImplementedException(); }
-    internal unsafe static int _FindPropMatch(sTelsalinInterfaces* sdyalog, tagNET_FROM_APL* from_apl) { throw new NotImplementedException(); }
     internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
     internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
     internal unsafe static Pocket* _GetMembers(sTelsalinInterfaces* sdyalog, Type t, int classes, BindingFlags flags) { throw new NotImplementedException(); }

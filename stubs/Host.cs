@@ -94,11 +94,12 @@ namespace TelsalinHost
       return GCHandle.FromIntPtr(h).Target;
     }
 
-    // a LOCALP whose first word holds p
-    public IntPtr Local(IntPtr p)
+    // LOCALPs whose first words hold the pockets
+    public IntPtr Local(params IntPtr[] p)
     {
-      IntPtr* lp = (IntPtr*)Alloc(4 * sizeof(IntPtr));
-      lp[0] = p;
+      IntPtr* lp = (IntPtr*)Alloc(4 * p.Length * sizeof(IntPtr));
+      for (int i = 0; i < p.Length; i++)
+        lp[4 * i] = p[i];
       return (IntPtr)lp;
     }
 
@@ -116,12 +117,12 @@ namespace TelsalinHost
     }
 
     // IsMember: the saved list of the members of that name
-    public IntPtr Members(IntPtr handle, IntPtr type, string name)
+    public IntPtr Members(IntPtr handle, IntPtr type, string name, int flags = 0)
     {
       int syn;
       IntPtr list;
       fixed (char* n = name)
-        ((delegate* unmanaged[Cdecl]<IntPtr, IntPtr, IntPtr, char*, int*, IntPtr*, int, int>)Entry("IsMember"))(sd, handle, type, n, &syn, &list, 0);
+        ((delegate* unmanaged[Cdecl]<IntPtr, IntPtr, IntPtr, char*, int*, IntPtr*, int, int>)Entry("IsMember"))(sd, handle, type, n, &syn, &list, flags);
       return list;
     }
 
