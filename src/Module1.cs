@@ -4565,6 +4565,173 @@ internal partial class Module1
         return from_apl->match >= 0 ? 1 : 0;
     }
 
+    // ---- operators, casts and sorting ----
+
+    // the interpreter's primitive (its character) to the .NET operator
+    internal static string OperatorName(int fn, int dyadic)
+    {
+        switch (fn)
+        {
+            case '+':
+                return dyadic != 0 ? "op_Addition" : "op_UnaryPlus";
+            case '-':
+                return dyadic != 0 ? "op_Subtraction" : "op_UnaryNegation";
+            case '\u00d7':
+                return "op_Multiply";
+            case '\u00f7':
+                return "op_Division";
+            case '|':
+                return "op_Modulus";
+            case '=':
+                return "op_Equality";
+            case '\u2260':
+                return "op_Inequality";
+            case '<':
+                return "op_LessThan";
+            case '\u2264':
+                return "op_LessThanOrEqual";
+            case '>':
+                return "op_GreaterThan";
+            case '\u2265':
+                return "op_GreaterThanOrEqual";
+            case '\u2227':
+                return "op_BitwiseAnd";
+            case '\u2228':
+                return "op_BitwiseOr";
+            case '~':
+                return "op_LogicalNot";
+        }
+        return null;
+    }
+
+    // a saved object, or else the interpreter's value in the pocket
+    internal unsafe static object Operand(sTelsalinInterfaces* sdyalog, void* h, LOCALP* args)
+    {
+        return h != null ? GetSavedObject(h) : PockToObject(sdyalog, *(long*)args);
+    }
+
+    // the static method name of either operand's type that takes operands
+    internal static MethodInfo FindOperatorMethod(string name, object[] operands)
+    {
+        foreach (object o in operands)
+            if (o != null)
+                foreach (MethodInfo m in FindMethods(o.GetType(), BindingFlags.Static | BindingFlags.Public, name))
+                {
+                    ParameterInfo[] pi = m.GetParameters();
+                    int i = 0;
+                    while (i < pi.Length && i < operands.Length && pi[i].ParameterType.IsInstanceOfType(operands[i]))
+                        i++;
+                    if (i == operands.Length && i == pi.Length)
+                        return m;
+                }
+        return null;
+    }
+
+    // runs the operator name on two saved objects (or one, and the value in args)
+    internal unsafe static object aoz(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn)
+    {
+        object[] operands = new object[] { Operand(sdyalog, hl, args), Operand(sdyalog, hr, args) };
+        MethodInfo m = FindOperatorMethod(new string(name), operands);
+        return m == null ? null : m.Invoke(null, operands);
+    }
+
+    internal unsafe static int _RunOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* res, int fn)
+    {
+        if ((fn == '+' || fn == '\u2228') && AddEnum(sdyalog, args, hl, hr, res) != 0)
+            return 0;
+        string name = OperatorName(fn, 1);
+        if (name == null)
+            return 11;
+        fixed (Char* n = name)
+        {
+            if (fn == '=' || fn == '\u2260' || fn == '<' || fn == '\u2264' || fn == '>' || fn == '\u2265')
+                return RunBoolOperator(sdyalog, args, hl, hr, res, n, fn);
+            return RunBinaryOperator(sdyalog, args, hl, hr, res, n, fn);
+        }
+    }
+
+    // the result replaces the argument in args
+    internal unsafe static int _RunmOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hr, int fn)
+    {
+        try
+        {
+            object[] operand = new object[] { GetSavedObject(hr) };
+            string name = OperatorName(fn, 0);
+            MethodInfo m = name == null ? null : FindOperatorMethod(name, operand);
+            if (m == null)
+                return 11;
+            *(Pocket**)args = ObjectToPock(sdyalog, m.Invoke(null, operand));
+        }
+        catch (Exception e)
+        {
+            return ReturnException(sdyalog, e);
+        }
+        return 0;
+    }
+
+    // casts the object (or the value in args) to type, or to the TypeCode code
+    internal unsafe static void* _Cast(sTelsalinInterfaces* sdyalog, int code, void* type, void* handle, LOCALP* args)
+    {
+        try
+        {
+            object[] v = new object[] { Operand(sdyalog, handle, args) };
+            Type t = type != null ? (Type)GetSavedObject(type) : Type.GetType("System." + (TypeCode)code);
+            if (t.IsInstanceOfType(v[0]))
+                return SaveObject(v[0]);
+            MethodInfo[] ms = v[0] == null ? new MethodInfo[0]
+                : ConcatOps(GetOpExplicits(v[0].GetType(), t), ConcatOps(GetOpExplicits(t, t), GetOpImplicits(t)));
+            foreach (MethodInfo m in ms)
+                if (m.GetParameters()[0].ParameterType.IsInstanceOfType(v[0]))
+                    return SaveObject(m.Invoke(null, v));
+            return SaveObject(t.IsEnum ? Enum.ToObject(t, v[0]) : Convert.ChangeType(v[0], t));
+        }
+        catch (Exception e)
+        {
+            ReturnException(sdyalog, e);
+        }
+        return null;
+    }
+
+    internal static MethodInfo[] ConcatOps(MethodInfo[] a, MethodInfo[] b)
+    {
+        MethodInfo[] all = new MethodInfo[a.Length + b.Length];
+        a.CopyTo(all, 0);
+        b.CopyTo(all, a.Length);
+        return all;
+    }
+
+    // orders the handles by the objects' op_LessThan and op_GreaterThan
+    internal unsafe static int _SortRefArray(sTelsalinInterfaces* sdyalog, void** handles, UInt64 len, int up)
+    {
+        try
+        {
+            object[] refs = new object[len];
+            object[] idx = new object[len];
+            void*[] old = new void*[len];
+            for (int i = 0; i < (int)len; i++)
+            {
+                old[i] = handles[i];
+                refs[i] = GetSavedObject(handles[i]);
+                idx[i] = i;
+            }
+            object[] pair = new object[] { refs[0], refs[0] };
+            MethodInfo lt = FindOperatorMethod("op_LessThan", pair);
+            MethodInfo gt = FindOperatorMethod("op_GreaterThan", pair);
+            if (lt == null || gt == null)
+                return 11;
+            Array.Sort(idx, new RefComparer(refs, lt, gt));
+            if (up == 0)
+                Array.Reverse(idx);
+            for (int i = 0; i < (int)len; i++)
+                handles[i] = old[(int)idx[i]];
+        }
+        catch (Exception e)
+        {
+            return ReturnException(sdyalog, e);
+        }
+        return 0;
+    }
+
     // ---- owned by later issues ----
 
     internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
@@ -4572,8 +4739,6 @@ internal partial class Module1
     internal static apldecf128 decf_from_int32(int i) { throw new NotImplementedException(); }
     internal unsafe static int _GetDesc(void* handle, void* type, Char* cp, int len, int full) { throw new NotImplementedException(); }
     internal unsafe static int _LoadAssembly(sTelsalinInterfaces* sdyalog, Char* file, int read, Char* ebuf, UInt64 elen) { throw new NotImplementedException(); }
-    internal unsafe static void* _Cast(sTelsalinInterfaces* sdyalog, int code, void* type, void* handle, LOCALP* args) { throw new NotImplementedException(); }
-    internal unsafe static int _SortRefArray(sTelsalinInterfaces* sdyalog, void** handles, UInt64 len, int up) { throw new NotImplementedException(); }
     internal unsafe static int _RaiseEvent(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args) { throw new NotImplementedException(); }
     internal unsafe static int _GetEventArgs(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args, void** iargs, void** imethod) { throw new NotImplementedException(); }
     internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
@@ -4588,7 +4753,6 @@ internal partial class Module1
     internal unsafe static object SyncAccessField(sTelsalinInterfaces* sdyalog, int idx, int cls, long thunks, string FieldName, object Value, Type FieldType) { throw new NotImplementedException(); }
     internal unsafe static void SyncAbortThread(ThreadMap* map) { throw new NotImplementedException(); }
     internal unsafe static void SetRequestException(ThreadMap* map, Exception e) { throw new NotImplementedException(); }
-    internal unsafe static object aoz(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn) { throw new NotImplementedException(); }
     internal unsafe static Delegate CreateNamedDelegate(sTelsalinInterfaces* sdyalog, int os, int member, Type t, string fn) { throw new NotImplementedException(); }
     internal unsafe static int AddEventHandler(sTelsalinInterfaces* sdyalog, Type t, object o, int idx, Hashtable d, int inst, int cls, string eventname, string fn) { throw new NotImplementedException(); }
 }

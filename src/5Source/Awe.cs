@@ -719,12 +719,12 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
 
     public unsafe int RunOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* res, int fn)
     {
-        throw new NotImplementedException();
+        return Module1._RunOperator(sdyalog, args, hl, hr, res, fn);
     }
 
     public unsafe int RunmOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hr, int fn)
     {
-        throw new NotImplementedException();
+        return Module1._RunmOperator(sdyalog, args, hr, fn);
     }
 } // end of class
 
