@@ -15,5 +15,6 @@ if [ ${#need[@]} -gt 0 ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
 dotnet build tests/BridgeTests.csproj -nologo -v q -c Release -o build
+gcc -shared -fPIC -o build/libKERNEL32.so stubs/kernel32.c
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 xvfb-run -a mono "$runner" build/BridgeTests.dll -noshadow -noappdomain

@@ -1061,7 +1061,7 @@ internal partial class Module1
             {
                 try
                 {
-                    if (-1 == parts[j].IndexOf("\\"))
+                    if (-1 == parts[j].IndexOf(Path.DirectorySeparatorChar))
                         nx = Utils.NetInstallDir() + parts[j];
                     else
                         nx = parts[j];  // assuming that the file name is a full pathname
@@ -3763,6 +3763,7 @@ internal partial class Module1
     // telsalin: 0 Output(level, Char* line)
     // memory:   0 Pocket* Allocate(bytes)
     // objects:  0 ReturnException(void* handle)
+    // meta:     0 AddType(Char* assembly, Char* type)
     internal unsafe static void* HostFn(void* iface, int slot)
     {
         return (*(void***)iface)[slot];
@@ -4732,19 +4733,74 @@ internal partial class Module1
         return 0;
     }
 
+    // ---- assemblies and reflection ----
+
+    // loads the file; a failure's reason goes into ebuf
+    internal unsafe static int _LoadAssembly(sTelsalinInterfaces* sdyalog, Char* file, int read, Char* ebuf, UInt64 elen)
+    {
+        try
+        {
+            Assembly a = Assembly.LoadFrom(new string(file));
+            if (read != 0)
+                ReadAssembly(sdyalog, a);
+        }
+        catch (Exception e)
+        {
+            aqw(e.Message, ebuf, (int)elen);
+            return 0;
+        }
+        return 1;
+    }
+
+    // classes: 1 fields, 2 properties, 4 methods, 8 events, 16 nested types, 32 constructors
+    internal unsafe static Pocket* _GetMembers(sTelsalinInterfaces* sdyalog, Type t, int classes, BindingFlags flags)
+    {
+        MemberTypes[] kinds = { MemberTypes.Field, MemberTypes.Property, MemberTypes.Method, MemberTypes.Event, MemberTypes.NestedType, MemberTypes.Constructor };
+        ArrayList names = new ArrayList();
+        foreach (MemberInfo mi in BinUnwanteds(t.GetMembers(flags)))
+            for (int i = 0; i < kinds.Length; i++)
+                if ((classes & (1 << i)) != 0 && mi.MemberType == kinds[i] && !names.Contains(mi.Name))
+                    names.Add(mi.Name);
+        return ObjectToPock(sdyalog, names.ToArray(typeof(string)));
+    }
+
+    // the saved members' descriptions (the first, or all when full), else the type's name
+    internal unsafe static int _GetDesc(void* handle, void* type, Char* cp, int len, int full)
+    {
+        object o = GetSavedObject(handle);
+        MemberInfo[] mi = o as MemberInfo[];
+        string s;
+        if (mi == null)
+            s = GetSavedType(o, type).FullName;
+        else if (full == 0)
+            s = mi[0].ToString();
+        else
+            s = String.Join(Environment.NewLine, Array.ConvertAll(mi, m => m.ToString()));
+        return aqw(s, cp, len);
+    }
+
+    // the names of the base classes, then of the interfaces
+    internal unsafe static int _GetClassTree(sTelsalinInterfaces* sdyalog, void* handle, void* type, LOCALP* rslt)
+    {
+        Type t = GetSavedType(GetSavedObject(handle), type);
+        ArrayList names = new ArrayList();
+        for (Type b = t; b != null; b = b.BaseType)
+            names.Add(b.FullName);
+        foreach (Type i in t.GetInterfaces())
+            names.Add(i.FullName);
+        *(Pocket**)rslt = ObjectToPock(sdyalog, names.ToArray(typeof(string)));
+        return names.Count;
+    }
+
     // ---- owned by later issues ----
 
     internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
     internal static double decf_to_double(apldecf128 x) { throw new NotImplementedException(); }
     internal static apldecf128 decf_from_int32(int i) { throw new NotImplementedException(); }
-    internal unsafe static int _GetDesc(void* handle, void* type, Char* cp, int len, int full) { throw new NotImplementedException(); }
-    internal unsafe static int _LoadAssembly(sTelsalinInterfaces* sdyalog, Char* file, int read, Char* ebuf, UInt64 elen) { throw new NotImplementedException(); }
     internal unsafe static int _RaiseEvent(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args) { throw new NotImplementedException(); }
     internal unsafe static int _GetEventArgs(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args, void** iargs, void** imethod) { throw new NotImplementedException(); }
     internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
     internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
-    internal unsafe static Pocket* _GetMembers(sTelsalinInterfaces* sdyalog, Type t, int classes, BindingFlags flags) { throw new NotImplementedException(); }
-    internal unsafe static int _GetClassTree(sTelsalinInterfaces* sdyalog, void* handle, void* type, LOCALP* rslt) { throw new NotImplementedException(); }
     internal unsafe static int _NetControlGetIUnknown(sTelsalinInterfaces* sdyalog, void* handle, IUnknown** ptr) { throw new NotImplementedException(); }
     internal unsafe static int _GetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }
     internal unsafe static int _SetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }

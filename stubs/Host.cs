@@ -18,9 +18,11 @@ namespace TelsalinHost
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void OutputFn(int level, IntPtr line);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate IntPtr AllocateFn(long bytes);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void ExceptionFn(IntPtr handle);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int TypeFn(IntPtr assembly, IntPtr type);
 
     public readonly List<string> Session = new List<string>();
     public IntPtr LastException;
+    public readonly List<string> Metadata = new List<string>();
     public IntPtr sd;
     public IntPtr Domain;
     public long Thunks;
@@ -39,6 +41,7 @@ namespace TelsalinHost
       ifs[0] = Interface(new OutputFn((level, line) => Session.Add(Marshal.PtrToStringUni(line))));
       ifs[1] = Interface(new ExceptionFn(h => LastException = h));
       ifs[2] = Interface(new AllocateFn(Alloc));
+      ifs[5] = Interface(new TypeFn((a, t) => { Metadata.Add(Marshal.PtrToStringUni(a) + ":" + Marshal.PtrToStringUni(t)); return 1; }));
       sd = (IntPtr)ifs;
 
       IntPtr domain;

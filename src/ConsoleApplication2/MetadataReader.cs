@@ -38,11 +38,30 @@ class MetadataReader : IDisposable
 
 	public unsafe MetadataReader(sTelsalinInterfaces* _sdyalog)
 	{
-		throw new NotImplementedException();
+		sdyalog = (sTelsalinInterfaces*)Module1.HeapAlloc(Module1.GetProcessHeap(), 0, (ulong)sizeof(sTelsalinInterfaces));
+		*sdyalog = *_sdyalog;
 	}
 
-	public int ReadAssembly(Assembly Ass)
+	// hands the assembly's public types to the host's metadata interface
+	public unsafe int ReadAssembly(Assembly Ass)
 	{
-		throw new NotImplementedException();
+		int n = 0;
+		Type[] types;
+		try
+		{
+			types = Ass.GetExportedTypes();
+		}
+		catch (Exception)
+		{
+			return 0;
+		}
+		fixed (char* a = GetAssemblyName(Ass))
+			foreach (Type t in types)
+				fixed (char* name = t.FullName)
+				{
+					((delegate* unmanaged[Cdecl]<char*, char*, int>)Module1.HostFn(sdyalog->meta, 0))(a, name);
+					++n;
+				}
+		return n;
 	}
 }
