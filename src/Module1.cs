@@ -3764,16 +3764,21 @@ internal partial class Module1
     // memory:   0 Pocket* Allocate(bytes)
     // objects:  0 ReturnException(void* handle)
     // meta:     0 AddType(Char* assembly, Char* type)
+    // sync:     0 int Call(thunks, target, cls, Char* name, Char* prop, Pocket* args, Pocket** rslt)
+    //           (not 0: the interpreter's error number, and its message in rslt)
     internal unsafe static void* HostFn(void* iface, int slot)
     {
         return (*(void***)iface)[slot];
     }
 
+    internal static long thunks;   // the table InitBridge answered
+
     internal unsafe static long _InitBridge(long sdyalog, char* name, void** idomain)
     {
         if (idomain != null)
             *idomain = SaveObject(AppDomain.CurrentDomain);
-        return GetDelegateThunks((sTelsalinInterfaces*)sdyalog);
+        thunks = GetDelegateThunks((sTelsalinInterfaces*)sdyalog);
+        return thunks;
     }
 
     internal unsafe static void OutputStringAsError(sTelsalinInterfaces* sdyalog, int level, string s)
@@ -4792,23 +4797,108 @@ internal partial class Module1
         return names.Count;
     }
 
+    // ---- calls into the interpreter: delegates and events ----
+
+    internal unsafe static object SyncCall(sTelsalinInterfaces* sdyalog, int target, int cls, long thunks, string Name, string PropName, object args, Type RsltType)
+    {
+        Pocket* rslt = null;
+        Pocket* a = args == null ? null : ObjectToPock(sdyalog, args);
+        int rc;
+        fixed (Char* n = Name, pn = PropName)
+            rc = ((delegate* unmanaged[Cdecl]<long, int, int, Char*, Char*, Pocket*, Pocket**, int>)HostFn(sdyalog->sync, 0))(thunks, target, cls, n, pn, a, &rslt);
+        if (rc != 0)
+            throw new TelsalinException(rc, rslt == null ? Name : PockToString(rslt), null, Name);
+        return RsltType == null || Utils.IsVoid(RsltType) ? null : PockToType(sdyalog, rslt, -1, RsltType);
+    }
+
+    // a delegate of type t whose Invoke runs the interpreter function fn
+    internal unsafe static Delegate CreateNamedDelegate(sTelsalinInterfaces* sdyalog, int os, int member, Type t, string fn)
+    {
+        MethodInfo invoke = t.GetMethod("Invoke");
+        Type dt = CreateDelegateType("TelsalinDelegate" + t.TypeHandle.Value, fn, invoke);
+        object target = Activator.CreateInstance(dt, (IntPtr)sdyalog, (IntPtr)thunks, os, member, fn);
+        return Delegate.CreateDelegate(t, target, dt.GetMethod("Invoke", BindingFlags.Instance | BindingFlags.NonPublic));
+    }
+
+    // hooks fn to the event (none: unhooks it); d keeps what is hooked
+    internal unsafe static int AddEventHandler(sTelsalinInterfaces* sdyalog, Type t, object o, int idx, Hashtable d, int inst, int cls, string eventname, string fn)
+    {
+        EventInfo ei = t.GetEvent(eventname);
+        if (ei == null)
+            return 0;
+        if (d.ContainsKey(eventname))
+        {
+            ei.RemoveEventHandler(o, (Delegate)d[eventname]);
+            d.Remove(eventname);
+        }
+        if (fn != null)
+        {
+            Delegate del = CreateNamedDelegate(sdyalog, inst, cls, ei.EventHandlerType, fn);
+            ei.AddEventHandler(o, del);
+            d[eventname] = del;
+        }
+        return 1;
+    }
+
+    // what the event's subscribers are: the event's field
+    internal static Delegate EventDelegate(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (fi != null)
+                return fi.GetValue(o) as Delegate;
+        }
+        return null;
+    }
+
+    // the arguments for the event's Invoke, and that Invoke
+    internal unsafe static int _GetEventArgs(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args, void** iargs, void** imethod)
+    {
+        try
+        {
+            EventInfo ei = GetSavedObject(handle).GetType().GetEvent(new string(name));
+            MethodInfo m = ei.EventHandlerType.GetMethod("Invoke");
+            *iargs = SaveObject(CoerceParameters(sdyalog, m, args));
+            *imethod = SaveObject(m);
+        }
+        catch (Exception e)
+        {
+            return ReturnException(sdyalog, e);
+        }
+        return 0;
+    }
+
+    internal unsafe static int _RaiseEvent(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args)
+    {
+        void* iargs;
+        void* imethod;
+        void* irslt;
+        Delegate d = EventDelegate(GetSavedObject(handle), new string(name));
+        if (d == null)
+            return 0;
+        int rc = _GetEventArgs(sdyalog, handle, name, args, &iargs, &imethod);
+        if (rc != 0)
+            return rc;
+        void* hd = SaveObject(d);
+        rc = CallEvent(sdyalog, hd, iargs, imethod, &irslt);
+        DeleteSavedObject(hd);
+        DeleteSavedObject(irslt);
+        return rc;
+    }
+
     // ---- owned by later issues ----
 
     internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
     internal static double decf_to_double(apldecf128 x) { throw new NotImplementedException(); }
     internal static apldecf128 decf_from_int32(int i) { throw new NotImplementedException(); }
-    internal unsafe static int _RaiseEvent(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args) { throw new NotImplementedException(); }
-    internal unsafe static int _GetEventArgs(sTelsalinInterfaces* sdyalog, void* handle, Char* name, LOCALP* args, void** iargs, void** imethod) { throw new NotImplementedException(); }
     internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
     internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
     internal unsafe static int _NetControlGetIUnknown(sTelsalinInterfaces* sdyalog, void* handle, IUnknown** ptr) { throw new NotImplementedException(); }
     internal unsafe static int _GetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }
     internal unsafe static int _SetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }
     internal unsafe static int SyncUnloadDomain(sTelsalinInterfaces* sdyalog, long thunks, Char* dom, Char* ass) { throw new NotImplementedException(); }
-    internal unsafe static object SyncCall(sTelsalinInterfaces* sdyalog, int target, int cls, long thunks, string Name, string PropName, object args, Type RsltType) { throw new NotImplementedException(); }
     internal unsafe static object SyncAccessField(sTelsalinInterfaces* sdyalog, int idx, int cls, long thunks, string FieldName, object Value, Type FieldType) { throw new NotImplementedException(); }
     internal unsafe static void SyncAbortThread(ThreadMap* map) { throw new NotImplementedException(); }
     internal unsafe static void SetRequestException(ThreadMap* map, Exception e) { throw new NotImplementedException(); }
-    internal unsafe static Delegate CreateNamedDelegate(sTelsalinInterfaces* sdyalog, int os, int member, Type t, string fn) { throw new NotImplementedException(); }
-    internal unsafe static int AddEventHandler(sTelsalinInterfaces* sdyalog, Type t, object o, int idx, Hashtable d, int inst, int cls, string eventname, string fn) { throw new NotImplementedException(); }
 }

@@ -19,10 +19,13 @@ namespace TelsalinHost
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate IntPtr AllocateFn(long bytes);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void ExceptionFn(IntPtr handle);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int TypeFn(IntPtr assembly, IntPtr type);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int CallFn(long thunks, int target, int cls, IntPtr name, IntPtr prop, IntPtr args, IntPtr* rslt);
 
     public readonly List<string> Session = new List<string>();
     public IntPtr LastException;
     public readonly List<string> Metadata = new List<string>();
+    // the "interpreter functions" that .NET calls back, by name
+    public readonly Dictionary<string, Func<object, object>> Functions = new Dictionary<string, Func<object, object>>();
     public IntPtr sd;
     public IntPtr Domain;
     public long Thunks;
@@ -41,6 +44,7 @@ namespace TelsalinHost
       ifs[0] = Interface(new OutputFn((level, line) => Session.Add(Marshal.PtrToStringUni(line))));
       ifs[1] = Interface(new ExceptionFn(h => LastException = h));
       ifs[2] = Interface(new AllocateFn(Alloc));
+      ifs[4] = Interface(new CallFn(Run));
       ifs[5] = Interface(new TypeFn((a, t) => { Metadata.Add(Marshal.PtrToStringUni(a) + ":" + Marshal.PtrToStringUni(t)); return 1; }));
       sd = (IntPtr)ifs;
 
@@ -49,6 +53,22 @@ namespace TelsalinHost
       fixed (char* name = "TelsalinHost")
         Thunks = (long)init.Invoke(null, new object[] { (long)sd, (IntPtr)name, (IntPtr)(&domain) });
       Domain = domain;
+    }
+
+    // runs the named function on the arguments; its failure is error 11 and its message
+    int Run(long thunks, int target, int cls, IntPtr name, IntPtr prop, IntPtr args, IntPtr* rslt)
+    {
+      try
+      {
+        object r = Functions[Marshal.PtrToStringUni(name)](args == IntPtr.Zero ? null : Value(args, typeof(object)));
+        *rslt = r == null ? IntPtr.Zero : Pock(r);
+        return 0;
+      }
+      catch (Exception e)
+      {
+        *rslt = Pock(e.Message);
+        return 11;
+      }
     }
 
     public IntPtr Alloc(long bytes)
