@@ -4887,11 +4887,27 @@ internal partial class Module1
         return rc;
     }
 
+    // ---- decimals ----
+
+    internal static double decf_to_double(apldecf128 x)
+    {
+        return Dec128.ToDouble(new Dec128(x));
+    }
+
+    internal static apldecf128 decf_from_int32(int i)
+    {
+        return new Dec128(i).ToDecf();
+    }
+
+    internal static apldecf128 DecfFromObject(object o)
+    {
+        if (o is Dec128)
+            return ((Dec128)o).ToDecf();
+        return Dec128.Parse(((decimal)o).ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture).ToDecf();
+    }
+
     // ---- owned by later issues ----
 
-    internal unsafe static apldecf128 DecfFromObject(object o) { throw new NotImplementedException(); }
-    internal static double decf_to_double(apldecf128 x) { throw new NotImplementedException(); }
-    internal static apldecf128 decf_from_int32(int i) { throw new NotImplementedException(); }
     internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
     internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
     internal unsafe static int _NetControlGetIUnknown(sTelsalinInterfaces* sdyalog, void* handle, IUnknown** ptr) { throw new NotImplementedException(); }

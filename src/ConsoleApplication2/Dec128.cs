@@ -58,20 +58,25 @@ namespace Telsalin
     }
     public static Dec128 Parse(string s, System.Globalization.NumberStyles style, IFormatProvider provider)
     {
-      throw new Exception("not implemented yet");
+      var numfmt = System.Globalization.NumberFormatInfo.GetInstance(provider);
+      s = s.Trim();
+      if ((style & System.Globalization.NumberStyles.AllowThousands) != 0)
+        s = s.Replace(numfmt.NumberGroupSeparator, "");
+      return FromString(s.Replace(numfmt.NegativeSign, "-").Replace(numfmt.NumberDecimalSeparator, "."));
     }
     public static Dec128 Parse(string s, System.Globalization.NumberStyles style)
     {
       var numfmt = System.Globalization.NumberFormatInfo.CurrentInfo;
-      throw new Exception("not implemented yet");
+      return Parse(s, style, numfmt);
     }
     public static Dec128 Parse(string s, IFormatProvider provider)
     {
       if (provider == null)
         {
           var numfmt = System.Globalization.NumberFormatInfo.CurrentInfo;
+          provider = numfmt;
         }
-      throw new Exception("not implemented yet");
+      return Parse(s, System.Globalization.NumberStyles.Float, provider);
     }
     public static Dec128 Round(Dec128 d, int decimals)
     {
@@ -127,23 +132,31 @@ namespace Telsalin
     {
       return (ToSingle(this));
     }
-    public string ToString(string format, IFormatProvider provider)
+    // "G" (or none): the decimal's own digits, else as a Decimal formats
+    public unsafe string ToString(string format, IFormatProvider provider)
     {
-      throw new Exception("not implemented yet");
+      var numfmt = System.Globalization.NumberFormatInfo.GetInstance(provider);
+      if (!String.IsNullOrEmpty(format) && format != "G")
+        return ToDecimal(null).ToString(format, numfmt);
+      byte* buf = stackalloc byte[64];
+      mydecf v = _mvalue;
+      Module1.decQuadToString((apldecf128*)&v, buf);
+      return new string((sbyte*)buf).Replace("-", numfmt.NegativeSign).Replace(".", numfmt.NumberDecimalSeparator);
     }
     public string ToString(string format)
     {
       var numfmt = System.Globalization.NumberFormatInfo.CurrentInfo;
       var fmt = format;
-      throw new Exception("not implemented yet");
+      return ToString(fmt, numfmt);
     }
     public string ToString(IFormatProvider provider)
     {
       if (provider == null)
         {
           var numfmt = System.Globalization.NumberFormatInfo.CurrentInfo;
+          provider = numfmt;
         }
-      throw new Exception("not implemented yet");
+      return ToString(null, provider);
     }
     UInt16 IConvertible.ToUInt16(IFormatProvider provider)
     {
@@ -327,33 +340,170 @@ namespace Telsalin
         throw new InvalidCastException();
     }
 
-    public Dec128(double value) { throw new NotImplementedException(); }
-    public Dec128(int value) { throw new NotImplementedException(); }
-    public Dec128(apldecf128 value) { throw new NotImplementedException(); }
-    public static Dec128 Add(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
-    public static Dec128 Subtract(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
-    public static Dec128 Multiply(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
-    public static Dec128 Divide(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
-    public static Dec128 Remainder(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
-    public static Dec128 Negate(Dec128 d) { throw new NotImplementedException(); }
-    public static int Compare(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
-    public static bool Equals(Dec128 d1, Dec128 d2) { throw new NotImplementedException(); }
-    public bool Equals(Dec128 d) { throw new NotImplementedException(); }
-    public override bool Equals(object obj) { throw new NotImplementedException(); }
-    public int CompareTo(Dec128 d) { throw new NotImplementedException(); }
-    public int CompareTo(object obj) { throw new NotImplementedException(); }
-    public bool ToBoolean(IFormatProvider provider) { throw new NotImplementedException(); }
-    public static byte ToByte(Dec128 d) { throw new NotImplementedException(); }
-    public static sbyte ToSByte(Dec128 d) { throw new NotImplementedException(); }
-    public static Int16 ToInt16(Dec128 d) { throw new NotImplementedException(); }
-    public static UInt16 ToUInt16(Dec128 d) { throw new NotImplementedException(); }
-    public static Int32 ToInt32(Dec128 d) { throw new NotImplementedException(); }
-    public static UInt32 ToUInt32(Dec128 d) { throw new NotImplementedException(); }
-    public static Int64 ToInt64(Dec128 d) { throw new NotImplementedException(); }
-    public static UInt64 ToUInt64(Dec128 d) { throw new NotImplementedException(); }
-    public static float ToSingle(Dec128 d) { throw new NotImplementedException(); }
-    public static double ToDouble(Dec128 d) { throw new NotImplementedException(); }
-    public static Dec128 Round(Dec128 d, int decimals, MidpointRounding mode) { throw new NotImplementedException(); }
-    public static Dec128 Round(Dec128 d, MidpointRounding mode) { throw new NotImplementedException(); }
+    static Dec128()
+    {
+      Zero = new Dec128(0);
+      One = new Dec128(1);
+      MinusOne = new Dec128(-1);
+      MaxValue = Parse("9999999999999999999999999999999999E6111", System.Globalization.CultureInfo.InvariantCulture);
+      MinValue = -MaxValue;
+    }
+
+    public Dec128(double value)
+    {
+      this = FromString(value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+    }
+
+    public unsafe Dec128(int value)
+    {
+      _mvalue = new mydecf();
+      fixed (mydecf* r = &_mvalue)
+        Module1.decQuadFromInt32((apldecf128*)r, value);
+    }
+
+    public unsafe Dec128(apldecf128 value)
+    {
+      _mvalue = *(mydecf*)&value;
+    }
+
+    internal unsafe apldecf128 ToDecf()
+    {
+      mydecf v = _mvalue;
+      return *(apldecf128*)&v;
+    }
+
+    private static unsafe Dec128 FromString(string s)
+    {
+      Dec128 r = new Dec128();
+      IntPtr a = Marshal.StringToHGlobalAnsi(s);
+      Module1.decQuadFromString((apldecf128*)&r._mvalue, (byte*)a, null);
+      Marshal.FreeHGlobal(a);
+      if (Module1.decQuadIsNaN((apldecf128*)&r._mvalue) != 0 && s != "NaN")
+        throw new FormatException(s);
+      return r;
+    }
+
+    public static unsafe Dec128 Add(Dec128 d1, Dec128 d2)
+    {
+      Dec128 r = new Dec128();
+      Module1.decQuadAdd((apldecf128*)&r._mvalue, (apldecf128*)&d1._mvalue, (apldecf128*)&d2._mvalue, null);
+      return r;
+    }
+
+    public static unsafe Dec128 Subtract(Dec128 d1, Dec128 d2)
+    {
+      Dec128 r = new Dec128();
+      Module1.decQuadSubtract((apldecf128*)&r._mvalue, (apldecf128*)&d1._mvalue, (apldecf128*)&d2._mvalue, null);
+      return r;
+    }
+
+    public static unsafe Dec128 Multiply(Dec128 d1, Dec128 d2)
+    {
+      Dec128 r = new Dec128();
+      Module1.decQuadMultiply((apldecf128*)&r._mvalue, (apldecf128*)&d1._mvalue, (apldecf128*)&d2._mvalue, null);
+      return r;
+    }
+
+    public static unsafe Dec128 Divide(Dec128 d1, Dec128 d2)
+    {
+      if (d2.ToBoolean(null) == false)
+        throw new DivideByZeroException();
+      Dec128 r = new Dec128();
+      Module1.decQuadDivide((apldecf128*)&r._mvalue, (apldecf128*)&d1._mvalue, (apldecf128*)&d2._mvalue, null);
+      return r;
+    }
+
+    public static unsafe Dec128 Remainder(Dec128 d1, Dec128 d2)
+    {
+      if (d2.ToBoolean(null) == false)
+        throw new DivideByZeroException();
+      Dec128 r = new Dec128();
+      Module1.decQuadRemainder((apldecf128*)&r._mvalue, (apldecf128*)&d1._mvalue, (apldecf128*)&d2._mvalue, null);
+      return r;
+    }
+
+    public static unsafe Dec128 Negate(Dec128 d)
+    {
+      Dec128 r = new Dec128();
+      Module1.decQuadMinus((apldecf128*)&r._mvalue, (apldecf128*)&d._mvalue, null);
+      return r;
+    }
+
+    public static unsafe int Compare(Dec128 d1, Dec128 d2)
+    {
+      return Module1.decNumCompare((apldecf128*)&d1._mvalue, (apldecf128*)&d2._mvalue, 0);
+    }
+
+    public static bool Equals(Dec128 d1, Dec128 d2)
+    {
+      return Compare(d1, d2) == 0;
+    }
+
+    public bool Equals(Dec128 d)
+    {
+      return Compare(this, d) == 0;
+    }
+
+    public override bool Equals(object obj)
+    {
+      return obj is Dec128 && Equals((Dec128)obj);
+    }
+
+    public int CompareTo(Dec128 d)
+    {
+      return Compare(this, d);
+    }
+
+    public int CompareTo(object obj)
+    {
+      if (obj == null)
+        return 1;
+      if (!(obj is Dec128))
+        throw new ArgumentException("obj is not a Dec128");
+      return Compare(this, (Dec128)obj);
+    }
+
+    public unsafe bool ToBoolean(IFormatProvider provider)
+    {
+      mydecf v = _mvalue;
+      return Module1.decQuadIsZero((apldecf128*)&v) == 0;
+    }
+
+    public static byte ToByte(Dec128 d) { return decimal.ToByte(d.ToDecimal(null)); }
+    public static sbyte ToSByte(Dec128 d) { return decimal.ToSByte(d.ToDecimal(null)); }
+    public static Int16 ToInt16(Dec128 d) { return decimal.ToInt16(d.ToDecimal(null)); }
+    public static UInt16 ToUInt16(Dec128 d) { return decimal.ToUInt16(d.ToDecimal(null)); }
+    public static Int32 ToInt32(Dec128 d) { return decimal.ToInt32(d.ToDecimal(null)); }
+    public static UInt32 ToUInt32(Dec128 d) { return decimal.ToUInt32(d.ToDecimal(null)); }
+    public static Int64 ToInt64(Dec128 d) { return decimal.ToInt64(d.ToDecimal(null)); }
+    public static UInt64 ToUInt64(Dec128 d) { return decimal.ToUInt64(d.ToDecimal(null)); }
+    public static float ToSingle(Dec128 d) { return (float)ToDouble(d); }
+
+    public static double ToDouble(Dec128 d)
+    {
+      return double.Parse(d.ToString(null, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    // d times ten to the decimals, to a whole number as mode says, and back
+    public static unsafe Dec128 Round(Dec128 d, int decimals, MidpointRounding mode)
+    {
+      Dec128 r = new Dec128();
+      Dec128 s = new Dec128(decimals);
+      Dec128 m = Negate(s);
+      Module1.decQuadScaleB((apldecf128*)&r._mvalue, (apldecf128*)&d._mvalue, (apldecf128*)&s._mvalue, null);
+      Module1.decQuadToIntegralValue((apldecf128*)&r._mvalue, (apldecf128*)&r._mvalue, null, (rounding)getroundmode(mode));
+      Module1.decQuadScaleB((apldecf128*)&r._mvalue, (apldecf128*)&r._mvalue, (apldecf128*)&m._mvalue, null);
+      return r;
+    }
+
+    public static Dec128 Round(Dec128 d, MidpointRounding mode)
+    {
+      return Round(d, 0, mode);
+    }
+
+    public override string ToString()
+    {
+      return ToString(null, null);
+    }
   }
 }
