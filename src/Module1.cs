@@ -4906,13 +4906,75 @@ internal partial class Module1
         return Dec128.Parse(((decimal)o).ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture).ToDecf();
     }
 
+    // ---- controls and data tables ----
+
+    internal unsafe static int _NetControlGetIUnknown(sTelsalinInterfaces* sdyalog, void* handle, IUnknown** ptr)
+    {
+        try
+        {
+            *ptr = (IUnknown*)Marshal.GetIUnknownForObject(GetSavedObject(handle));
+        }
+        catch (Exception e)
+        {
+            *ptr = null;
+            _DisplayException(sdyalog, e, 0);
+            return 0;
+        }
+        return 1;
+    }
+
+    // data: the rows as a matrix; flags: a Boolean matrix, 1 where a cell is null
+    internal unsafe static int _GetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags)
+    {
+        System.Data.DataTable dt = (System.Data.DataTable)GetSavedObject(handle);
+        object[,] m = new object[dt.Rows.Count, dt.Columns.Count];
+        bool[,] nulls = new bool[dt.Rows.Count, dt.Columns.Count];
+        for (int r = 0; r < dt.Rows.Count; r++)
+            for (int c = 0; c < dt.Columns.Count; c++)
+            {
+                nulls[r, c] = dt.Rows[r].IsNull(c);
+                m[r, c] = nulls[r, c] ? null : dt.Rows[r][c];
+            }
+        *(Pocket**)data = ObjectToPock(sdyalog, m);
+        if (flags != null)
+            *(Pocket**)flags = ObjectToPock(sdyalog, nulls);
+        return dt.Rows.Count;
+    }
+
+    // replaces the rows with the matrix in data, each column converted to its type
+    internal unsafe static int _SetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags)
+    {
+        try
+        {
+            System.Data.DataTable dt = (System.Data.DataTable)GetSavedObject(handle);
+            Pocket* p = *(Pocket**)data;
+            Pocket* f = flags == null ? null : *(Pocket**)flags;
+            int cols = dt.Columns.Count;
+            long n = p->count;
+            dt.Rows.Clear();
+            for (int r = 0; r < n / cols; r++)
+            {
+                object[] row = new object[cols];
+                for (int c = 0; c < cols; c++)
+                {
+                    int i = r * cols + c;
+                    bool isnull = f != null && PockData(f)[i] != 0;
+                    row[c] = isnull ? DBNull.Value : PockToType(sdyalog, ArgPock(sdyalog, p, (int)n, i), -1, dt.Columns[c].DataType);
+                }
+                dt.Rows.Add(row);
+            }
+        }
+        catch (Exception e)
+        {
+            return ReturnException(sdyalog, e);
+        }
+        return 0;
+    }
+
     // ---- owned by later issues ----
 
     internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
     internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
-    internal unsafe static int _NetControlGetIUnknown(sTelsalinInterfaces* sdyalog, void* handle, IUnknown** ptr) { throw new NotImplementedException(); }
-    internal unsafe static int _GetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }
-    internal unsafe static int _SetDataTableContents(sTelsalinInterfaces* sdyalog, void* handle, LOCALP* data, LOCALP* flags) { throw new NotImplementedException(); }
     internal unsafe static int SyncUnloadDomain(sTelsalinInterfaces* sdyalog, long thunks, Char* dom, Char* ass) { throw new NotImplementedException(); }
     internal unsafe static object SyncAccessField(sTelsalinInterfaces* sdyalog, int idx, int cls, long thunks, string FieldName, object Value, Type FieldType) { throw new NotImplementedException(); }
     internal unsafe static void SyncAbortThread(ThreadMap* map) { throw new NotImplementedException(); }
