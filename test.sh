@@ -18,4 +18,5 @@ dotnet build tests/BridgeTests.csproj -nologo -v q -c Release -o build
 gcc -shared -fPIC -o build/libKERNEL32.so stubs/kernel32.c
 gcc -shared -fPIC -o build/libdyalogapl.so stubs/dyalogapl.c -l:libbidgcc000.a
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-xvfb-run -a mono "$runner" build/BridgeTests.dll -noshadow -noappdomain
+# one interpreter per process: the tests run one at a time
+xvfb-run -a mono "$runner" build/BridgeTests.dll -noshadow -noappdomain -parallel none

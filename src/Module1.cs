@@ -3766,18 +3766,22 @@ internal partial class Module1
     // meta:     0 AddType(Char* assembly, Char* type)
     // sync:     0 int Call(thunks, target, cls, Char* name, Char* prop, Pocket* args, Pocket** rslt)
     //           (not 0: the interpreter's error number, and its message in rslt)
+    //           1 Post(void* request): the interpreter's thread is to call _Sync(request)
+    //           2 int RunThread(ThreadMap* map): an interpreter thread's work on its .NET thread
     internal unsafe static void* HostFn(void* iface, int slot)
     {
         return (*(void***)iface)[slot];
     }
 
     internal static long thunks;   // the table InitBridge answered
+    internal static int interpreter_thread;
 
     internal unsafe static long _InitBridge(long sdyalog, char* name, void** idomain)
     {
         if (idomain != null)
             *idomain = SaveObject(AppDomain.CurrentDomain);
         thunks = GetDelegateThunks((sTelsalinInterfaces*)sdyalog);
+        interpreter_thread = System.Threading.Thread.CurrentThread.ManagedThreadId;
         return thunks;
     }
 
@@ -4801,6 +4805,8 @@ internal partial class Module1
 
     internal unsafe static object SyncCall(sTelsalinInterfaces* sdyalog, int target, int cls, long thunks, string Name, string PropName, object args, Type RsltType)
     {
+        if (System.Threading.Thread.CurrentThread.ManagedThreadId != interpreter_thread)
+            return OnInterpreterThread(sdyalog, () => SyncCall(sdyalog, target, cls, thunks, Name, PropName, args, RsltType));
         Pocket* rslt = null;
         Pocket* a = args == null ? null : ObjectToPock(sdyalog, args);
         int rc;
@@ -4971,12 +4977,79 @@ internal partial class Module1
         return 0;
     }
 
+    // ---- threads ----
+
+    // a request handed to the interpreter's thread, and its answer
+    internal class SyncRequest
+    {
+        public Func<object> work;
+        public object result;
+        public Exception error;
+        public System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false);
+    }
+
+    // posts work to the interpreter's thread and waits until it has run there
+    internal unsafe static object OnInterpreterThread(sTelsalinInterfaces* sdyalog, Func<object> work)
+    {
+        SyncRequest r = new SyncRequest();
+        r.work = work;
+        ((delegate* unmanaged[Cdecl]<void*, void>)HostFn(sdyalog->sync, 1))(SaveObject(r));
+        r.done.WaitOne();
+        if (r.error != null)
+            throw r.error;
+        return r.result;
+    }
+
+    internal unsafe static int RunSyncRequest(void* s)
+    {
+        SyncRequest r = DeleteSavedObject(s) as SyncRequest;
+        if (r == null)
+            return 0;
+        try
+        {
+            r.result = r.work();
+        }
+        catch (Exception e)
+        {
+            r.error = e;
+        }
+        r.done.Set();
+        return 1;
+    }
+
+    internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map)
+    {
+        ThreadSync ts = new ThreadSync();
+        ts._sdyalog = sdyalog;
+        ts._map = (ThreadMap*)map;
+        ts._thread = new System.Threading.Thread(ts.StartSync);
+        ts._map->sync = SaveObject(ts);
+        ts._thread.Start();
+        return 1;
+    }
+
+    internal unsafe static int _AbortNetThread(void* map)
+    {
+        ThreadSync ts = GetSavedObject(((ThreadMap*)map)->sync) as ThreadSync;
+        if (ts == null)
+            return 0;
+        ts._thread.Abort();
+        ts._thread.Join();
+        return 1;
+    }
+
+    internal unsafe static void SyncAbortThread(ThreadMap* map)
+    {
+        map->aborted = 1;
+    }
+
+    internal unsafe static void SetRequestException(ThreadMap* map, Exception e)
+    {
+        map->exception = SaveObject(e);
+    }
+
     // ---- owned by later issues ----
 
-    internal unsafe static int _CreateNetThread(sTelsalinInterfaces* sdyalog, void* map) { throw new NotImplementedException(); }
-    internal unsafe static int _AbortNetThread(void* map) { throw new NotImplementedException(); }
     internal unsafe static int SyncUnloadDomain(sTelsalinInterfaces* sdyalog, long thunks, Char* dom, Char* ass) { throw new NotImplementedException(); }
     internal unsafe static object SyncAccessField(sTelsalinInterfaces* sdyalog, int idx, int cls, long thunks, string FieldName, object Value, Type FieldType) { throw new NotImplementedException(); }
-    internal unsafe static void SyncAbortThread(ThreadMap* map) { throw new NotImplementedException(); }
-    internal unsafe static void SetRequestException(ThreadMap* map, Exception e) { throw new NotImplementedException(); }
 }

@@ -149,10 +149,12 @@ public enum eltype
 	BOOL, SINT, INTG, LONG, DOUB, DECF, NCHAR, WCHAR8, WCHAR16, WCHAR32, PNTR, NSR
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 280)]
-public struct ThreadMap
+// What the bridge keeps for an interpreter thread's .NET thread
+public unsafe struct ThreadMap
 {
-	private long _data;
+	public void* sync;       // the saved ThreadSync
+	public void* exception;  // the saved exception the thread's work failed with
+	public int aborted;      // the thread was aborted
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
 	internal struct Part1
@@ -210,6 +212,24 @@ public class ThreadSync
 	public unsafe ThreadMap* _map;
 	public System.Threading.Thread _thread;
 	public ToTelsalinDelegates _delegates;
+
+	// the .NET thread runs the interpreter thread's work, and hands back how it ended
+	public unsafe void StartSync()
+	{
+		try
+		{
+			((delegate* unmanaged[Cdecl]<ThreadMap*, int>)Module1.HostFn(_sdyalog->sync, 2))(_map);
+		}
+		catch (System.Threading.ThreadAbortException)
+		{
+			Module1.SyncAbortThread(_map);
+			System.Threading.Thread.ResetAbort();
+		}
+		catch (System.Exception e)
+		{
+			Module1.SetRequestException(_map, e);
+		}
+	}
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 16)]

@@ -19,6 +19,8 @@ namespace TelsalinHost
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate IntPtr AllocateFn(long bytes);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void ExceptionFn(IntPtr handle);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int TypeFn(IntPtr assembly, IntPtr type);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void PostFn(IntPtr request);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int ThreadFn(IntPtr map);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int CallFn(long thunks, int target, int cls, IntPtr name, IntPtr prop, IntPtr args, IntPtr* rslt);
 
     public readonly List<string> Session = new List<string>();
@@ -26,6 +28,9 @@ namespace TelsalinHost
     public readonly List<string> Metadata = new List<string>();
     // the "interpreter functions" that .NET calls back, by name
     public readonly Dictionary<string, Func<object, object>> Functions = new Dictionary<string, Func<object, object>>();
+    // what an interpreter thread does on the .NET thread made for it
+    public Func<IntPtr, int> ThreadWork;
+    readonly System.Collections.Concurrent.ConcurrentQueue<IntPtr> posted = new System.Collections.Concurrent.ConcurrentQueue<IntPtr>();
     public IntPtr sd;
     public IntPtr Domain;
     public long Thunks;
@@ -44,7 +49,7 @@ namespace TelsalinHost
       ifs[0] = Interface(new OutputFn((level, line) => Session.Add(Marshal.PtrToStringUni(line))));
       ifs[1] = Interface(new ExceptionFn(h => LastException = h));
       ifs[2] = Interface(new AllocateFn(Alloc));
-      ifs[4] = Interface(new CallFn(Run));
+      ifs[4] = Interface(new CallFn(Run), new PostFn(posted.Enqueue), new ThreadFn(m => ThreadWork(m)));
       ifs[5] = Interface(new TypeFn((a, t) => { Metadata.Add(Marshal.PtrToStringUni(a) + ":" + Marshal.PtrToStringUni(t)); return 1; }));
       sd = (IntPtr)ifs;
 
@@ -69,6 +74,17 @@ namespace TelsalinHost
         *rslt = Pock(e.Message);
         return 11;
       }
+    }
+
+    // the interpreter's thread: runs what other threads posted to it until done
+    public void Pump(Func<bool> done)
+    {
+      IntPtr request;
+      while (!done())
+        if (posted.TryDequeue(out request))
+          ((delegate* unmanaged[Cdecl]<IntPtr, IntPtr, int>)Entry("_Sync"))(sd, request);
+        else
+          System.Threading.Thread.Sleep(1);
     }
 
     public IntPtr Alloc(long bytes)

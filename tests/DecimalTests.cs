@@ -23,7 +23,7 @@ public class DecimalTests
   public void OrderRoundAndConvert()
   {
     Dec128 neg = new Dec128(-2), zero = Dec128.Zero, pos = new Dec128(0.5);
-    Assert.True(neg < zero && zero < pos && pos > neg && neg <= neg && neg != pos);
+    Assert.True(neg < zero && zero < pos && pos > neg && neg <= new Dec128(-2) && neg != pos);
     Assert.Equal(-1, neg.CompareTo((object)pos));
     Assert.Equal(new Dec128(2), Dec128.Round(new Dec128(2.5)));
     Assert.Equal(new Dec128(3), Dec128.Round(new Dec128(2.5), MidpointRounding.AwayFromZero));

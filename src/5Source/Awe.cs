@@ -492,7 +492,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
 
     public unsafe int _Sync(sTelsalinInterfaces* sdyalog, /*SYNCP*/void* s)
     {
-        return 0;
+        return Module1.RunSyncRequest(s);
     }
 
     public unsafe void* GetBaseImplementation(sTelsalinInterfaces* sdyalog, void* handle, void* type)
