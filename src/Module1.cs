@@ -3768,6 +3768,9 @@ internal partial class Module1
     //           (not 0: the interpreter's error number, and its message in rslt)
     //           1 Post(void* request): the interpreter's thread is to call _Sync(request)
     //           2 int RunThread(ThreadMap* map): an interpreter thread's work on its .NET thread
+    //           3 int LoadWorkspace(thunks, byte* ws, long len, Char* type): the class number
+    //           4 int NewInstance(thunks, int cls, void* obj): the instance number
+    //           5 void UnloadDomain(thunks, Char* domain, Char* assembly)
     internal unsafe static void* HostFn(void* iface, int slot)
     {
         return (*(void***)iface)[slot];
@@ -3775,6 +3778,7 @@ internal partial class Module1
 
     internal static long thunks;   // the table InitBridge answered
     internal static int interpreter_thread;
+    internal unsafe static sTelsalinInterfaces* interpreter;
 
     internal unsafe static long _InitBridge(long sdyalog, char* name, void** idomain)
     {
@@ -3782,6 +3786,7 @@ internal partial class Module1
             *idomain = SaveObject(AppDomain.CurrentDomain);
         thunks = GetDelegateThunks((sTelsalinInterfaces*)sdyalog);
         interpreter_thread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+        interpreter = (sTelsalinInterfaces*)sdyalog;
         return thunks;
     }
 
@@ -4817,6 +4822,18 @@ internal partial class Module1
         return RsltType == null || Utils.IsVoid(RsltType) ? null : PockToType(sdyalog, rslt, -1, RsltType);
     }
 
+    // a triggered field: its getter (Value null) or setter, run as the interpreter function of its name
+    internal unsafe static object SyncAccessField(sTelsalinInterfaces* sdyalog, int idx, int cls, long thunks, string FieldName, object Value, Type FieldType)
+    {
+        return SyncCall(sdyalog, idx, cls, thunks, FieldName, FieldName, Value, Value == null ? FieldType : null);
+    }
+
+    internal unsafe static int SyncUnloadDomain(sTelsalinInterfaces* sdyalog, long thunks, Char* dom, Char* ass)
+    {
+        ((delegate* unmanaged[Cdecl]<long, Char*, Char*, void>)HostFn(sdyalog->sync, 5))(thunks, dom, ass);
+        return 1;
+    }
+
     // a delegate of type t whose Invoke runs the interpreter function fn
     internal unsafe static Delegate CreateNamedDelegate(sTelsalinInterfaces* sdyalog, int os, int member, Type t, string fn)
     {
@@ -5050,6 +5067,4 @@ internal partial class Module1
 
     // ---- owned by later issues ----
 
-    internal unsafe static int SyncUnloadDomain(sTelsalinInterfaces* sdyalog, long thunks, Char* dom, Char* ass) { throw new NotImplementedException(); }
-    internal unsafe static object SyncAccessField(sTelsalinInterfaces* sdyalog, int idx, int cls, long thunks, string FieldName, object Value, Type FieldType) { throw new NotImplementedException(); }
 }

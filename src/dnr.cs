@@ -351,7 +351,7 @@ partial class TelsalinNamespace
     System.Reflection.MethodInfo method2 = typeof(ToTelsalin).GetMethod("GetTriggeredField");
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method2);
     if (FieldType.IsValueType) {
-      iLGenerator.Emit(System.Reflection.Emit.OpCodes.Unbox, FieldType);
+      iLGenerator.Emit(System.Reflection.Emit.OpCodes.Unbox_Any, FieldType);
     }
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ret);
     return methodBuilder;
@@ -370,43 +370,249 @@ partial class TelsalinNamespace
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldfld, _idxBuilder);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldstr, item);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_1);
-    System.Reflection.MethodInfo method = typeof(System.Type).GetMethod("GetTypeFromHandle");
-    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldtoken, FieldType);
-    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method);
     if (FieldType.IsValueType) {
       iLGenerator.Emit(System.Reflection.Emit.OpCodes.Box, FieldType);
     }
+    System.Reflection.MethodInfo method = typeof(System.Type).GetMethod("GetTypeFromHandle");
+    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldtoken, FieldType);
+    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method);
     System.Reflection.MethodInfo method2 = typeof(ToTelsalin).GetMethod("SetTriggeredField");
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method2);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ret);
     return methodBuilder;
   }
 
+  // The interpreter's descriptions, word by word:
+  // Class: 0 flags (bit 16: an interface), 1 the class constructor function's name symbol (0: none)
+  // Fn:    0 name symbol, 1 Pocket*: one item per overload, the type names of the result then
+  //        of the arguments, 2 flags (1 public, 0x40 static, 0x8000 virtual, 0x10 getter, 8 setter)
+  // fld:   0 name symbol, 1 Pocket*: the type name, 2 Pocket*: the initial value (0: none)
+  //        (flags: 0x40 static, 0x100 triggered)
+  // event: 0 name symbol, 1 Pocket*: the delegate type name
   public unsafe TelsalinNamespace AddNamespace(LOCALP* Class, int id, char* name, char* @base, char* ints, char* file, void* asms, int dbg) {
-    throw new System.NotImplementedException();
+    TelsalinNamespace ns = this;
+    if (_TypeBuilder != null) {
+      ns = new TelsalinNamespace(sdyalog, asms);
+      ns._AssemblyBuilder = _AssemblyBuilder;
+      ns._NamespaceDictionary = _NamespaceDictionary;
+      ns._ptrs = _ptrs;
+    }
+    ns._Name = new string(name);
+    ns._idxTemplate = id;
+    ns._debug = dbg;
+    ns._nsr_flags = (uint)((long*)Class)[0];
+    ns._PropDictionary = new System.Collections.Hashtable();
+    ns._EventTypes = new System.Collections.ArrayList();
+    ns._InitializedInstanceFields = new System.Collections.ArrayList();
+    ns._InitializedSharedFields = new System.Collections.ArrayList();
+    System.Type bt = (@base == null || *@base == 0 || ns.IsInterface() != 0) ? null : ns.FindType(new string(@base));
+    System.Collections.ArrayList ifs = new System.Collections.ArrayList();
+    if (ints != null)
+      foreach (string i in new string(ints).Split(new char[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+        ifs.Add(ns.FindType(i.Trim()));
+    System.Type[] interfaces = (System.Type[])ifs.ToArray(typeof(System.Type));
+    System.Reflection.TypeAttributes ta = ns.IsInterface() != 0 ? System.Reflection.TypeAttributes.Interface | System.Reflection.TypeAttributes.Abstract : System.Reflection.TypeAttributes.Class;
+    if (_TypeBuilder == null)
+      ns._TypeBuilder = ((System.Reflection.Emit.ModuleBuilder)_AssemblyBuilder.GetModules()[0]).DefineType(ns._Name, System.Reflection.TypeAttributes.Public | ta, bt, interfaces);
+    else
+      ns._TypeBuilder = _TypeBuilder.DefineNestedType(ns._Name, System.Reflection.TypeAttributes.NestedPublic | ta, bt, interfaces);
+    _NamespaceDictionary[ns._Name] = ns;
+    if (file != null && *file != 0)
+      _AssemblyBuilder.SetCustomAttribute(new System.Reflection.Emit.CustomAttributeBuilder(typeof(TelsalinSourceFileAttribute).GetConstructor(new System.Type[] { typeof(string) }), new object[] { new string(file) }));
+    if (ns.IsInterface() != 0)
+      return ns;
+    ns._ToTelsalinBuilder = ns._TypeBuilder.DefineField("$ToTelsalin", typeof(ToTelsalin), System.Reflection.FieldAttributes.Private | System.Reflection.FieldAttributes.Static);
+    ns._idxBuilder = ns._TypeBuilder.DefineField("$idx", typeof(int), System.Reflection.FieldAttributes.Private);
+    ns.DefineIDXGetter();
+    ns.DefineFieldInitializers();
+    long cctor = ((long*)Class)[1];
+    System.Reflection.Emit.ILGenerator IL = ns._TypeBuilder.DefineTypeInitializer().GetILGenerator();
+    ns.EmitClassConstructorBody(IL, cctor == 0 ? null : Module1.SymToString(cctor));
+    IL.Emit(System.Reflection.Emit.OpCodes.Ret);
+    ns._HasClassConstructor = 1;
+    IL = ns.TypeBuilder_DefineConstructor(ns._TypeBuilder, System.Type.EmptyTypes).GetILGenerator();
+    ns.EmitBaseConstructor(ns._TypeBuilder, IL);
+    ns.EmitConstructorBody(IL);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ret);
+    ns._HasConstructor = 1;
+    foreach (System.Reflection.ConstructorInfo con in Module1.GetAccessibleConstructors(ns._TypeBuilder.BaseType))
+      if (con.GetParameters().Length != 0)
+        ns.AddBaseConstructor(ns._TypeBuilder, con);
+    return ns;
   }
 
-  public unsafe void EmitFunctionOverloads(System.Collections.Hashtable _NamespaceDictionary, LOCALP* Fn) {
-    throw new System.NotImplementedException();
-  }
-
-  public unsafe void EmitField(System.Collections.Hashtable _NamespaceDictionary, LOCALP* fld, ulong flags) {
-    throw new System.NotImplementedException();
-  }
-
-  public unsafe void EmitEvent(System.Collections.Hashtable _NamespaceDictionary, LOCALP* @event) {
-    throw new System.NotImplementedException();
-  }
-
-  public int FinalizeNamespace() {
-    throw new System.NotImplementedException();
-  }
-
-  public unsafe FunctionDefinition[] GetFunctionDefinitions(LOCALP* Fn) {
-    throw new System.NotImplementedException();
+  // a type of this workspace's classes, else of the assemblies
+  public System.Type FindType(string name) {
+    TelsalinNamespace ns = _NamespaceDictionary[name] as TelsalinNamespace;
+    if (ns != null)
+      return ns._TypeBuilder;
+    return Module1._IsType(_assemblies, name) ?? System.Type.GetType(name);
   }
 
   public unsafe System.Type GetActiveType(System.Collections.Hashtable _NamespaceDictionary, Pocket* p, ulong flags, System.Type tDefault, char* desc, int check) {
-    throw new System.NotImplementedException();
+    string name = p == null ? "" : Module1.PockToString(p);
+    if (name.Length == 0)
+      return tDefault;
+    System.Type t = FindType(name);
+    if (t == null && check != 0)
+      throw new System.TypeLoadException((desc == null ? "" : new string(desc) + ": ") + name);
+    return t;
+  }
+
+  public unsafe FunctionDefinition[] GetFunctionDefinitions(LOCALP* Fn) {
+    FunctionDefinition[] all = new FunctionDefinition[0];
+    Pocket* sigs = ((Pocket**)Fn)[1];
+    ulong flags = ((ulong*)Fn)[2];
+    for (long i = 0; i < sigs->count; i++) {
+      Pocket* sig = ((Pocket**)Module1.PockData(sigs))[i];
+      Pocket** names = (Pocket**)Module1.PockData(sig);
+      FunctionDefinition d = new FunctionDefinition();
+      d.Name = Module1.SymToString(*(long*)Fn);
+      d.ReturnType = GetActiveType(_NamespaceDictionary, names[0], flags, typeof(void), null);
+      d.ArgTypes = new System.Type[sig->count - 1];
+      for (int j = 1; j < sig->count; j++)
+        d.ArgTypes[j - 1] = GetActiveType(_NamespaceDictionary, names[j], flags, typeof(object), null);
+      all = d.Append(all);
+    }
+    return all;
+  }
+
+  // one method per definition, its body calling ToTelsalin.Call
+  public unsafe void EmitFunctionOverloads(System.Collections.Hashtable _NamespaceDictionary, LOCALP* Fn) {
+    ulong flags = ((ulong*)Fn)[2];
+    foreach (FunctionDefinition d in GetFunctionDefinitions(Fn)) {
+      string name = GetPropertyAccessorName(d.Name, flags, true);
+      System.Type result = d.ReturnType == typeof(void) ? null : d.ReturnType;
+      System.Reflection.Emit.MethodBuilder mb;
+      if (name.IndexOf('.') >= 0)
+        mb = TypeBuilder_DefinePrivateMethod(_TypeBuilder, name, result, d.ArgTypes);
+      else if ((flags & 0x40) != 0)
+        mb = TypeBuilder_DefineStaticMethod(_TypeBuilder, name, result, d.ArgTypes);
+      else if ((flags & 0x8000) != 0)
+        mb = TypeBuilder_DefineVirtualMethod(_TypeBuilder, name, result, d.ArgTypes);
+      else if ((flags & 1) != 0)
+        mb = TypeBuilder_DefineMethod(_TypeBuilder, name, result, d.ArgTypes);
+      else
+        mb = TypeBuilder_DefinePrivateMethod(_TypeBuilder, name, result, d.ArgTypes);
+      if (IsInterface() == 0)
+        EmitCall(mb.GetILGenerator(), d.Name, (flags & 0x40) != 0, d.ArgTypes, result);
+      if (name.IndexOf('.') >= 0)
+        OverrideInterfaceMethod(mb, d.Name, flags);
+      else
+        EmitBaseDefinitionCall(mb, d.ArgTypes);
+      if ((flags & 0x18) != 0)
+        DefineAccessor(d.Name.Substring(d.Name.LastIndexOf('.') + 1), (flags & 0x10) != 0 ? result : d.ArgTypes[d.ArgTypes.Length - 1], mb, (flags & 0x10) != 0);
+    }
+  }
+
+  public void DefineAccessor(string name, System.Type type, System.Reflection.Emit.MethodBuilder mb, bool getter) {
+    System.Reflection.Emit.PropertyBuilder pb = _PropDictionary[name] as System.Reflection.Emit.PropertyBuilder;
+    if (pb == null) {
+      pb = _TypeBuilder.DefineProperty(name, System.Reflection.PropertyAttributes.None, type, null);
+      _PropDictionary[name] = pb;
+    }
+    if (getter)
+      pb.SetGetMethod(mb);
+    else
+      pb.SetSetMethod(mb);
+  }
+
+  // ToTelsalin.Call(name, null, $idx or 0, args, result type), its answer returned
+  public void EmitCall(System.Reflection.Emit.ILGenerator IL, string name, bool isStatic, System.Type[] ArgTypes, System.Type result) {
+    int first = isStatic ? 0 : 1;
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldsfld, _ToTelsalinBuilder);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldstr, name);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldnull);
+    if (isStatic)
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4_0);
+    else {
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldfld, _idxBuilder);
+    }
+    if (ArgTypes.Length == 0)
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldnull);
+    else if (ArgTypes.Length == 1)
+      EmitArg(IL, first, ArgTypes[0]);
+    else {
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, ArgTypes.Length);
+      IL.Emit(System.Reflection.Emit.OpCodes.Newarr, typeof(object));
+      for (int i = 0; i < ArgTypes.Length; i++) {
+        IL.Emit(System.Reflection.Emit.OpCodes.Dup);
+        IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, i);
+        EmitArg(IL, first + i, ArgTypes[i]);
+        IL.Emit(System.Reflection.Emit.OpCodes.Stelem_Ref);
+      }
+    }
+    if (result == null)
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldnull);
+    else {
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldtoken, result);
+      IL.Emit(System.Reflection.Emit.OpCodes.Call, typeof(System.Type).GetMethod("GetTypeFromHandle"));
+    }
+    IL.Emit(System.Reflection.Emit.OpCodes.Callvirt, typeof(ToTelsalin).GetMethod("Call"));
+    if (result == null)
+      IL.Emit(System.Reflection.Emit.OpCodes.Pop);
+    else
+      IL.Emit(System.Reflection.Emit.OpCodes.Unbox_Any, result);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ret);
+  }
+
+  public void EmitArg(System.Reflection.Emit.ILGenerator IL, int i, System.Type t) {
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldarg, (short)i);
+    if (t.IsValueType)
+      IL.Emit(System.Reflection.Emit.OpCodes.Box, t);
+  }
+
+  public unsafe void EmitField(System.Collections.Hashtable _NamespaceDictionary, LOCALP* fld, ulong flags) {
+    string name = Module1.SymToString(*(long*)fld);
+    System.Type t = GetActiveType(_NamespaceDictionary, ((Pocket**)fld)[1], flags, typeof(object), null);
+    if ((flags & 0x100) != 0) {
+      DefineAccessor(name, t, DefineTriggeredGetter(fld, t), true);
+      DefineAccessor(name, t, DefineTriggeredSetter(fld, t), false);
+      return;
+    }
+    bool shared = (flags & 0x40) != 0;
+    System.Reflection.Emit.FieldBuilder fb = _TypeBuilder.DefineField(name, t, System.Reflection.FieldAttributes.Public | (shared ? System.Reflection.FieldAttributes.Static : 0));
+    Pocket* init = ((Pocket**)fld)[2];
+    if (init == null)
+      return;
+    System.IO.MemoryStream ms = new System.IO.MemoryStream();
+    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(ms, Module1.PockToType(sdyalog, init, -1, t));
+    fb.SetCustomAttribute(new System.Reflection.Emit.CustomAttributeBuilder(typeof(InitialFieldValue).GetConstructor(new System.Type[] { typeof(byte[]) }), new object[] { ms.ToArray() }));
+    (shared ? _InitializedSharedFields : _InitializedInstanceFields).Add(fb);
+  }
+
+  // an event with a delegate field behind it
+  public unsafe void EmitEvent(System.Collections.Hashtable _NamespaceDictionary, LOCALP* @event) {
+    string name = Module1.SymToString(*(long*)@event);
+    System.Type t = GetActiveType(_NamespaceDictionary, ((Pocket**)@event)[1], 0, typeof(System.EventHandler), null);
+    System.Reflection.Emit.FieldBuilder fb = _TypeBuilder.DefineField(name, t, System.Reflection.FieldAttributes.Private);
+    System.Reflection.Emit.EventBuilder eb = _TypeBuilder.DefineEvent(name, System.Reflection.EventAttributes.None, t);
+    eb.SetAddOnMethod(DefineEventAccessor("add_" + name, fb, typeof(System.Delegate).GetMethod("Combine", new System.Type[] { typeof(System.Delegate), typeof(System.Delegate) })));
+    eb.SetRemoveOnMethod(DefineEventAccessor("remove_" + name, fb, typeof(System.Delegate).GetMethod("Remove")));
+    _EventTypes.Add(t);
+  }
+
+  public System.Reflection.Emit.MethodBuilder DefineEventAccessor(string name, System.Reflection.Emit.FieldBuilder fb, System.Reflection.MethodInfo op) {
+    System.Reflection.Emit.MethodBuilder mb = _TypeBuilder.DefineMethod(name, System.Reflection.MethodAttributes.Public | System.Reflection.MethodAttributes.SpecialName | System.Reflection.MethodAttributes.HideBySig, null, new System.Type[] { fb.FieldType });
+    System.Reflection.Emit.ILGenerator IL = mb.GetILGenerator();
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldfld, fb);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_1);
+    IL.Emit(System.Reflection.Emit.OpCodes.Call, op);
+    IL.Emit(System.Reflection.Emit.OpCodes.Castclass, fb.FieldType);
+    IL.Emit(System.Reflection.Emit.OpCodes.Stfld, fb);
+    IL.Emit(System.Reflection.Emit.OpCodes.Ret);
+    return mb;
+  }
+
+  public int FinalizeNamespace() {
+    if (IsInterface() == 0) {
+      DefineInstanceFieldInitializers();
+      DefineSharedFieldInitializers();
+    }
+    _TypeBuilder.CreateType();
+    return 1;
   }
 }

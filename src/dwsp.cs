@@ -75,15 +75,48 @@ class TelsalinWorkspace
     stream.Close();
   }
 
+  // flags: 1 debug, 2 partially trusted callers
   public unsafe TelsalinWorkspace(sTelsalinInterfaces* _sdyalog, char* name, char* wsid, char* file, int flags, long ptrs, int isolation) {
-    throw new System.NotImplementedException();
+    sdyalog = _sdyalog;
+    _flags = flags;
+    _ptrs = ptrs;
+    _src_file = wsid;
+    _File = file == null || *file == 0 ? null : System.IO.Path.GetFullPath(new string(file));
+    _save = _File != null ? 1 : 0;
+    _AssemblyName = new System.Reflection.AssemblyName(new string(name));
+    _NamespaceDictionary = new System.Collections.Hashtable();
+    if (_save != 0) {
+      _AssemblyBuilder = System.AppDomain.CurrentDomain.DefineDynamicAssembly(_AssemblyName, System.Reflection.Emit.AssemblyBuilderAccess.RunAndSave, System.IO.Path.GetDirectoryName(_File));
+      _ModuleBuilder = _AssemblyBuilder.DefineDynamicModule(_AssemblyName.Name, System.IO.Path.GetFileName(_File));
+    }
+    else {
+      _AssemblyBuilder = System.AppDomain.CurrentDomain.DefineDynamicAssembly(_AssemblyName, System.Reflection.Emit.AssemblyBuilderAccess.Run);
+      _ModuleBuilder = _AssemblyBuilder.DefineDynamicModule(_AssemblyName.Name);
+    }
+    if ((flags & 1) != 0)
+      AddTelsalinDebugAttribute(1);
+    if ((flags & 2) != 0)
+      AddPartiallyTrustedAttribute();
+    if (isolation != 0)
+      AddIsolationAttribute(isolation);
   }
 
   public unsafe TelsalinNamespace AddNamespace(LOCALP* Class, int id, char* name, char* @base, char* ints, char* file, void* asms, int dbg) {
-    throw new System.NotImplementedException();
+    TelsalinNamespace ns = new TelsalinNamespace(sdyalog, asms);
+    ns._AssemblyBuilder = _AssemblyBuilder;
+    ns._NamespaceDictionary = _NamespaceDictionary;
+    ns._ptrs = (int)_ptrs;
+    return ns.AddNamespace(Class, id, name, @base, ints, file, asms, dbg);
   }
 
+  // the workspace goes into the assembly, a resource file beside it; saved when it has a file
   public unsafe void* FinalizeWorkspace(char* name, char* resource, char* wsid) {
-    throw new System.NotImplementedException();
+    if (wsid != null && *wsid != 0)
+      CreateResource(wsid);
+    if (resource != null && *resource != 0)
+      _ModuleBuilder.DefineManifestResource(System.IO.Path.GetFileName(new string(resource)), System.IO.File.OpenRead(new string(resource)), System.Reflection.ResourceAttributes.Public);
+    if (_save != 0)
+      _AssemblyBuilder.Save(System.IO.Path.GetFileName(_File));
+    return Module1.SaveObject(_AssemblyBuilder);
   }
 }

@@ -21,6 +21,9 @@ namespace TelsalinHost
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int TypeFn(IntPtr assembly, IntPtr type);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void PostFn(IntPtr request);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int ThreadFn(IntPtr map);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int LoadFn(long thunks, byte* ws, long len, IntPtr type);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int InstanceFn(long thunks, int cls, IntPtr obj);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate void UnloadFn(long thunks, IntPtr domain, IntPtr assembly);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int CallFn(long thunks, int target, int cls, IntPtr name, IntPtr prop, IntPtr args, IntPtr* rslt);
 
     public readonly List<string> Session = new List<string>();
@@ -31,6 +34,9 @@ namespace TelsalinHost
     // what an interpreter thread does on the .NET thread made for it
     public Func<IntPtr, int> ThreadWork;
     readonly System.Collections.Concurrent.ConcurrentQueue<IntPtr> posted = new System.Collections.Concurrent.ConcurrentQueue<IntPtr>();
+    // the workspaces exported assemblies brought, and the instances made of their classes
+    public readonly List<byte[]> Workspaces = new List<byte[]>();
+    public readonly List<object> Instances = new List<object>();
     public IntPtr sd;
     public IntPtr Domain;
     public long Thunks;
@@ -49,7 +55,10 @@ namespace TelsalinHost
       ifs[0] = Interface(new OutputFn((level, line) => Session.Add(Marshal.PtrToStringUni(line))));
       ifs[1] = Interface(new ExceptionFn(h => LastException = h));
       ifs[2] = Interface(new AllocateFn(Alloc));
-      ifs[4] = Interface(new CallFn(Run), new PostFn(posted.Enqueue), new ThreadFn(m => ThreadWork(m)));
+      ifs[4] = Interface(new CallFn(Run), new PostFn(posted.Enqueue), new ThreadFn(m => ThreadWork(m)),
+        new LoadFn((t, ws, len, type) => { byte[] b = new byte[len]; Marshal.Copy((IntPtr)ws, b, 0, (int)len); Workspaces.Add(b); return Workspaces.Count; }),
+        new InstanceFn((t, cls, obj) => { Instances.Add(Target(obj)); return Instances.Count; }),
+        new UnloadFn((t, d, a) => Session.Add("unload " + Marshal.PtrToStringUni(a))));
       ifs[5] = Interface(new TypeFn((a, t) => { Metadata.Add(Marshal.PtrToStringUni(a) + ":" + Marshal.PtrToStringUni(t)); return 1; }));
       sd = (IntPtr)ifs;
 

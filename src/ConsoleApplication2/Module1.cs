@@ -324,19 +324,37 @@ using Microsoft.CSharp;
 		GC.SuppressFinalize(this);
 	}
 
-	int _ToTelsalin(Assembly ass, string name, int dbg, Type t)
+	// attaches to the interpreter that started the bridge in this process
+	unsafe int _ToTelsalin(Assembly ass, string name, int dbg, Type t)
 	{
-		throw new NotImplementedException();
+		if (Module1.thunks == 0)
+			throw new TelsalinLoadException(Module1.StringToHGlobal("No Telsalin interpreter has started the bridge for " + name));
+		sdyalog = Module1.interpreter;
+		delegates = new ToTelsalinDelegates(Module1.thunks);
+		debug = dbg;
+		_AssemblyName = name;
+		_isolation = GetIsolationSetting(ass);
+		AppDomain.CurrentDomain.DomainUnload += unload_domain;
+		GetWorkspace(ass, t, name, null);
+		return idx_class;
 	}
 
-	public void Load(byte[] ws, Assembly ass, Type type, string name, string WS)
+	// the interpreter loads the workspace and answers the class
+	public unsafe void Load(byte[] ws, Assembly ass, Type type, string name, string WS)
 	{
-		throw new NotImplementedException();
+		fixed (byte* w = ws)
+		fixed (char* n = type.FullName)
+			idx_class = ((delegate* unmanaged[Cdecl]<long, byte*, long, char*, int>)Module1.HostFn(sdyalog->sync, 3))(delegates.GetThunks(), w, ws.Length, n);
 	}
 
-	public int InstanceCreate(object obj, object args)
+	// the interpreter's instance for a new object of an exported class
+	public unsafe int InstanceCreate(object obj, object args)
 	{
-		throw new NotImplementedException();
+		void* h = Module1.SaveObject(obj);
+		int idx = ((delegate* unmanaged[Cdecl]<long, int, void*, int>)Module1.HostFn(sdyalog->sync, 4))(delegates.GetThunks(), idx_class, h);
+		Module1.DeleteSavedObject(h);
+		IDXs.set(obj, idx);
+		return idx;
 	}
   }
 
