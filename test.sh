@@ -19,4 +19,5 @@ gcc -shared -fPIC -o build/libKERNEL32.so stubs/kernel32.c
 gcc -shared -fPIC -o build/libdyalogapl.so stubs/dyalogapl.c -l:libbidgcc000.a
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 # one interpreter per process: the tests run one at a time
-xvfb-run -a mono "$runner" build/BridgeTests.dll -noshadow -noappdomain -parallel none
+xvfb-run -a mono "$runner" build/BridgeTests.dll -noshadow -noappdomain -parallel none | tee build/tests.log
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/echo "$((\1-\3-\4)) passed, $((\2+\3)) failed, \4 skipped"/p' build/tests.log | sh
