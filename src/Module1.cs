@@ -4101,6 +4101,8 @@ internal partial class Module1
 
     internal static eltype TypeToEltype(Type t)
     {
+        if (t.IsEnum)
+            return eltype.PNTR;
         switch (Type.GetTypeCode(t))
         {
             case TypeCode.Boolean:
@@ -4112,13 +4114,13 @@ internal partial class Module1
                 return eltype.INTG;
             case TypeCode.UInt16:
             case TypeCode.Int32:
-                return t.IsEnum ? eltype.PNTR : eltype.LONG;
+                return eltype.LONG;
             case TypeCode.UInt32:
             case TypeCode.Int64:
             case TypeCode.UInt64:
             case TypeCode.Single:
             case TypeCode.Double:
-                return t.IsEnum ? eltype.PNTR : eltype.DOUB;
+                return eltype.DOUB;
             case TypeCode.Decimal:
                 return eltype.DECF;
             case TypeCode.Char:
@@ -4171,11 +4173,9 @@ internal partial class Module1
         if (a != null)
         {
             p = NewPock(sdyalog, TypeToEltype(t.GetElementType()), a.Rank, a.Length);
-            for (int i = 0; i < a.Rank; i++)
-                PockShape(p)[i] = a.GetLength(i);
             int[] lengths = new int[a.Rank];
             for (int i = 0; i < a.Rank; i++)
-                lengths[i] = a.GetLength(i);
+                PockShape(p)[i] = lengths[i] = a.GetLength(i);
             int[] idx = new int[a.Rank];
             for (long i = 0; i < a.Length; i++)
             {
