@@ -3811,7 +3811,6 @@ internal partial class Module1
     internal unsafe delegate object APLConv(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t);
 
     internal static int[] eltsize = { 1, 1, 2, 4, 8, 16, 1, 1, 2, 4, 8, 16 };
-    internal static string[] eltname = { "BOOL", "SINT", "INTG", "LONG", "DOUB", "DECF", "NCHAR", "WCHAR8", "WCHAR16", "WCHAR32", "PNTR", "NSR" };
     internal static Hashtable convs = new Hashtable();
 
     internal unsafe static long* PockShape(Pocket* p)
@@ -3973,7 +3972,7 @@ internal partial class Module1
             el = 0;
         }
         string target = t.IsEnum ? "Enum" : t.Equals(typeof(Dec128)) ? "Dec128" : Type.GetTypeCode(t).ToString();
-        string name = "APL" + eltname[p->type] + "To" + target;
+        string name = "APL" + (eltype)p->type + "To" + target;
         APLConv conv = (APLConv)convs[name];
         if (conv == null && !convs.ContainsKey(name))
         {
