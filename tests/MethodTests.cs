@@ -4,8 +4,14 @@ using Telsalin;
 using TelsalinHost;
 using Xunit;
 
-public class MethodTests
+public unsafe class MethodTests
 {
+  struct FromApl
+  {
+    public IntPtr methods, args;
+    public int match;
+  }
+
   public class Overloads
   {
     public static string F(int i) { return "int"; }
@@ -45,6 +51,14 @@ public class MethodTests
       Assert.Equal("string", r);
       host.Call(IntPtr.Zero, f, new object[] { 1, "x" }, out r);
       Assert.Equal("int,string", r);
+
+      var find = (delegate* unmanaged[Cdecl]<IntPtr, FromApl*, int>)host.Entry("FindMethodMatch");
+      FromApl q = new FromApl { methods = f, args = host.Local(host.Pock(2.5)) };
+      Assert.Equal(1, find(host.sd, &q));
+      Assert.Equal(typeof(double), ((System.Reflection.MethodInfo)((System.Reflection.MemberInfo[])Host.Target(f))[q.match]).GetParameters()[0].ParameterType);
+      q.args = host.Local(host.Pock(new Version(1, 0)));
+      Assert.Equal(0, find(host.sd, &q));
+      Assert.Equal(-1, q.match);
     }
   }
 
