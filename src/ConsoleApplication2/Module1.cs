@@ -347,12 +347,10 @@ using Microsoft.CSharp;
 			idx_class = ((delegate* unmanaged[Cdecl]<long, byte*, long, char*, int>)Module1.HostFn(sdyalog->sync, 3))(delegates.GetThunks(), w, ws.Length, n);
 	}
 
-	// the interpreter's instance for a new object of an exported class
+	// the interpreter's instance for a new object of an exported class (it keeps the handle)
 	public unsafe int InstanceCreate(object obj, object args)
 	{
-		void* h = Module1.SaveObject(obj);
-		int idx = ((delegate* unmanaged[Cdecl]<long, int, void*, int>)Module1.HostFn(sdyalog->sync, 4))(delegates.GetThunks(), idx_class, h);
-		Module1.DeleteSavedObject(h);
+		int idx = ((delegate* unmanaged[Cdecl]<long, int, void*, int>)Module1.HostFn(sdyalog->sync, 4))(delegates.GetThunks(), idx_class, Module1.SaveObject(obj));
 		IDXs.set(obj, idx);
 		return idx;
 	}
