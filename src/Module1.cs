@@ -4692,11 +4692,11 @@ internal partial class Module1
             Type t = type != null ? (Type)GetSavedObject(type) : Type.GetType("System." + (TypeCode)code);
             if (t.IsInstanceOfType(v[0]))
                 return SaveObject(v[0]);
-            MethodInfo[] ms = v[0] == null ? new MethodInfo[0]
-                : ConcatOps(GetOpExplicits(v[0].GetType(), t), ConcatOps(GetOpExplicits(t, t), GetOpImplicits(t)));
-            foreach (MethodInfo m in ms)
-                if (m.GetParameters()[0].ParameterType.IsInstanceOfType(v[0]))
-                    return SaveObject(m.Invoke(null, v));
+            if (v[0] != null)
+                foreach (MethodInfo[] ms in new MethodInfo[][] { GetOpExplicits(v[0].GetType(), t), GetOpExplicits(t, t), GetOpImplicits(t) })
+                    foreach (MethodInfo m in ms)
+                        if (m.GetParameters()[0].ParameterType.IsInstanceOfType(v[0]))
+                            return SaveObject(m.Invoke(null, v));
             return SaveObject(t.IsEnum ? Enum.ToObject(t, v[0]) : Convert.ChangeType(v[0], t));
         }
         catch (Exception e)
@@ -4704,14 +4704,6 @@ internal partial class Module1
             ReturnException(sdyalog, e);
         }
         return null;
-    }
-
-    internal static MethodInfo[] ConcatOps(MethodInfo[] a, MethodInfo[] b)
-    {
-        MethodInfo[] all = new MethodInfo[a.Length + b.Length];
-        a.CopyTo(all, 0);
-        b.CopyTo(all, a.Length);
-        return all;
     }
 
     // orders the handles by the objects' op_LessThan and op_GreaterThan
