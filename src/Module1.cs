@@ -602,7 +602,7 @@ internal partial class Module1
         try
         {
             object o = GetSavedObject(methods);
-            MethodBase[] mBases = (MethodBase[])o;
+            MemberInfo[] mBases = (MemberInfo[])o;
             if (o != null)
                 return mBases[0].Name;
         }
@@ -3933,7 +3933,10 @@ internal partial class Module1
         int[] idx = new int[lengths.Length];
         for (int i = 0; i < p->count; i++)
         {
-            a.SetValue(PockToType(sdyalog, p, i, et), idx);
+            object v = PockToType(sdyalog, p, i, et);
+            if (v == null && et.IsValueType)
+                return null;
+            a.SetValue(v, idx);
             NextIndex(idx, lengths);
         }
         return a;
@@ -3958,6 +3961,8 @@ internal partial class Module1
         }
         if (el < 0)
         {
+            if (t.Equals(typeof(string[])) && IsCharType(p->type) && p->rank <= 1)
+                return APLCHARToString(sdyalog, p, el, t);
             if (t.IsArray)
                 return PockToArray(sdyalog, p, t.GetElementType(), t.GetArrayRank());
             if (t.Equals(typeof(object)))
@@ -4001,6 +4006,13 @@ internal partial class Module1
     // integers and whole numbers to an integral type within its range
     internal unsafe static object APLNumToIntegral(sTelsalinInterfaces* sdyalog, Pocket* p, int el, Type t)
     {
+        if (p->type == (int)eltype.DECF)
+        {
+            decimal m = DecfToDecimal(((apldecf128*)PockData(p))[el]);
+            if (m != Math.Floor(m))
+                overflow(p, el, t);
+            return Convert.ChangeType(m, t);
+        }
         double d = Convert.ToDouble(PockElement(sdyalog, p, el));
         if (d != Math.Floor(d))
             overflow(p, el, t);
@@ -4270,7 +4282,8 @@ internal partial class Module1
         int s = 0;
         if (IsDelegate(et) != 0)
             return DelegateCoercionScore(p, et, tcode);
-        if (p->type >= (int)eltype.PNTR)
+        Pocket* r = p->type == (int)eltype.PNTR && p->rank == 0 ? *(Pocket**)PockData(p) : p;
+        if (r != null && r->type == (int)eltype.NSR)
             s = PntrCoercionScore(sdyalog, p, t, tcode);
         else if (!et.IsArray && p->count == 1)
             switch ((eltype)p->type)

@@ -51,6 +51,10 @@ public unsafe class MethodTests
       Assert.Equal("string", r);
       host.Call(IntPtr.Zero, f, new object[] { 1, "x" }, out r);
       Assert.Equal("int,string", r);
+      host.Call(IntPtr.Zero, host.Members(IntPtr.Zero, Host.Save(typeof(string)), "Concat"), new object[] { "ab", "cd" }, out r);
+      Assert.Equal("abcd", r);
+      host.Call(IntPtr.Zero, host.Members(IntPtr.Zero, Host.Save(typeof(System.IO.Path)), "Combine"), "gamma", out r);
+      Assert.Equal("gamma", r);
 
       var find = (delegate* unmanaged[Cdecl]<IntPtr, FromApl*, int>)host.Entry("FindMethodMatch");
       FromApl q = new FromApl { methods = f, args = host.Local(host.Pock(2.5)) };
@@ -85,6 +89,11 @@ public unsafe class MethodTests
       IntPtr parse = host.Members(IntPtr.Zero, Host.Save(typeof(int)), "Parse");
       Assert.Equal(90, host.Call(IntPtr.Zero, parse, "x", out r));
       Assert.IsType<FormatException>(Host.Target(host.LastException));
+      Assert.Equal(90, host.Call(IntPtr.Zero, host.Members(IntPtr.Zero, Host.Save(typeof(Math)), "Max"), new[] { 1, 2, 3 }, out r));
+      Assert.Contains("Max", ((MissingMethodException)Host.Target(host.LastException)).Message);
+      var toType = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr, IntPtr, IntPtr>)host.Entry("delPockToType");
+      Assert.Equal(IntPtr.Zero, toType(host.sd, host.Pock(new[] { 4, 5, -6 }), Host.Save(typeof(byte[]))));
+      Assert.IsType<OverflowException>(Host.Target(host.LastException));
       Assert.Equal(IntPtr.Zero, host.New(IntPtr.Zero, null, Host.Save(typeof(Version)), true));
       Assert.IsType<MissingMethodException>(Host.Target(host.LastException));
     }

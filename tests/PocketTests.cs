@@ -35,6 +35,9 @@ public unsafe class PocketTests
       Assert.Equal(true, host.Value(host.Pock(1.0), typeof(bool)));
       Assert.Equal(DayOfWeek.Friday, host.Value(host.Pock(5), typeof(DayOfWeek)));
       Assert.Null(host.Value(host.Pock('a'), typeof(int)));
+      Assert.Null(host.Value(host.Pock("gamma"), typeof(int[])));
+      Assert.Equal(9007199254740993L, host.Value(host.Pock(9007199254740993m), typeof(long)));
+      Assert.Throws<OverflowException>(() => host.Value(host.Pock(0.5m), typeof(long)));
     }
   }
 
@@ -46,6 +49,7 @@ public unsafe class PocketTests
       IntPtr s = host.Pock("héllo");
       Assert.Equal("héllo", host.Value(s, typeof(string)));
       Assert.Equal("héllo".ToCharArray(), host.Value(s, typeof(char[])));
+      Assert.Equal(new[] { "héllo" }, host.Value(s, typeof(string[])));
       Assert.Equal('x', host.Value(host.Pock('x'), typeof(char)));
       Assert.Equal(new[,] { { 'a', 'b' }, { 'c', 'd' } }, host.Value(host.Pock(new[,] { { 'a', 'b' }, { 'c', 'd' } }), typeof(object)));
     }

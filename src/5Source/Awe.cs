@@ -714,7 +714,15 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
 
     public unsafe void* delPockToType(sTelsalinInterfaces* sdyalog, Pocket* p, void* type)
     {
-        return Module1.SaveObject(Module1.PockToType(sdyalog, p, -1, (Type)Module1.GetSavedObject(type)));
+        try
+        {
+            return Module1.SaveObject(Module1.PockToType(sdyalog, p, -1, (Type)Module1.GetSavedObject(type)));
+        }
+        catch (Exception e)
+        {
+            Module1.ReturnException(sdyalog, e);
+        }
+        return null;
     }
 
     public unsafe int RunOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* res, int fn)
