@@ -1827,10 +1827,13 @@ internal partial class Module1
     internal static Type FindType(Assembly assembly, string Name)
     {
         int i;
-        Type[] T = assembly.GetTypes();
-        for (i = 0; i < T.Length; ++i)
-            if (0 == String.Compare(T[i].Name, Name))
-                return (T[i]);
+        foreach (Module m in assembly.GetModules())
+        {
+            Type[] T = m.GetTypes();
+            for (i = 0; i < T.Length; ++i)
+                if (0 == String.Compare(T[i].Name, Name))
+                    return (T[i]);
+        }
         return (null);
     }
 
@@ -4860,7 +4863,7 @@ internal partial class Module1
         }
         if (fn != null)
         {
-            Delegate del = CreateNamedDelegate(sdyalog, inst, cls, ei.EventHandlerType, fn);
+            Delegate del = CreateNamedDelegate(sdyalog, cls, inst, ei.EventHandlerType, fn);
             ei.AddEventHandler(o, del);
             d[eventname] = del;
         }

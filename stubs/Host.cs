@@ -28,6 +28,8 @@ namespace TelsalinHost
 
     public readonly List<string> Session = new List<string>();
     public IntPtr LastException;
+    // the target and class that Run was last called with
+    public int LastTarget, LastClass;
     public readonly List<string> Metadata = new List<string>();
     // the "interpreter functions" that .NET calls back, by name
     public readonly Dictionary<string, Func<object, object>> Functions = new Dictionary<string, Func<object, object>>();
@@ -72,6 +74,7 @@ namespace TelsalinHost
     // runs the named function on the arguments; its failure is error 11 and its message
     int Run(long thunks, int target, int cls, IntPtr name, IntPtr prop, IntPtr args, IntPtr* rslt)
     {
+      LastTarget = target; LastClass = cls;
       try
       {
         object r = Functions[Marshal.PtrToStringUni(name)](args == IntPtr.Zero ? null : Value(args, typeof(object)));
