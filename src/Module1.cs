@@ -1296,7 +1296,7 @@ internal partial class Module1
         for (i = 0; i < lines.Length; ++i)
             if (lines[i] != null)
             {
-                lines[i] = lines[i].Remove(0, 6);
+                lines[i] = lines[i].Substring(lines[i].IndexOf("at ") + 3);
                 if (lines[i].StartsWith(TelsalinInvoke))
                 {
                     if (i >= 6)
@@ -4640,19 +4640,31 @@ internal partial class Module1
         return h != null ? GetSavedObject(h) : PockToObject(sdyalog, *(long*)args);
     }
 
-    // the static method name of either operand's type that takes operands
-    internal static MethodInfo FindOperatorMethod(string name, object[] operands)
+    // the static method name of either operand's type that takes operands; the
+    // interpreter's value p (operand at, if any) fits a parameter it converts to,
+    // and stands converted in operands
+    internal unsafe static MethodInfo FindOperatorMethod(sTelsalinInterfaces* sdyalog, string name, object[] operands, Pocket* p, int at)
     {
         foreach (object o in operands)
             if (o != null)
                 foreach (MethodInfo m in FindMethods(o.GetType(), BindingFlags.Static | BindingFlags.Public, name))
                 {
                     ParameterInfo[] pi = m.GetParameters();
+                    object[] args = (object[])operands.Clone();
                     int i = 0;
-                    while (i < pi.Length && i < operands.Length && pi[i].ParameterType.IsInstanceOfType(operands[i]))
-                        i++;
+                    for (; i < pi.Length && i < args.Length; i++)
+                    {
+                        Type t = pi[i].ParameterType;
+                        if (i == at && CallCanCoerce(sdyalog, p, t, Type.GetTypeCode(t)) != 0)
+                            args[i] = PockToType(sdyalog, p, -1, t);
+                        if (!t.IsInstanceOfType(args[i]))
+                            break;
+                    }
                     if (i == operands.Length && i == pi.Length)
+                    {
+                        args.CopyTo(operands, 0);
                         return m;
+                    }
                 }
         return null;
     }
@@ -4661,7 +4673,8 @@ internal partial class Module1
     internal unsafe static object aoz(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn)
     {
         object[] operands = new object[] { Operand(sdyalog, hl, args), Operand(sdyalog, hr, args) };
-        MethodInfo m = FindOperatorMethod(new string(name), operands);
+        int at = hl == null ? 0 : hr == null ? 1 : -1;
+        MethodInfo m = FindOperatorMethod(sdyalog, new string(name), operands, at < 0 ? null : *(Pocket**)args, at);
         return m == null ? null : m.Invoke(null, operands);
     }
 
@@ -4687,7 +4700,7 @@ internal partial class Module1
         {
             object[] operand = new object[] { GetSavedObject(hr) };
             string name = OperatorName(fn, 0);
-            MethodInfo m = name == null ? null : FindOperatorMethod(name, operand);
+            MethodInfo m = name == null ? null : FindOperatorMethod(sdyalog, name, operand, null, -1);
             if (m == null)
                 return 11;
             *(Pocket**)args = ObjectToPock(sdyalog, m.Invoke(null, operand));
@@ -4725,6 +4738,8 @@ internal partial class Module1
     // orders the handles by the objects' op_LessThan and op_GreaterThan
     internal unsafe static int _SortRefArray(sTelsalinInterfaces* sdyalog, void** handles, UInt64 len, int up)
     {
+        if (len < 2)
+            return 0;
         try
         {
             object[] refs = new object[len];
@@ -4737,13 +4752,17 @@ internal partial class Module1
                 idx[i] = i;
             }
             object[] pair = new object[] { refs[0], refs[0] };
-            MethodInfo lt = FindOperatorMethod("op_LessThan", pair);
-            MethodInfo gt = FindOperatorMethod("op_GreaterThan", pair);
+            MethodInfo lt = FindOperatorMethod(sdyalog, "op_LessThan", pair, null, -1);
+            MethodInfo gt = FindOperatorMethod(sdyalog, "op_GreaterThan", pair, null, -1);
             if (lt == null || gt == null)
                 return 11;
-            Array.Sort(idx, new RefComparer(refs, lt, gt));
-            if (up == 0)
-                Array.Reverse(idx);
+            RefComparer order = new RefComparer(refs, lt, gt);
+            // equal items keep their order, up or down
+            Array.Sort(idx, (x, y) =>
+            {
+                int c = up != 0 ? order.Compare(x, y) : order.Compare(y, x);
+                return c != 0 ? c : (int)x - (int)y;
+            });
             for (int i = 0; i < (int)len; i++)
                 handles[i] = old[(int)idx[i]];
         }

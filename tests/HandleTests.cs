@@ -62,4 +62,14 @@ public unsafe class HandleTests
       Assert.Contains("DisplayExceptionPrintsEachInnerException", host.Session[1]);
     }
   }
+
+  [Fact]
+  public void StackSectionsAreWholeFrames()
+  {
+    using (Host host = new Host())
+    {
+      IntPtr frame = ((delegate* unmanaged[Cdecl]<IntPtr, int, IntPtr>)host.Entry("GetNthStackSection"))(host.sd, 0);
+      Assert.StartsWith("System.Environment.get_StackTrace", (string)host.Value(frame, typeof(string)));
+    }
+  }
 }
