@@ -5090,7 +5090,4 @@ internal partial class Module1
     {
         map->exception = SaveObject(e);
     }
-
-    // ---- owned by later issues ----
-
 }

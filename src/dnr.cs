@@ -18,7 +18,7 @@ partial class TelsalinNamespace
 
   public System.Reflection.Emit.AssemblyBuilder _AssemblyBuilder;
 
-  public int _ptrs;
+  public long _ptrs;
 
   public int _idxTemplate;
 
@@ -203,13 +203,14 @@ partial class TelsalinNamespace
         typeof(int)
       };
       System.Reflection.ConstructorInfo constructor = typeFromHandle.GetConstructor(types);
-      IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
-      IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, (int)sdyalog);
-      IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, _ptrs);
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I8, (long)sdyalog);
+      IL.Emit(System.Reflection.Emit.OpCodes.Conv_I);
+      IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I8, _ptrs);
+      IL.Emit(System.Reflection.Emit.OpCodes.Conv_I);
       IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, _idxTemplate);
       IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, _debug);
       IL.Emit(System.Reflection.Emit.OpCodes.Newobj, constructor);
-      IL.Emit(System.Reflection.Emit.OpCodes.Stfld, _ToTelsalinBuilder);
+      IL.Emit(System.Reflection.Emit.OpCodes.Stsfld, _ToTelsalinBuilder);
     }
     IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
     IL.Emit(System.Reflection.Emit.OpCodes.Call, _InitializeInstanceFields);

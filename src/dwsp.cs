@@ -105,7 +105,7 @@ class TelsalinWorkspace
     TelsalinNamespace ns = new TelsalinNamespace(sdyalog, asms);
     ns._AssemblyBuilder = _AssemblyBuilder;
     ns._NamespaceDictionary = _NamespaceDictionary;
-    ns._ptrs = (int)_ptrs;
+    ns._ptrs = _ptrs;
     return ns.AddNamespace(Class, id, name, @base, ints, file, asms, dbg);
   }
 
