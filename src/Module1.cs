@@ -4072,13 +4072,18 @@ internal partial class Module1
         return t.Equals(typeof(object)) ? PockToObject(sdyalog, q) : PockToType(sdyalog, q, -1, t);
     }
 
-    internal unsafe static object NSRtoObject(sTelsalinInterfaces* sdyalog, Pocket* p)
+    // the NSR pocket that p is, or holds as a scalar; null when p is no reference
+    internal unsafe static Pocket* RefPock(Pocket* p)
     {
         if (p->type == (int)eltype.PNTR && p->rank == 0)
             p = *(Pocket**)PockData(p);
-        if (p == null || p->type != (int)eltype.NSR)
-            return null;
-        return GetSavedObject(*(void**)PockData(p));
+        return p != null && p->type == (int)eltype.NSR ? p : null;
+    }
+
+    internal unsafe static object NSRtoObject(sTelsalinInterfaces* sdyalog, Pocket* p)
+    {
+        p = RefPock(p);
+        return p == null ? null : GetSavedObject(*(void**)PockData(p));
     }
 
     internal unsafe static string PockToString(long p)
@@ -4285,8 +4290,7 @@ internal partial class Module1
         int s = 0;
         if (IsDelegate(et) != 0)
             return DelegateCoercionScore(p, et, tcode);
-        Pocket* r = p->type == (int)eltype.PNTR && p->rank == 0 ? *(Pocket**)PockData(p) : p;
-        if (r != null && r->type == (int)eltype.NSR)
+        if (RefPock(p) != null)
             s = PntrCoercionScore(sdyalog, p, t, tcode);
         else if (!et.IsArray && p->count == 1)
             switch ((eltype)p->type)
