@@ -873,7 +873,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void _SetDefaultProperty(sTelsalinInterfaces* sdyalog, object o, Type t, LOCALP* lp)
+    internal unsafe static int _SetDefaultProperty(sTelsalinInterfaces* sdyalog, object o, Type t, LOCALP* lp)
     {
         PropertyInfo pi;
 
@@ -890,9 +890,11 @@ internal partial class Module1
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            return ReturnException(sdyalog, e);
         }
+        return 0;
     }
 
 
@@ -1263,6 +1265,8 @@ internal partial class Module1
         try
         {
             object o = aoz(sdyalog, args, hl, hr, name, fn);
+            if (null == o)
+                return 11;
             *(long*)rslt = (long)ObjectToPock(sdyalog, o);
         }
         catch (Exception e)
@@ -1416,7 +1420,7 @@ internal partial class Module1
             fns = (((MethodBase)mis[0]).Attributes & System.Reflection.MethodAttributes.Virtual) == 0 ? 0u : 0x8000u;
             if ((((MethodBase)mis[0]).Attributes & System.Reflection.MethodAttributes.Static) != 0)
                 fns |= 0x40u;
-            if ((((MethodBase)mis[0]).Attributes & System.Reflection.MethodAttributes.Public) != 0)
+            if ((((MethodBase)mis[0]).Attributes & System.Reflection.MethodAttributes.MemberAccessMask) == System.Reflection.MethodAttributes.Public)
                 fns |= 1u;
         }
         return fns;
@@ -1711,7 +1715,7 @@ internal partial class Module1
         if (asms == null)
         {
             namez = new Assembly[1];
-            namez[0] = Assembly.Load("mscorlib.dll");
+            namez[0] = Assembly.Load("mscorlib");
         }
         else
         {
@@ -1867,11 +1871,11 @@ internal partial class Module1
         ctor.Emit(OpCodes.Stfld, fields[0]);
         // store argument 4 in the second field
         ctor.Emit(OpCodes.Ldarg_0);
-        ctor.Emit(OpCodes.Ldarg, 4);
+        ctor.Emit(OpCodes.Ldarg, (short)4);
         ctor.Emit(OpCodes.Stfld, fields[1]);
         // save the full method name
         ctor.Emit(OpCodes.Ldarg_0);
-        ctor.Emit(OpCodes.Ldarg, 5);
+        ctor.Emit(OpCodes.Ldarg, (short)5);
         ctor.Emit(OpCodes.Stfld, fields[2]);
         ctor.Emit(OpCodes.Ret);
     }
@@ -1938,7 +1942,7 @@ internal partial class Module1
                     case 1:
                         if (paramTypes[0].IsValueType)
                         {
-                            ilg.Emit(OpCodes.Ldarg, 1);
+                            ilg.Emit(OpCodes.Ldarg, (short)1);
                             ilg.Emit(OpCodes.Box, paramTypes[0]);
                         } else
                         {
@@ -1955,12 +1959,12 @@ internal partial class Module1
                             if (paramTypes[i].IsValueType)
                             {
                                 j = i + 1;
-                                ilg.Emit(OpCodes.Ldarg, j);
+                                ilg.Emit(OpCodes.Ldarg, (short)j);
                                 ilg.Emit(OpCodes.Box, paramTypes[i]);
                             } else
                             {
                                 j = i + 1;
-                                ilg.Emit(OpCodes.Ldarg, j);
+                                ilg.Emit(OpCodes.Ldarg, (short)j);
                             }
                             ilg.Emit(OpCodes.Stelem_Ref);
                         }
@@ -2265,12 +2269,15 @@ internal partial class Module1
             object o = GetSavedObject(handle);
             object[] args = (object[])GetSavedObject(iargs);
             *irslt = SaveObject(m.Invoke(o, args));
-            DeleteSavedObject(imethod);
-            DeleteSavedObject(iargs);
         }
         catch (Exception e)
         {
             return ReturnException(sdyalog, e);
+        }
+        finally
+        {
+            DeleteSavedObject(imethod);
+            DeleteSavedObject(iargs);
         }
         return 0;
     }
@@ -2995,7 +3002,7 @@ internal partial class Module1
         // if bytes_to_read = -1 read entire file
         byte[] buffer;
         int num_read;
-        Stream strm;
+        Stream strm = null;
         byte[] test_bytes;
         char[] char_array = null;
         int char_count;
@@ -3035,6 +3042,11 @@ internal partial class Module1
         }
         catch (Exception)
         {
+        }
+        finally
+        {
+            if (strm != null)
+                strm.Close();
         }
         return char_array;
     }
@@ -3442,7 +3454,7 @@ internal partial class Module1
             // found under the installed framework directories
             files = GetInstalledConfigFiles(is64bit);
             for (i = 0; i < files.Length; ++i)
-                AddSupportToConfigFile(files[i].FullName, 1);
+                AddSupportToConfigFile(files[i].FullName, 0);
             MagicSuccess = 1;
         }
         catch (Exception)
@@ -3530,7 +3542,7 @@ internal partial class Module1
             }
             catch (Exception ee)
             {
-                GetInnerException(ee);
+                ReturnException(sdyalog, ee);
             }
         }
         return res;
@@ -5042,6 +5054,7 @@ internal partial class Module1
         r.work = work;
         ((delegate* unmanaged[Cdecl]<void*, void>)HostFn(sdyalog->sync, 1))(SaveObject(r));
         r.done.WaitOne();
+        r.done.Close();
         if (r.error != null)
             throw r.error;
         return r.result;

@@ -139,7 +139,7 @@ partial class TelsalinNamespace
     System.Reflection.Emit.ILGenerator iLGenerator = tBuilder.DefineMethod("BaseConstructor", ((((_nsr_flags & 65536) != 0) ? System.Reflection.MethodAttributes.Abstract : System.Reflection.MethodAttributes.PrivateScope) | System.Reflection.MethodAttributes.Private | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, null, array).GetILGenerator();
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
     for (int j = 1; j <= con.GetParameters().Length; j++)
-      iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg, j);
+      iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg, (short)j);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, con);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ret);
   }
@@ -151,7 +151,7 @@ partial class TelsalinNamespace
     System.Reflection.ConstructorInfo constructor = baseType.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new System.Type[0], modifiers);
     if (constructor != null) {
       IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
-      IL.Emit(System.Reflection.Emit.OpCodes.Callvirt, constructor);
+      IL.Emit(System.Reflection.Emit.OpCodes.Call, constructor);
       return 1;
     }
     return 0;
@@ -187,8 +187,8 @@ partial class TelsalinNamespace
       IL.Emit(System.Reflection.Emit.OpCodes.Ldnull);
       IL.Emit(System.Reflection.Emit.OpCodes.Newobj, constructor);
       IL.Emit(System.Reflection.Emit.OpCodes.Stsfld, _ToTelsalinBuilder);
-      IL.Emit(System.Reflection.Emit.OpCodes.Call, _InitializeSharedFields);
     }
+    IL.Emit(System.Reflection.Emit.OpCodes.Call, _InitializeSharedFields);
   }
 
   public unsafe void EmitConstructorBody(System.Reflection.Emit.ILGenerator IL) {
@@ -325,14 +325,14 @@ partial class TelsalinNamespace
   }
 
   public void EmitBaseDefinitionCall(System.Reflection.Emit.MethodBuilder fnBuilder, System.Type[] ArgTypes) {
-    if ((fnBuilder.Attributes & System.Reflection.MethodAttributes.Virtual) == 0)
+    if ((fnBuilder.Attributes & System.Reflection.MethodAttributes.Virtual) == 0 || _TypeBuilder.BaseType == null)
       return;
     System.Reflection.MethodInfo method = _TypeBuilder.BaseType.GetMethod(fnBuilder.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, ArgTypes, null);
     if (method != null) {
       string name = "$BASE" + fnBuilder.Name;
       System.Reflection.Emit.ILGenerator iLGenerator = _TypeBuilder.DefineMethod(name, fnBuilder.Attributes, fnBuilder.ReturnType, ArgTypes).GetILGenerator();
       for (int i = 0; i <= ArgTypes.Length; i++)
-        iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg, i);
+        iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg, (short)i);
       iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method);
       iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ret);
     }
@@ -406,7 +406,7 @@ partial class TelsalinNamespace
     ns._EventTypes = new System.Collections.ArrayList();
     ns._InitializedInstanceFields = new System.Collections.ArrayList();
     ns._InitializedSharedFields = new System.Collections.ArrayList();
-    System.Type bt = (@base == null || *@base == 0 || ns.IsInterface() != 0) ? null : ns.FindType(new string(@base));
+    System.Type bt = (@base == null || *@base == 0 || ns.IsInterface() != 0) ? null : ns.FindType(new string(@base)) ?? throw new System.TypeLoadException(new string(@base));
     System.Collections.ArrayList ifs = new System.Collections.ArrayList();
     if (ints != null)
       foreach (string i in new string(ints).Split(new char[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))

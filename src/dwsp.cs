@@ -113,10 +113,13 @@ class TelsalinWorkspace
   public unsafe void* FinalizeWorkspace(char* name, char* resource, char* wsid) {
     if (wsid != null && *wsid != 0)
       CreateResource(wsid);
+    System.IO.Stream res = null;
     if (resource != null && *resource != 0)
-      _ModuleBuilder.DefineManifestResource(System.IO.Path.GetFileName(new string(resource)), System.IO.File.OpenRead(new string(resource)), System.Reflection.ResourceAttributes.Public);
+      _ModuleBuilder.DefineManifestResource(System.IO.Path.GetFileName(new string(resource)), res = System.IO.File.OpenRead(new string(resource)), System.Reflection.ResourceAttributes.Public);
     if (_save != 0)
       _AssemblyBuilder.Save(System.IO.Path.GetFileName(_File));
+    if (res != null)
+      res.Close();
     return Module1.SaveObject(_AssemblyBuilder);
   }
 }

@@ -35,6 +35,7 @@ public unsafe class OperatorTests
       Run(host, new Version(1, 2), new Version(1, 2), '=', out r);
       Assert.Equal(true, r);
       Assert.Equal(11, Run(host, new object(), new object(), '-', out r));
+      Assert.Equal(11, Run(host, new object(), new object(), '=', out r));
       Assert.Equal(0, Run(host, 1.25m, null, '+', out r, 2));
       Assert.Equal(new Dec128(3.25), r);
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using TelsalinHost;
 using Xunit;
 
@@ -65,6 +66,18 @@ public unsafe class ReflectionTests
       fixed (char* n = "System.Text.StringBuilder")
         Assert.True(((delegate* unmanaged[Cdecl]<IntPtr, char*, int>)host.Entry("InstallMetaDataForType"))(host.sd, n) > 0);
       Assert.Contains("mscorlib:System.Text.StringBuilder", host.Metadata);
+
+      var flags = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr, char*, ulong, uint>)host.Entry("GetMemberFlags");
+      fixed (char* n = "ToString")
+        Assert.Equal(0x8001u, flags(host.sd, Host.Save(typeof(object)), n, 8));
+      fixed (char* n = "MemberwiseClone")
+        Assert.Equal(0u, flags(host.sd, Host.Save(typeof(object)), n, 15));
+
+      // a reader disposed twice frees its copy of the interfaces once
+      ConstructorInfo reader = typeof(Telsalin.APs).Assembly.GetType("MetadataReader").GetConstructors()[0];
+      IDisposable md = (IDisposable)reader.Invoke(new object[] { host.sd });
+      md.Dispose();
+      md.Dispose();
     }
   }
 }

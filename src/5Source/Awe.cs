@@ -601,8 +601,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
         System.Object obj = Module1.GetSavedObject(handle);
         System.Type t = Module1.GetSavedType(obj, type);
 
-        Module1._SetDefaultProperty(sdyalog, obj, t, lp);
-        return 0;
+        return Module1._SetDefaultProperty(sdyalog, obj, t, lp);
     }
 
     //

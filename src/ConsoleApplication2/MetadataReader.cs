@@ -9,7 +9,10 @@ class MetadataReader : IDisposable
 	unsafe void ReleaseInterfaces()
 	{
 		if (sdyalog != null)
+		{
 			Module1.HeapFree(Module1.GetProcessHeap(), 0, sdyalog);
+			sdyalog = null;
+		}
 	}	
 	public string GetAssemblyName (Assembly Ass)
 	{
@@ -26,7 +29,10 @@ class MetadataReader : IDisposable
 		if (disposing != false)
 		{
 			if (sdyalog != null)
+			{
 				Module1.HeapFree(Module1.GetProcessHeap(), 0, sdyalog);
+				sdyalog = null;
+			}
 		}
 	}
 

@@ -310,6 +310,7 @@ using Microsoft.CSharp;
 	{
 		if (disposing != false)
 		{
+			AppDomain.CurrentDomain.DomainUnload -= unload_domain;
 			if (my_sdyalog != null)
 			{
 				Module1.HeapFree(Module1.GetProcessHeap(), 0, my_sdyalog);
