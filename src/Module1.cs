@@ -15,16 +15,16 @@ using System.Windows.Forms;
 internal partial class Module1
 {
     [FixedAddressValueType]
-    internal static g.Progress.State vtableInitState;
+    internal static CrtImplementationDetails.Progress.State vtableInitState;
 
     [FixedAddressValueType]
     internal static bool defaultDomainFlag;
 
     [FixedAddressValueType]
-    internal static g.Progress.State nativeInitState;
+    internal static CrtImplementationDetails.Progress.State nativeInitState;
 
     [FixedAddressValueType]
-    internal static g.Progress.State processInitState;
+    internal static CrtImplementationDetails.Progress.State processInitState;
 
     [FixedAddressValueType]
     internal static int uninitializeStarted;
@@ -33,7 +33,7 @@ internal partial class Module1
     internal static int appDomainInitialized;
 
     [FixedAddressValueType]
-    internal static g.Progress.State appDomainInitState;
+    internal static CrtImplementationDetails.Progress.State appDomainInitState;
 
     [FixedAddressValueType]
     internal static ulong __exit_list_size_app_domain;
@@ -1247,7 +1247,7 @@ internal partial class Module1
         int sts = 0;
         try
         {
-            object o = aoz(sdyalog, args, hl, hr, name, fn);
+            object o = RunOperatorMethod(sdyalog, args, hl, hr, name, fn);
             if (null == o)
                 return 11;
             *(long*)rslt = (long)ObjectToPock(sdyalog, o);
@@ -1264,7 +1264,7 @@ internal partial class Module1
         int sts = 0;
         try
         {
-            object o = aoz(sdyalog, args, hl, hr, name, fn);
+            object o = RunOperatorMethod(sdyalog, args, hl, hr, name, fn);
             if (null == o)
                 return 11;
             *(long*)rslt = (long)ObjectToPock(sdyalog, o);
@@ -1450,12 +1450,12 @@ internal partial class Module1
 
     internal unsafe static Pocket* ObjectToPock(sTelsalinInterfaces* sdyalog, object obj)
     {
-        return ape(sdyalog, obj, 1);
+        return ObjectToPock(sdyalog, obj, 1);
     }
 
     internal unsafe static Pocket* ObjectToNewPock(sTelsalinInterfaces* sdyalog, object obj)
     {
-        return ape(sdyalog, obj, 0);
+        return ObjectToPock(sdyalog, obj, 0);
     }
 
     internal unsafe static String AVToString(Char* buf, UInt64 len)
@@ -2135,7 +2135,7 @@ internal partial class Module1
             case TypeCode.Boolean:
                 return 50;
             case TypeCode.Byte:
-                return app(p) == 0 ? 0 : 150;
+                return IntgFitsByte(p) == 0 ? 0 : 150;
             case TypeCode.UInt16:
             case TypeCode.Int32:
             case TypeCode.UInt32:
@@ -3416,7 +3416,7 @@ internal partial class Module1
     internal unsafe static int GetNetConfigFile(Char* cp, int len)
     {
         string s = RuntimeEnvironment.SystemConfigurationFile;
-        return aqw(s, cp, len);
+        return StringToBuf(s, cp, len);
     }
 
     internal static FileInfo[] GetInstalledConfigFiles(int is64bit)
@@ -3563,23 +3563,23 @@ internal partial class Module1
 
     internal unsafe static void SetDecfThreadContext(decf_thread_context* context)
     {
-        TlsSetValue(ago, context);
+        TlsSetValue(decf_tls_index, context);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool decf_thread_init()
     {
-        if (agj == 0)
+        if (decf_thread_inited == 0)
         {
-            agj = 1;
-            ago = TlsAlloc();
-            if (ago == uint.MaxValue)
+            decf_thread_inited = 1;
+            decf_tls_index = TlsAlloc();
+            if (decf_tls_index == uint.MaxValue)
                 return false;
         }
         return true;
     }
 
-    internal unsafe static void* NullAllocate(ulong __unnamed000)
+    internal unsafe static void* NullAllocate(ulong size)
     {
         return null;
     }
@@ -3734,10 +3734,10 @@ internal partial class Module1
         return (Object)x;
     }
 
-    // ---- lost names, handles and the host ----
+    // ---- handles and the host ----
 
-    internal static uint ago;   // TLS index of the decf thread context
-    internal static int agj;    // decf_thread_init done
+    internal static uint decf_tls_index;     // TLS index of the decf thread context
+    internal static int decf_thread_inited;  // decf_thread_init done
     internal static uint __native_dllmain_reason = 0xffffffff;
     internal static uint __native_vcclrit_reason = 0xffffffff;
 
@@ -3765,7 +3765,7 @@ internal partial class Module1
         return StringToHGlobal(new System.ComponentModel.Win32Exception(errnum).Message);
     }
 
-    internal unsafe static int aqw(string s, Char* cp, int len)
+    internal unsafe static int StringToBuf(string s, Char* cp, int len)
     {
         int i;
         for (i = 0; i < s.Length && i < len - 1; i++)
@@ -4187,14 +4187,14 @@ internal partial class Module1
                 ((Char*)d)[i] = (Char)o;
                 break;
             case eltype.PNTR:
-                ((Pocket**)d)[i] = ape(sdyalog, o, keep);
+                ((Pocket**)d)[i] = ObjectToPock(sdyalog, o, keep);
                 break;
         }
     }
 
-    // the ObjectToPock worker: keep 1 answers an object that stands for an
-    // interpreter instance (IDXs) as that instance
-    internal unsafe static Pocket* ape(sTelsalinInterfaces* sdyalog, object obj, int keep)
+    // keep 1 answers an object that stands for an interpreter instance (IDXs)
+    // as that instance
+    internal unsafe static Pocket* ObjectToPock(sTelsalinInterfaces* sdyalog, object obj, int keep)
     {
         Pocket* p;
         if (obj is string)
@@ -4246,7 +4246,7 @@ internal partial class Module1
     }
 
     // whether an INTG pocket fits in a Byte
-    internal unsafe static int app(Pocket* p)
+    internal unsafe static int IntgFitsByte(Pocket* p)
     {
         for (long i = 0; i < p->count; i++)
             if (((short*)PockData(p))[i] < 0 || ((short*)PockData(p))[i] > 255)
@@ -4686,7 +4686,7 @@ internal partial class Module1
     }
 
     // runs the operator name on two saved objects (or one, and the value in args)
-    internal unsafe static object aoz(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn)
+    internal unsafe static object RunOperatorMethod(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, Char* name, int fn)
     {
         object[] operands = new object[] { Operand(sdyalog, hl, args), Operand(sdyalog, hr, args) };
         int at = hl == null ? 0 : hr == null ? 1 : -1;
@@ -4802,7 +4802,7 @@ internal partial class Module1
         }
         catch (Exception e)
         {
-            aqw(e.Message, ebuf, (int)elen);
+            StringToBuf(e.Message, ebuf, (int)elen);
             return 0;
         }
         return 1;
@@ -4832,7 +4832,7 @@ internal partial class Module1
             s = mi[0].ToString();
         else
             s = String.Join(Environment.NewLine, Array.ConvertAll(mi, m => m.ToString()));
-        return aqw(s, cp, len);
+        return StringToBuf(s, cp, len);
     }
 
     // the names of the base classes, then of the interfaces

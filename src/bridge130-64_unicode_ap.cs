@@ -317,7 +317,7 @@ internal struct decf_thread_context
 internal unsafe delegate int del_AbortNetThread(void* p0);
 internal unsafe delegate int del_Break(sTelsalinInterfaces* p0, char* p1);
 internal unsafe delegate int del_BridgeStop(sTelsalinInterfaces* p0);
-internal unsafe delegate int del_CallBaseConstructor(sTelsalinInterfaces* __unnamed000, void* handle, void* type, Pocket** args);
+internal unsafe delegate int del_CallBaseConstructor(sTelsalinInterfaces* sdyalog, void* handle, void* type, Pocket** args);
 internal unsafe delegate int del_CallMethod(sTelsalinInterfaces* p0, void* p1, void* p2, LOCALP* p3, int p4);
 internal unsafe delegate void* del_Cast(sTelsalinInterfaces* p0, int p1, void* p2, void* p3, LOCALP* p4);
 internal delegate int del_CheckThreadAbort();
@@ -384,8 +384,8 @@ internal unsafe delegate void* del_NewWorkspace(sTelsalinInterfaces* p0, char* p
 internal unsafe delegate int del_RaiseEvent(sTelsalinInterfaces* p0, void* p1, char* p2, LOCALP* p3);
 internal unsafe delegate Pocket* del_ReadUnicodeFile(sTelsalinInterfaces* p0, char* p1, int p2);
 internal unsafe delegate int del_RemoveAllEvents(sTelsalinInterfaces* p0, void* p1, void* p2);
-internal unsafe delegate int del_RunOperator(sTelsalinInterfaces* __unnamed000, LOCALP* args, void* hl, void* hr, LOCALP* res, int fn);
-internal unsafe delegate int del_RunmOperator(sTelsalinInterfaces* __unnamed000, LOCALP* args, void* hr, int fn);
+internal unsafe delegate int del_RunOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hl, void* hr, LOCALP* res, int fn);
+internal unsafe delegate int del_RunmOperator(sTelsalinInterfaces* sdyalog, LOCALP* args, void* hr, int fn);
 internal unsafe delegate int del_SetDataTableContents(sTelsalinInterfaces* p0, void* p1, LOCALP* p2, LOCALP* p3);
 internal unsafe delegate int del_SetDefaultProperty(sTelsalinInterfaces* p0, void* p1, void* p2, LOCALP* p3);
 internal unsafe delegate int del_SetEventHandler(sTelsalinInterfaces* p0, void* p1, int p2, void* p3, int p4, int p5, char* p6, char* p7);
@@ -393,7 +393,7 @@ internal unsafe delegate int del_SetField(sTelsalinInterfaces* p0, void* p1, voi
 internal unsafe delegate int del_SetProperty(sTelsalinInterfaces* p0, void* p1, void* p2, LOCALP* p3, int p4);
 internal delegate void del_SetThunks(long idyalog);
 internal unsafe delegate int del_SetUnicodeTable(char* p0);
-internal unsafe delegate int del_SortRefArray(sTelsalinInterfaces* __unnamed000, void** handle, ulong __unnamed002, int __unnamed003);
+internal unsafe delegate int del_SortRefArray(sTelsalinInterfaces* sdyalog, void** handle, ulong len, int up);
 internal unsafe delegate int del__Sync(sTelsalinInterfaces* p0, void* p1);
 internal unsafe delegate int del__ToString(sTelsalinInterfaces* p0, void* p1, void* p2, LOCALP* p3);
 internal unsafe delegate Pocket* del_delObjectToPock(sTelsalinInterfaces* p0, void* p1, int p2);
@@ -489,7 +489,7 @@ internal enum QUALIFIER
 	SIZE
 }
 
-namespace g
+namespace CrtImplementationDetails
 {
 	internal class Progress
 	{
