@@ -1331,7 +1331,6 @@ internal partial class Module1
         PropertyInfo[] pInfo = null;
         MemberInfo[] mInfo = null;
         ParameterInfo[] iP = null;
-        Exception err = null;
         try
         {
             object[] attributes = t.GetCustomAttributes(typeof(System.Reflection.DefaultMemberAttribute), true);
@@ -1358,8 +1357,7 @@ internal partial class Module1
         }
         catch (Exception e)
         {
-            err = e;
-            _DisplayException(sdyalog, err, 0);
+            _DisplayException(sdyalog, e, 0);
         }
         return null;
     }
@@ -1579,12 +1577,10 @@ internal partial class Module1
             try
             {
                 GCHandle h = (GCHandle)(IntPtr)i;
-                uint rslt;
                 if (h.IsAllocated && null != h.Target)
-                    rslt = 1;
+                    sts = 1;
                 else
-                    rslt = 0;
-                sts = rslt;
+                    sts = 0;
             }
             catch (Exception)
             {
@@ -1662,7 +1658,6 @@ internal partial class Module1
         Type t = Type.GetType(type);
         if (t != null)
         {
-            int sts = 0;
             System.Reflection.Module m = t.Module;
             if (m != null)
             {
@@ -1670,10 +1665,9 @@ internal partial class Module1
                 if (a != null)
                 {
                     MetadataReader md = new MetadataReader(sdyalog);
-                    sts = md.ReadAssembly(a);
+                    res = md.ReadAssembly(a);
                 }
             }
-            res = sts;
         }
         return res;
     }
@@ -1750,7 +1744,7 @@ internal partial class Module1
 
     internal unsafe static void* _NewWorkspace(sTelsalinInterfaces* sdyalog, Char* name, Char* wsid, Char* file, int flags, long ptrs, int isolation)
     {
-        void* hEmit = (void*)(IntPtr)0;
+        void* hEmit = null;
         try
         {
             hEmit = SaveObject(new TelsalinWorkspace(sdyalog, name, wsid, file, flags, ptrs, isolation));
@@ -2196,10 +2190,7 @@ internal partial class Module1
         {
             ByRef b = ByRef.Convert(o);
             if (b != null)
-            {
-                Array arr = b.Value as Array;
                 return 200;
-            }
         }
         if (null == o && tcode == TypeCode.Object)
             return 200;
@@ -3015,7 +3006,7 @@ internal partial class Module1
                 num_read = (int)strm.Length;
                 if (num_read >= 2)
                     strm.Read(test_bytes, 0, 2);
-                if (test_bytes[0] == (byte)0xEF && test_bytes[1] == (byte)0xBB)
+                if (test_bytes[0] == 0xEF && test_bytes[1] == 0xBB)
                 {
                     strm.Read(test_bytes, 0, 1);
                     num_read = num_read - 3;
@@ -3239,7 +3230,7 @@ internal partial class Module1
         void* rslt;
         object o = GetSavedObject(handle);
         Type ie = typeof(IEnumerable);
-        rslt = (void*)(IntPtr)0;
+        rslt = null;
         if (ie.IsInstanceOfType(o))
             rslt = SaveObject(((IEnumerable)o).GetEnumerator());
         return rslt;
@@ -3277,7 +3268,7 @@ internal partial class Module1
             _DisplayException(sdyalog, e, 0);
         }
         Res = al.ToArray();
-        *(long*)lp = (long)ObjectToPock(sdyalog, (object)Res);
+        *(long*)lp = (long)ObjectToPock(sdyalog, Res);
         return Res.Length;
     }
 
@@ -3520,7 +3511,7 @@ internal partial class Module1
         ConstructorInfo[] cInfo;
         Type t;
         object o = null;
-        void* res = (void*)(IntPtr)0;
+        void* res = null;
         t = _IsType(ass, name);
         *(long*)pInner = 0;
         if (t != null)
@@ -3699,13 +3690,13 @@ internal partial class Module1
     internal static decimal DecfToDecimal(apldecf128 s)
     {
         Dec128 x = new Dec128(s);
-        return ((Dec128)x).ToDecimal(null);
+        return x.ToDecimal(null);
     }
 
     internal static decimal DecfToDecimal([MarshalAs(UnmanagedType.U1)] bool b)
     {
         Dec128 x = new Dec128((b) ? 1 : 0);
-        return ((Dec128)x).ToDecimal(null);
+        return x.ToDecimal(null);
     }
 
     internal static double DecfToDouble(apldecf128 x)
@@ -3731,7 +3722,7 @@ internal partial class Module1
     internal static Object DecfToDec128(apldecf128 d)
     {
         Dec128 x = new Dec128(d);
-        return (Object)x;
+        return x;
     }
 
     // ---- handles and the host ----

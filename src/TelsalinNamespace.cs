@@ -57,8 +57,7 @@ partial class TelsalinNamespace
   }
 
   public void DefineIDXGetter() {
-    System.Reflection.Emit.MethodBuilder _get_idx = _TypeBuilder.DefineMethod("$get_idx", System.Reflection.MethodAttributes.Private | System.Reflection.MethodAttributes.Virtual, typeof(int), null);
-    this._get_idx = _get_idx;
+    _get_idx = _TypeBuilder.DefineMethod("$get_idx", System.Reflection.MethodAttributes.Private | System.Reflection.MethodAttributes.Virtual, typeof(int), null);
     System.Reflection.Emit.ILGenerator iLGenerator = _get_idx.GetILGenerator();
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldfld, _idxBuilder);
@@ -81,28 +80,23 @@ partial class TelsalinNamespace
   }
 
   public System.Reflection.MethodAttributes InterfaceAttributes() {
-    System.Reflection.MethodAttributes methodAttributes = System.Reflection.MethodAttributes.PrivateScope;
-    return ((_nsr_flags & 65536) == 0) ? methodAttributes : System.Reflection.MethodAttributes.Abstract;
+    return IsInterface() == 0 ? System.Reflection.MethodAttributes.PrivateScope : System.Reflection.MethodAttributes.Abstract;
   }
 
   public System.Reflection.Emit.MethodBuilder TypeBuilder_DefineVirtualMethod(System.Reflection.Emit.TypeBuilder _TypeBuilder, string name, System.Type Result, System.Type[] ArgTypes) {
-    System.Reflection.MethodAttributes methodAttributes = System.Reflection.MethodAttributes.PrivateScope;
-    return _TypeBuilder.DefineMethod(name, ((((((_nsr_flags & 65536) != 0) ? System.Reflection.MethodAttributes.Abstract : methodAttributes) | System.Reflection.MethodAttributes.FamANDAssem) | System.Reflection.MethodAttributes.Family) | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
+    return _TypeBuilder.DefineMethod(name, ((((IsInterface() != 0 ? System.Reflection.MethodAttributes.Abstract : System.Reflection.MethodAttributes.PrivateScope) | System.Reflection.MethodAttributes.FamANDAssem) | System.Reflection.MethodAttributes.Family) | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
   }
 
   public System.Reflection.Emit.MethodBuilder TypeBuilder_DefineMethod(System.Reflection.Emit.TypeBuilder _TypeBuilder, string name, System.Type Result, System.Type[] ArgTypes) {
-    System.Reflection.MethodAttributes methodAttributes = System.Reflection.MethodAttributes.PrivateScope;
-    return _TypeBuilder.DefineMethod(name, (((((_nsr_flags & 65536) != 0) ? System.Reflection.MethodAttributes.Abstract : methodAttributes) | System.Reflection.MethodAttributes.FamANDAssem) | System.Reflection.MethodAttributes.Family) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
+    return _TypeBuilder.DefineMethod(name, (((IsInterface() != 0 ? System.Reflection.MethodAttributes.Abstract : System.Reflection.MethodAttributes.PrivateScope) | System.Reflection.MethodAttributes.FamANDAssem) | System.Reflection.MethodAttributes.Family) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
   }
 
   public System.Reflection.Emit.MethodBuilder TypeBuilder_DefineFamilyMethod(System.Reflection.Emit.TypeBuilder _TypeBuilder, string name, System.Type Result, System.Type[] ArgTypes) {
-    System.Reflection.MethodAttributes methodAttributes = System.Reflection.MethodAttributes.PrivateScope;
-    return _TypeBuilder.DefineMethod(name, ((((_nsr_flags & 65536) != 0) ? System.Reflection.MethodAttributes.Abstract : methodAttributes) | System.Reflection.MethodAttributes.Family | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
+    return _TypeBuilder.DefineMethod(name, ((IsInterface() != 0 ? System.Reflection.MethodAttributes.Abstract : System.Reflection.MethodAttributes.PrivateScope) | System.Reflection.MethodAttributes.Family | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
   }
 
   public System.Reflection.Emit.MethodBuilder TypeBuilder_DefinePrivateMethod(System.Reflection.Emit.TypeBuilder _TypeBuilder, string name, System.Type Result, System.Type[] ArgTypes) {
-    System.Reflection.MethodAttributes methodAttributes = System.Reflection.MethodAttributes.PrivateScope;
-    return _TypeBuilder.DefineMethod(name, ((((_nsr_flags & 65536) != 0) ? System.Reflection.MethodAttributes.Abstract : methodAttributes) | System.Reflection.MethodAttributes.Private | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
+    return _TypeBuilder.DefineMethod(name, ((IsInterface() != 0 ? System.Reflection.MethodAttributes.Abstract : System.Reflection.MethodAttributes.PrivateScope) | System.Reflection.MethodAttributes.Private | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, Result, ArgTypes);
   }
 
   public System.Reflection.Emit.MethodBuilder TypeBuilder_DefineStaticMethod(System.Reflection.Emit.TypeBuilder _TypeBuilder, string name, System.Type Result, System.Type[] ArgTypes) {
@@ -133,10 +127,10 @@ partial class TelsalinNamespace
   }
 
   public void AddBaseConstructor(System.Reflection.Emit.TypeBuilder tBuilder, System.Reflection.ConstructorInfo con) {
-    System.Type[] array = new System.Type[(uint)con.GetParameters().Length];
+    System.Type[] paramTypes = new System.Type[con.GetParameters().Length];
     for (int i = 0; i < con.GetParameters().Length; i++)
-      array[i] = con.GetParameters()[i].ParameterType;
-    System.Reflection.Emit.ILGenerator iLGenerator = tBuilder.DefineMethod("BaseConstructor", ((((_nsr_flags & 65536) != 0) ? System.Reflection.MethodAttributes.Abstract : System.Reflection.MethodAttributes.PrivateScope) | System.Reflection.MethodAttributes.Private | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, null, array).GetILGenerator();
+      paramTypes[i] = con.GetParameters()[i].ParameterType;
+    System.Reflection.Emit.ILGenerator iLGenerator = tBuilder.DefineMethod("BaseConstructor", ((IsInterface() != 0 ? System.Reflection.MethodAttributes.Abstract : System.Reflection.MethodAttributes.PrivateScope) | System.Reflection.MethodAttributes.Private | System.Reflection.MethodAttributes.Virtual) | System.Reflection.MethodAttributes.HideBySig, null, paramTypes).GetILGenerator();
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
     for (int j = 1; j <= con.GetParameters().Length; j++)
       iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg, (short)j);
@@ -147,7 +141,6 @@ partial class TelsalinNamespace
   public int EmitBaseConstructor(System.Reflection.Emit.TypeBuilder tb, System.Reflection.Emit.ILGenerator IL) {
     System.Type baseType = tb.BaseType;
     System.Reflection.ParameterModifier[] modifiers = new System.Reflection.ParameterModifier[0];
-    baseType.ToString();
     System.Reflection.ConstructorInfo constructor = baseType.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new System.Type[0], modifiers);
     if (constructor != null) {
       IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
@@ -159,8 +152,6 @@ partial class TelsalinNamespace
 
   public void EmitClassConstructorBody(System.Reflection.Emit.ILGenerator IL, string FnName) {
     if (0 == _ptrs) {
-      System.Type typeFromHandle = typeof(ToTelsalin);
-      typeof(object).GetMethod("ToString");
       System.Type[] types = new System.Type[6]
       {
         typeof(System.Reflection.Assembly),
@@ -170,10 +161,9 @@ partial class TelsalinNamespace
         typeof(string),
         typeof(string)
       };
-      System.Reflection.ConstructorInfo constructor = typeFromHandle.GetConstructor(types);
+      System.Reflection.ConstructorInfo constructor = typeof(ToTelsalin).GetConstructor(types);
       System.Reflection.MethodInfo method = typeof(System.Type).GetMethod("GetTypeFromHandle");
-      System.Reflection.MethodInfo method2 = types[0].GetMethod("GetExecutingAssembly");
-      IL.Emit(System.Reflection.Emit.OpCodes.Call, method2);
+      IL.Emit(System.Reflection.Emit.OpCodes.Call, typeof(System.Reflection.Assembly).GetMethod("GetExecutingAssembly"));
       IL.Emit(System.Reflection.Emit.OpCodes.Ldstr, _Name);
       IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, _debug);
       IL.Emit(System.Reflection.Emit.OpCodes.Ldtoken, _TypeBuilder);
@@ -192,8 +182,6 @@ partial class TelsalinNamespace
   }
 
   public unsafe void EmitConstructorBody(System.Reflection.Emit.ILGenerator IL) {
-    System.Type typeFromHandle = typeof(ToTelsalin);
-    typeof(object).GetMethod("ToString");
     if (0 != _ptrs) {
       System.Type[] types = new System.Type[4]
       {
@@ -202,7 +190,7 @@ partial class TelsalinNamespace
         typeof(int),
         typeof(int)
       };
-      System.Reflection.ConstructorInfo constructor = typeFromHandle.GetConstructor(types);
+      System.Reflection.ConstructorInfo constructor = typeof(ToTelsalin).GetConstructor(types);
       IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I8, (long)sdyalog);
       IL.Emit(System.Reflection.Emit.OpCodes.Conv_I);
       IL.Emit(System.Reflection.Emit.OpCodes.Ldc_I8, _ptrs);
@@ -218,7 +206,7 @@ partial class TelsalinNamespace
     IL.Emit(System.Reflection.Emit.OpCodes.Ldsfld, _ToTelsalinBuilder);
     IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
     IL.Emit(System.Reflection.Emit.OpCodes.Ldnull);
-    IL.Emit(System.Reflection.Emit.OpCodes.Call, typeFromHandle.GetMethod("InstanceCreate"));
+    IL.Emit(System.Reflection.Emit.OpCodes.Call, typeof(ToTelsalin).GetMethod("InstanceCreate"));
     IL.Emit(System.Reflection.Emit.OpCodes.Stfld, _idxBuilder);
   }
 
@@ -230,15 +218,13 @@ partial class TelsalinNamespace
   }
 
   public void EmitInstanceFieldInitializerIL(System.Reflection.Emit.ILGenerator IL, System.Reflection.Emit.FieldBuilder et) {
-    System.Type typeFromHandle = typeof(System.Type);
-    System.Reflection.MethodInfo method = typeFromHandle.GetMethod("GetTypeFromHandle");
-    System.Type typeFromHandle2 = typeof(ToTelsalin);
+    System.Reflection.MethodInfo method = typeof(System.Type).GetMethod("GetTypeFromHandle");
     IL.Emit(System.Reflection.Emit.OpCodes.Ldsfld, _ToTelsalinBuilder);
     IL.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
     IL.Emit(System.Reflection.Emit.OpCodes.Ldtoken, _TypeBuilder);
     IL.Emit(System.Reflection.Emit.OpCodes.Call, method);
     IL.Emit(System.Reflection.Emit.OpCodes.Ldstr, et.Name);
-    IL.Emit(System.Reflection.Emit.OpCodes.Call, typeFromHandle2.GetMethod("InitializeInstanceField"));
+    IL.Emit(System.Reflection.Emit.OpCodes.Call, typeof(ToTelsalin).GetMethod("InitializeInstanceField"));
   }
 
   public void DefineInstanceFieldInitializers() {
@@ -255,14 +241,12 @@ partial class TelsalinNamespace
   }
 
   public void EmitSharedFieldInitializerIL(System.Reflection.Emit.ILGenerator IL, System.Reflection.Emit.FieldBuilder et) {
-    System.Type typeFromHandle = typeof(System.Type);
-    System.Reflection.MethodInfo method = typeFromHandle.GetMethod("GetTypeFromHandle");
-    System.Type typeFromHandle2 = typeof(ToTelsalin);
+    System.Reflection.MethodInfo method = typeof(System.Type).GetMethod("GetTypeFromHandle");
     IL.Emit(System.Reflection.Emit.OpCodes.Ldsfld, _ToTelsalinBuilder);
     IL.Emit(System.Reflection.Emit.OpCodes.Ldtoken, _TypeBuilder);
     IL.Emit(System.Reflection.Emit.OpCodes.Call, method);
     IL.Emit(System.Reflection.Emit.OpCodes.Ldstr, et.Name);
-    IL.Emit(System.Reflection.Emit.OpCodes.Call, typeFromHandle2.GetMethod("InitializeSharedField"));
+    IL.Emit(System.Reflection.Emit.OpCodes.Call, typeof(ToTelsalin).GetMethod("InitializeSharedField"));
   }
 
   public void DefineSharedFieldInitializers() {
@@ -299,27 +283,27 @@ partial class TelsalinNamespace
   }
 
   public string GetPropertyAccessorName(string name, ulong flags, bool full) {
-    int num = name.LastIndexOf('.');
-    string text = name.Substring(num + 1);
-    if ((flags & 8) != 0 && !text.StartsWith("set_")) {
-      text = "set_" + text;
+    int dot = name.LastIndexOf('.');
+    string accessor = name.Substring(dot + 1);
+    if ((flags & 8) != 0 && !accessor.StartsWith("set_")) {
+      accessor = "set_" + accessor;
     }
-    if ((flags & 0x10) != 0 && !text.StartsWith("get_")) {
-      text = "get_" + text;
+    if ((flags & 0x10) != 0 && !accessor.StartsWith("get_")) {
+      accessor = "get_" + accessor;
     }
     if (full) {
-      text = name.Substring(0, num + 1) + text;
+      accessor = name.Substring(0, dot + 1) + accessor;
     }
-    return text;
+    return accessor;
   }
 
   public void OverrideInterfaceMethod(System.Reflection.MethodInfo fnBuilder, string name, ulong flags) {
-    int num = name.LastIndexOf('.');
-    string text = name.Substring(0, num);
-    string text2 = GetPropertyAccessorName(name, flags, full: false);
-    System.Type iType = Module1._IsType(_assemblies, text);
+    int dot = name.LastIndexOf('.');
+    string iName = name.Substring(0, dot);
+    string mName = GetPropertyAccessorName(name, flags, full: false);
+    System.Type iType = Module1._IsType(_assemblies, iName);
     if (iType != null) {
-      System.Reflection.MethodInfo iMethod = iType.GetMethod(text2);
+      System.Reflection.MethodInfo iMethod = iType.GetMethod(mName);
       _TypeBuilder.DefineMethodOverride(fnBuilder, iMethod);
     }
   }
@@ -339,7 +323,7 @@ partial class TelsalinNamespace
   }
 
   public unsafe System.Reflection.Emit.MethodBuilder DefineTriggeredGetter(LOCALP* fld, System.Type FieldType) {
-    string item = Module1.SymToString(*(long*)(void*)fld);
+    string item = Module1.SymToString(*(long*)fld);
     System.Reflection.Emit.MethodBuilder methodBuilder = _TypeBuilder.DefineMethod("get_" + item, System.Reflection.MethodAttributes.FamANDAssem | System.Reflection.MethodAttributes.Family | System.Reflection.MethodAttributes.HideBySig | System.Reflection.MethodAttributes.SpecialName, FieldType, null);
     System.Reflection.Emit.ILGenerator iLGenerator = methodBuilder.GetILGenerator();
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldsfld, _ToTelsalinBuilder);
@@ -349,8 +333,7 @@ partial class TelsalinNamespace
     System.Reflection.MethodInfo method = typeof(System.Type).GetMethod("GetTypeFromHandle");
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldtoken, FieldType);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method);
-    System.Reflection.MethodInfo method2 = typeof(ToTelsalin).GetMethod("GetTriggeredField");
-    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method2);
+    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, typeof(ToTelsalin).GetMethod("GetTriggeredField"));
     if (FieldType.IsValueType) {
       iLGenerator.Emit(System.Reflection.Emit.OpCodes.Unbox_Any, FieldType);
     }
@@ -359,12 +342,12 @@ partial class TelsalinNamespace
   }
 
   public unsafe System.Reflection.Emit.MethodBuilder DefineTriggeredSetter(LOCALP* fld, System.Type FieldType) {
-    string item = Module1.SymToString(*(long*)(void*)fld);
-    System.Type[] array = new System.Type[1]
+    string item = Module1.SymToString(*(long*)fld);
+    System.Type[] argTypes = new System.Type[1]
     {
       FieldType
     };
-    System.Reflection.Emit.MethodBuilder methodBuilder = _TypeBuilder.DefineMethod("set_" + item, System.Reflection.MethodAttributes.FamANDAssem | System.Reflection.MethodAttributes.Family | System.Reflection.MethodAttributes.HideBySig | System.Reflection.MethodAttributes.SpecialName, null, array);
+    System.Reflection.Emit.MethodBuilder methodBuilder = _TypeBuilder.DefineMethod("set_" + item, System.Reflection.MethodAttributes.FamANDAssem | System.Reflection.MethodAttributes.Family | System.Reflection.MethodAttributes.HideBySig | System.Reflection.MethodAttributes.SpecialName, null, argTypes);
     System.Reflection.Emit.ILGenerator iLGenerator = methodBuilder.GetILGenerator();
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldsfld, _ToTelsalinBuilder);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
@@ -377,8 +360,7 @@ partial class TelsalinNamespace
     System.Reflection.MethodInfo method = typeof(System.Type).GetMethod("GetTypeFromHandle");
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldtoken, FieldType);
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method);
-    System.Reflection.MethodInfo method2 = typeof(ToTelsalin).GetMethod("SetTriggeredField");
-    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, method2);
+    iLGenerator.Emit(System.Reflection.Emit.OpCodes.Call, typeof(ToTelsalin).GetMethod("SetTriggeredField"));
     iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ret);
     return methodBuilder;
   }

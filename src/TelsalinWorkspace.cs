@@ -68,10 +68,10 @@ class TelsalinWorkspace
 
   public unsafe void CreateResource(char* wsid) {
     System.IO.Stream stream = System.IO.File.Open(new string(wsid), System.IO.FileMode.Open, System.IO.FileAccess.Read);
-    int num = (int)stream.Length;
-    byte[] array = new byte[num];
-    stream.Read(array, 0, num);
-    AddWorkspaceAttribute(_AssemblyBuilder, array);
+    int len = (int)stream.Length;
+    byte[] ws = new byte[len];
+    stream.Read(ws, 0, len);
+    AddWorkspaceAttribute(_AssemblyBuilder, ws);
     stream.Close();
   }
 

@@ -114,8 +114,8 @@ using Microsoft.CSharp;
 	{
 		char * ass;
 		char * dom;
-		ass = (Char *) Module1.StringToHGlobal(_AssemblyName);
-		dom = (Char *) Module1.StringToHGlobal(System.AppDomain.CurrentDomain.FriendlyName);
+		ass = Module1.StringToHGlobal(_AssemblyName);
+		dom = Module1.StringToHGlobal(System.AppDomain.CurrentDomain.FriendlyName);
 		Module1.SyncUnloadDomain(sdyalog, delegates.GetThunks(), dom, ass);
 		Module1.FreeHGlobal(ass);
 		Module1.FreeHGlobal(dom);
@@ -130,8 +130,8 @@ using Microsoft.CSharp;
 	{
 		char * dst;
 		char * src;
-		dst = (Char *) Module1.StringToHGlobal(s_dst);
-		src = (Char *) Module1.StringToHGlobal(s_src);
+		dst = Module1.StringToHGlobal(s_dst);
+		src = Module1.StringToHGlobal(s_src);
 		Module1.CopyFileW (src, dst, 0);
 		void * h_file = Module1.CreateFileW(dst, 0x100, 1, null, 3, 0x04000000, null);
 		HINSTANCE__* h = Module1.LoadLibraryW(dst);
@@ -174,7 +174,7 @@ using Microsoft.CSharp;
 		string[] fn = System.IO.Directory.GetFiles(path, "*_ad_*telsalin120*");
 		for (int i = 0; i < fn.Length; i++)
 		{
-			char * f = (Char *) Module1.StringToHGlobal(fn[i]);
+			char * f = Module1.StringToHGlobal(fn[i]);
 			Module1.DeleteFileW (f);
 			Module1.FreeHGlobal(f);
 		}

@@ -128,7 +128,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
     public unsafe void Init()
     {
         failed = 0;
-        _sdyalog = (sTelsalinInterfaces*)0;
+        _sdyalog = null;
         thunks = 0;
     }
 
@@ -333,7 +333,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
 
     public unsafe void* LoadAssemblies(sTelsalinInterfaces* sdyalog, void* domain, void* ass, Char* names)
     {
-        void* rc = (void*)0;
+        void* rc = null;
 
         try
         {
@@ -572,7 +572,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
         System.Reflection.BindingFlags flags = (System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy);
 
         if (null == t)
-            return (Pocket*)0;
+            return null;
 
         if (0 != NonPublic)
             flags = (System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy);

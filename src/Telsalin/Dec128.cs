@@ -86,14 +86,14 @@ namespace Telsalin
     {
       return (Round(d, MidpointRounding.ToEven));
     }
-    private static int getroundmode(MidpointRounding mode)
+    private static rounding getroundmode(MidpointRounding mode)
     {
       switch (mode)
         {
         case MidpointRounding.ToEven:
-          return 3;
+          return rounding.DEC_ROUND_HALF_EVEN;
         case MidpointRounding.AwayFromZero:
-          return 2;
+          return rounding.DEC_ROUND_HALF_UP;
         default:
           throw new ArgumentException("mode is not a valid System::MidpointRounding value");
         }
@@ -491,7 +491,7 @@ namespace Telsalin
       Dec128 s = new Dec128(decimals);
       Dec128 m = Negate(s);
       Module1.decQuadScaleB((apldecf128*)&r._mvalue, (apldecf128*)&d._mvalue, (apldecf128*)&s._mvalue, null);
-      Module1.decQuadToIntegralValue((apldecf128*)&r._mvalue, (apldecf128*)&r._mvalue, null, (rounding)getroundmode(mode));
+      Module1.decQuadToIntegralValue((apldecf128*)&r._mvalue, (apldecf128*)&r._mvalue, null, getroundmode(mode));
       Module1.decQuadScaleB((apldecf128*)&r._mvalue, (apldecf128*)&r._mvalue, (apldecf128*)&m._mvalue, null);
       return r;
     }
