@@ -1896,8 +1896,8 @@ internal partial class Module1
                                                         null);
                 // define fields: ToTelsalin callback + instance + function name + cls
                 fields = new FieldBuilder[4];
-                Type tdialog = typeof(ToTelsalin);
-                fields[0] = _ImplTypeBuilder.DefineField("$ToTelsalin", tdialog, FieldAttributes.Private);
+                Type toTelsalin = typeof(ToTelsalin);
+                fields[0] = _ImplTypeBuilder.DefineField("$ToTelsalin", toTelsalin, FieldAttributes.Private);
                 fields[1] = _ImplTypeBuilder.DefineField("$inst", typeof(int), FieldAttributes.Private);
                 fields[2] = _ImplTypeBuilder.DefineField("$FnName", typeof(string), FieldAttributes.Private);
                 fields[3] = _ImplTypeBuilder.DefineField("$cls", typeof(int), FieldAttributes.Private);
@@ -1972,7 +1972,7 @@ internal partial class Module1
                     ilg.Emit(OpCodes.Ldtoken, method.ReturnType);
                     ilg.Emit(OpCodes.Call, info);
                 }
-                MethodInfo invokeMethod = tdialog.GetMethod("Call");
+                MethodInfo invokeMethod = toTelsalin.GetMethod("Call");
                 ilg.Emit(OpCodes.Callvirt, invokeMethod);
                 // after the return - handle the result
                 if (null != method.ReturnType && ! method.ReturnType.Equals(typeof(void)))
@@ -1990,10 +1990,9 @@ internal partial class Module1
 
     internal unsafe static Delegate CreateDelegate(sTelsalinInterfaces* sdyalog, Type t, object[] Args)
     {
-        int mMax;
         int os = Convert.ToInt32(Args[0]); // sdyalog* in string format
-        mMax = Convert.ToInt32(Args[1]); // member id
-        return CreateNamedDelegate(sdyalog, os, mMax, t, (string)Args[2]);
+        int member = Convert.ToInt32(Args[1]); // member id
+        return CreateNamedDelegate(sdyalog, os, member, t, (string)Args[2]);
     }
 
 
@@ -3329,20 +3328,14 @@ internal partial class Module1
         int i;
         XmlNodeList compilers;
         XmlNode compiler;
-        string language;
-        string extension;
         XmlNode compilersNode = GetCompilersNode(Doc, root);
         compilers = compilersNode.ChildNodes;
         compiler = null;
         for (i = 0; i < compilers.Count && null == compiler; ++i)
             if (0 == String.Compare(compilers.Item(i).Name, "compiler"))
             {
-                XmlAttribute lx;
-                language = "language";
-                lx = compilers.Item(i).Attributes[language];
-                extension = "extension";
-                XmlAttribute ex;
-                ex = compilers.Item(i).Attributes[extension];
+                XmlAttribute lx = compilers.Item(i).Attributes["language"];
+                XmlAttribute ex = compilers.Item(i).Attributes["extension"];
                 if (0 == String.Compare(lx.Value, "telsalin") && 0 == String.Compare(ex.Value, ext))
                     compiler = compilers.Item(i);
             }
@@ -3353,9 +3346,7 @@ internal partial class Module1
     internal static int AddDebugAttribute(XmlDocument Doc)
     {
         XmlNode compilersNode = GetCompilersNode(Doc, "system.web").ParentNode;
-        string debug = "debug";
-        XmlAttribute d;
-        d = compilersNode.Attributes[debug];
+        XmlAttribute d = compilersNode.Attributes["debug"];
         if (null == d)
         {
             d = Doc.CreateAttribute("debug");
@@ -3367,16 +3358,10 @@ internal partial class Module1
 
     internal static int AddUserNameToProcessModel(XmlDocument Doc)
     {
-        XmlAttribute u;
-        XmlNode model;
-        string userName;
-        XmlNode web, configuration;
-        string system_web = "system.web";
-        configuration = GetNode(Doc, Doc, "configuration");
-        web = GetNode(Doc, configuration, system_web);
-        model = GetNode(Doc, web, "processModel");
-        userName = "userName";
-        u = model.Attributes[userName];
+        XmlNode configuration = GetNode(Doc, Doc, "configuration");
+        XmlNode web = GetNode(Doc, configuration, "system.web");
+        XmlNode model = GetNode(Doc, web, "processModel");
+        XmlAttribute u = model.Attributes["userName"];
         if (null == u)
         {
             u = Doc.CreateAttribute("userName");
@@ -3526,9 +3511,9 @@ internal partial class Module1
                     object[] objs = CoerceParameters(sdyalog, cInfo[i], args);
                     o = cInfo[i].Invoke(objs);
                 }
-                TelsalinControlContainer dcc = new TelsalinControlContainer(o as System.Windows.Forms.Control);
+                TelsalinControlContainer container = new TelsalinControlContainer(o as System.Windows.Forms.Control);
                 void* inner = SaveObject(o);
-                res = SaveObject(dcc);
+                res = SaveObject(container);
                 *(long*)pInner = (long)inner;
             }
             catch (Exception ee)

@@ -187,7 +187,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
     {
         System.Object obj = Module1.GetSavedObject(handle);
         System.Type type;
-        System.Collections.Hashtable htb = (System.Object)Module1.GetSavedObject(events) as System.Collections.Hashtable;
+        System.Collections.Hashtable htb = Module1.GetSavedObject(events) as System.Collections.Hashtable;
 
         if (null != obj)
         {
@@ -551,7 +551,7 @@ public partial class ToTelsalinDelegates : MarshalByRefObject
     public unsafe int RemoveAllEvents(sTelsalinInterfaces* sdyalog, void* handle, void* events)
     {
         System.Object obj = Module1.GetSavedObject(handle);
-        System.Collections.Hashtable htb = (System.Object)Module1.GetSavedObject(events) as System.Collections.Hashtable;
+        System.Collections.Hashtable htb = Module1.GetSavedObject(events) as System.Collections.Hashtable;
 
         Module1._RemoveAllEvents(obj, htb);
         return 1;
